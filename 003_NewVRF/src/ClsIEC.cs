@@ -1,10 +1,7 @@
 using System;
 using System.Windows.Forms;
 using NewVRF.Modure;
-using NewVRF.ClsObject.Equipment;
-using NewVRF.ClsObject.Other;
 using System.Data.SqlClient;
-using static NewVRF.ClassDefine;
 
 namespace NewVRF
 {

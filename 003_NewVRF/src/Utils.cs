@@ -1,0 +1,65 @@
+using System.Data;
+using ClsSTC_GLB;
+using VRF_FTP;
+
+namespace NewVRF
+{
+    /// <summary>
+    /// The project's data sets, the preferences and the helpers that every screen reads.
+    /// </summary>
+    public static class Utils
+    {
+        #region *** Project Data ***
+        public static string _Series = "";
+        public static string _RefrigR32 = "R32";
+        public static DataTable _dtProject = new DataTable("D_Project");
+        public static DataSet _dstOutdoor = new DataSet("Outdoor");
+        public static DataSet _dstIndoor = new DataSet("Indoor");
+        /// <summary>Menu state of each screen (0: not yet usable).</summary>
+        public static int[] _displayStatus = new int[7];
+        #endregion
+
+        #region *** Preference ***
+        /// <summary>The preferences that FTP_Util.ReadConfig loads.</summary>
+        public static DataTable _dtPrefernce
+        {
+            get { return FTP_Util._dtPrefernce; }
+        }
+
+        /// <summary>The user defaults that FTP_Util.readUserDefault loads.</summary>
+        public static DataTable _dtUserDefault
+        {
+            get { return FTP_Util._dtUserDefault; }
+        }
+        #endregion
+
+        /// <summary>
+        /// Loads the project of the database into the data sets: the project row gives the series,
+        /// and the outdoor systems and indoor units of that series follow.
+        /// </summary>
+        public static void Load_ProjectData()
+        {
+            _dtProject = STC_GLB.mgo_Dba.Select("SELECT * FROM D_Project");
+            _Series = _dtProject.Rows[0]["Series"].ToString();
+
+            _dstOutdoor = new DataSet("Outdoor");
+            _dstOutdoor.Tables.Add(Load_Table("D_Outdoor", "Outdr_Index"));
+            _dstIndoor = new DataSet("Indoor");
+            _dstIndoor.Tables.Add(Load_Table("D_Indoor", "INDR_Index"));
+        }
+
+        private static DataTable Load_Table(string ps_Table, params string[] ps_Keys)
+        {
+            DataTable ldt = STC_GLB.mgo_Dba.Select("SELECT * FROM " + ps_Table + " WHERE Series = @p0", _Series);
+            ldt.TableName = ps_Table;
+            DataColumn[] lc_Keys = new DataColumn[ps_Keys.Length + 1];
+            for (int i = 0; i < ps_Keys.Length; i++)
+            {
+                lc_Keys[i] = ldt.Columns[ps_Keys[i]];
+            }
+            lc_Keys[ps_Keys.Length] = ldt.Columns["Series"];
+            ldt.PrimaryKey = lc_Keys;
+            return ldt;
+        }
+    }
+}
