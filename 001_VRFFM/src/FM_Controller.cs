@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using System.Data;
 using NewVRF;
-using STC_GLB = NewVRF.ClsSTC_GLB.STC_GLB;
+using STC_GLB = ClsSTC_GLB.STC_GLB;
 
 
 namespace VRF_FM
@@ -86,8 +86,7 @@ namespace VRF_FM
       Control[] cons = Utils.GetAllControls(pf_DispForm);
       foreach (Control CI in cons)
       {
-        // Matches on the runtime type name, so a subclass of FM_ControllerUnit is not refreshed.
-        if (CI.GetType().Name == enm_Control.ControllerUnit.ToString())
+        if (CI is FM_ControllerUnit)
         {
           ((FM_ControllerUnit)CI).reDispSpec();
         }

@@ -31,3 +31,14 @@ INSERT INTO D_Indoor (INDR_Index, Series, Outdr_Index, CnectOrder, INDR_UName, I
   (3, 'ML', 2, 1, 'Room 201', '', 1, 1002, 28, 1), (4, 'ML', 2, 2, 'Room 202', '', 2, 1003, 36, 1),
   (5, 'ML', 3, 1, 'Room 301', '', 1, 1001, 22, 1), (6, 'ML', 3, 2, 'Room 302', '', 1, 1002, 28, 1),
   (7, 'ML', 3, 3, 'Room 303', '', 2, 1003, 36, 1);
+
+-- ===== Language texts =====
+CREATE TABLE M_Language (LangID INTEGER PRIMARY KEY, Text TEXT);
+INSERT INTO M_Language VALUES (9001, 'The remote controller connects up to 16 indoor units.'),
+  (9002, 'The central controller connects up to 64 indoor units.');
+
+-- ===== Controllers of the series =====
+CREATE TABLE M_Controller (Series TEXT, CntrllrID INTEGER, DispOrder INTEGER, CntrllrName TEXT, MaxIndoor INTEGER, btnMsg_No INTEGER,
+  PRIMARY KEY (Series, CntrllrID));
+INSERT INTO M_Controller VALUES ('ML', 11, 0, 'Wired remote controller', 16, 9001), ('ML', 12, 1, 'Simple remote controller', 16, 0),
+  ('ML', 21, 2, 'Central controller', 64, 9002);

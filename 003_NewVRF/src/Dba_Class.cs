@@ -84,6 +84,64 @@ namespace ClsSTC_GLB
             if (ldt.Rows.Count == 0) return 1.0;
             return STC_GLB.Cnvrt_Double(ldt.Rows[0]["AF"].ToString());
         }
+
+        /// <summary>Text of the language id.</summary>
+        public string Get_Language(int pi_ID)
+        {
+            DataTable ldt = Select("SELECT Text FROM M_Language WHERE LangID = @p0", pi_ID);
+            if (ldt.Rows.Count == 0) return "";
+            return ldt.Rows[0]["Text"].ToString();
+        }
+
+        /// <summary>Controller master of the series, in display order.</summary>
+        public DataTable Get_ControllerMS(string ps_Series)
+        {
+            return Select("SELECT * FROM M_Controller WHERE Series = @p0 ORDER BY DispOrder", ps_Series);
+        }
+        #endregion
+
+        #region *** Project ***
+        /// <summary>Number of indoor units of the series; of one outdoor system when ps_Outdr_Index is given.</summary>
+        public int get_AllIndoorNos(string ps_Series, string ps_Outdr_Index)
+        {
+            DataTable ldt = Select("SELECT COUNT(*) AS Nos FROM D_Indoor WHERE Series = @p0 AND (@p1 = '' OR Outdr_Index = @p1)", ps_Series, ps_Outdr_Index);
+            return STC_GLB.Cnvrt_int(0, ldt.Rows[0]["Nos"].ToString());
+        }
+
+        /// <summary>
+        /// Stores the project's data sets (the rows of the series) in the database, replacing the
+        /// stored rows of each table. pb_Message: the callers store without a message.
+        /// </summary>
+        public void SaveData2MDB(string ps_Series, bool pb_Message)
+        {
+            using (SqliteTransaction lo_Trn = go_Cnn.BeginTransaction())
+            {
+                foreach (DataSet lds in new DataSet[] { NewVRF.Utils._dstOutdoor, NewVRF.Utils._dstIndoor })
+                {
+                    foreach (DataTable ldt in lds.Tables)
+                    {
+                        Save_Table(ldt, ps_Series);
+                    }
+                }
+                lo_Trn.Commit();
+            }
+        }
+
+        private void Save_Table(DataTable pdt, string ps_Series)
+        {
+            Execute("DELETE FROM " + pdt.TableName + " WHERE Series = @p0", ps_Series);
+            string ls_Cols = "", ls_Prms = "";
+            for (int i = 0; i < pdt.Columns.Count; i++)
+            {
+                ls_Cols += (i == 0 ? "" : ", ") + pdt.Columns[i].ColumnName;
+                ls_Prms += (i == 0 ? "" : ", ") + "@p" + i;
+            }
+            foreach (DataRow ldr in pdt.Rows)
+            {
+                if (ldr.RowState == DataRowState.Deleted) continue;
+                Execute("INSERT INTO " + pdt.TableName + " (" + ls_Cols + ") VALUES (" + ls_Prms + ")", ldr.ItemArray);
+            }
+        }
         #endregion
     }
 }

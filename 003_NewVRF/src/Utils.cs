@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Data;
+using System.Windows.Forms;
 using ClsSTC_GLB;
 using VRF_FTP;
 
@@ -60,6 +62,18 @@ namespace NewVRF
             lc_Keys[ps_Keys.Length] = ldt.Columns["Series"];
             ldt.PrimaryKey = lc_Keys;
             return ldt;
+        }
+
+        /// <summary>All controls of the form, nested ones included.</summary>
+        public static Control[] GetAllControls(Control po_Top)
+        {
+            List<Control> lst = new List<Control>();
+            foreach (Control lo_Ctrl in po_Top.Controls)
+            {
+                lst.Add(lo_Ctrl);
+                lst.AddRange(GetAllControls(lo_Ctrl));
+            }
+            return lst.ToArray();
         }
     }
 }
