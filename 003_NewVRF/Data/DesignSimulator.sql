@@ -35,7 +35,10 @@ INSERT INTO D_Indoor (INDR_Index, Series, Outdr_Index, CnectOrder, INDR_UName, I
 -- ===== Language texts =====
 CREATE TABLE M_Language (LangID INTEGER PRIMARY KEY, Text TEXT);
 INSERT INTO M_Language VALUES (9001, 'The remote controller connects up to 16 indoor units.'),
-  (9002, 'The central controller connects up to 64 indoor units.');
+  (9002, 'The central controller connects up to 64 indoor units.'),
+  (3111, 'Room area'), (3112, 'Refrigerant charge'), (3113, 'Forbidden'), (3115, 'LFL zone 2'), (3116, 'LFL zone 1'),
+  (3117, 'No safety measures'), (3127, 'Enter the room area.'), (3128, 'Room'), (3131, 'Zone 1: safety measures needed'),
+  (3132, 'Zone 2: safety measures needed'), (3133, 'Zone 3: ventilation needed'), (3134, 'LFL zone 3'), (3138, 'System limit');
 
 -- ===== Controllers of the series =====
 CREATE TABLE M_Controller (Series TEXT, CntrllrID INTEGER, DispOrder INTEGER, CntrllrName TEXT, MaxIndoor INTEGER, btnMsg_No INTEGER,

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Windows.Forms;
 using ClsSTC_GLB;
 using VRF_FTP;
@@ -74,6 +75,27 @@ namespace NewVRF
                 lst.AddRange(GetAllControls(lo_Ctrl));
             }
             return lst.ToArray();
+        }
+
+        /// <summary>Unit text of a unit code in the unit system pi_Unit (0: SI, 1: imperial).</summary>
+        public static string getUnitDescription(int pi_Code, int pi_Unit)
+        {
+            switch (pi_Code)
+            {
+                case 1: return (pi_Unit == 1) ? "°F" : "°C";
+                case 3: return (pi_Unit == 1) ? "ft" : "m";
+                case 4: return (pi_Unit == 1) ? "Btu/h" : "kW";
+                case 8: return (pi_Unit == 1) ? "lbs" : "kg";
+                case 11: return (pi_Unit == 1) ? "ft²" : "m²";
+                case 12: return (pi_Unit == 1) ? "ft³" : "m³";
+                default: return "";
+            }
+        }
+
+        /// <summary>The decimal point of a number or format text in the local decimal separator.</summary>
+        public static string ConvertLocalDecimalSeparator(string ps_Value)
+        {
+            return ps_Value.Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
         }
     }
 }

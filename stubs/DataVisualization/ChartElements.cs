@@ -25,9 +25,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         Circle
     }
 
-    /// <summary>
-    /// A list of chart elements that repaints its chart when it changes.
-    /// </summary>
+    /// <summary>A list of chart elements that repaints its chart when items are added or cleared.</summary>
     public class ChartCollection<T> : Collection<T>
     {
         private readonly Chart _owner;
@@ -45,20 +43,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             _owner.Invalidate();
         }
 
-        protected override void SetItem(int index, T item)
-        {
-            ChartArea area = item as ChartArea;
-            if (area != null) area.Chart = _owner;
-            base.SetItem(index, item);
-            _owner.Invalidate();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            base.RemoveItem(index);
-            _owner.Invalidate();
-        }
-
         protected override void ClearItems()
         {
             base.ClearItems();
@@ -72,9 +56,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         {
         }
 
-        /// <summary>
-        /// Adds a title showing the text and returns it.
-        /// </summary>
+        /// <summary>Adds a title showing the text and returns it.</summary>
         public Title Add(string text)
         {
             Title title = new Title(text);
@@ -85,11 +67,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class Title
     {
-        public Title()
-        {
-            Text = "";
-        }
-
         public Title(string text)
         {
             Text = text ?? "";
@@ -214,9 +191,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class DataPointCollection : Collection<DataPoint>
     {
-        /// <summary>
-        /// Adds a point at (x, y) and returns its index.
-        /// </summary>
+        /// <summary>Adds a point at (x, y) and returns its index.</summary>
         public int AddXY(double xValue, double yValue)
         {
             DataPoint point = new DataPoint();

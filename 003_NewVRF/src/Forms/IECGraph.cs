@@ -67,6 +67,7 @@ namespace NewVRF.Forms
             setGraMax(p_IECp);
             btnClose.Click += close_Click;
             btnPlot.Click += unit_Click;
+            cIEC.MouseClick += cIEC_Click;
             plot();
             btnPlot.Visible = false;
         }
