@@ -12,30 +12,110 @@ CREATE TABLE D_Project (Series TEXT PRIMARY KEY, ProjectName TEXT, dsp_Breaker I
 INSERT INTO D_Project VALUES ('ML', 'Sample project', 1, 1, 1, 1, 0, 0);
 
 CREATE TABLE D_Outdoor (Outdr_Index INTEGER, Series TEXT, Outdr_UName TEXT, Outdr_Comment TEXT, Refrigerant TEXT,
-  Outdr_Type INTEGER, Outdr_Model INTEGER, Outdr_Status INTEGER, PercialFlg INTEGER,
+  Outdr_Type INTEGER, Outdr_Model INTEGER, xModelName TEXT, Outdr_Status INTEGER, PrtectFlag INTEGER, MA_Flag INTEGER, PercialFlg INTEGER,
   Temp_C REAL, Temp_H REAL, IndrTemp_C REAL, IndrTemp_H REAL, xTemp_C TEXT, xTemp_H TEXT, xIndrTemp_C TEXT, xIndrTemp_H TEXT,
   ActPLength REAL, HeightDiff REAL, Connect REAL, ActConnect REAL,
   ActCapa_C REAL, ActCapa_H REAL, ActCapa_SC REAL, xActCapa_C TEXT, xActCapa_H TEXT, xActCapa_SC TEXT, xRer_TC TEXT, xRer_HC TEXT,
+  xAct_IndrTC TEXT, xAct_IndrHC TEXT,
   PRIMARY KEY (Outdr_Index, Series));
-INSERT INTO D_Outdoor (Outdr_Index, Series, Outdr_UName, Outdr_Comment, Refrigerant, Outdr_Type, Outdr_Model, Outdr_Status, PercialFlg,
-  Temp_C, Temp_H, IndrTemp_C, IndrTemp_H, ActPLength, HeightDiff, Connect, ActConnect) VALUES
-  (1, 'ML', 'OU-1', 'Floor 1', 'R32', 1, 101, 1, 0, 35, 7, 27, 20, 20, 5, 100, 95),
-  (2, 'ML', 'OU-2', 'Floor 2', 'R32', 1, 102, 1, 0, 35, 7, 27, 20, 25, 3, 100, 110),
-  (3, 'ML', 'OU-3', 'Floor 3', 'R32', 2, 201, 1, 0, 35, 7, 27, 20, 30, 8, 100, 100);
+INSERT INTO D_Outdoor (Outdr_Index, Series, Outdr_UName, Outdr_Comment, Refrigerant, Outdr_Type, Outdr_Model, xModelName, Outdr_Status,
+  PrtectFlag, MA_Flag, PercialFlg, Temp_C, Temp_H, IndrTemp_C, IndrTemp_H, xTemp_C, xTemp_H, xIndrTemp_C, xIndrTemp_H,
+  ActPLength, HeightDiff, Connect, ActConnect, xAct_IndrTC, xAct_IndrHC) VALUES
+  (1, 'ML', 'OU-1', 'Floor 1', 'R32', 1, 101, 'MO-50', 1, 0, 0, 0, 35, 7, 27, 20, '35.0', '7.0', '27.0', '20.0', 20, 5, 130, 88, '4.4', '5.0'),
+  (2, 'ML', 'OU-2', 'Floor 2', 'R32', 1, 102, 'MO-68', 1, 0, 0, 0, 35, 7, 27, 20, '35.0', '7.0', '27.0', '20.0', 25, 3, 130, 94, '6.4', '7.4'),
+  (3, 'ML', 'OU-3', 'Floor 3', 'R32', 2, 201, 'MX-80', 1, 0, 0, 0, 35, 7, 27, 20, '35.0', '7.0', '27.0', '20.0', 30, 8, 130, 108, '8.6', '9.8');
 
 CREATE TABLE D_Indoor (INDR_Index INTEGER, Series TEXT, Outdr_Index INTEGER, CnectOrder INTEGER, INDR_UName TEXT, INDR_Comment TEXT,
-  INDR_Type INTEGER, INDR_Model INTEGER, INDR_ModelCD REAL, Indr_Status INTEGER, xAct_IndrTC TEXT, xAct_IndrHC TEXT,
+  INDR_Type INTEGER, INDR_Model INTEGER, xModel TEXT, Indr_Status INTEGER, MA_Flag INTEGER,
   PRIMARY KEY (INDR_Index, Series));
-INSERT INTO D_Indoor (INDR_Index, Series, Outdr_Index, CnectOrder, INDR_UName, INDR_Comment, INDR_Type, INDR_Model, INDR_ModelCD, Indr_Status) VALUES
-  (1, 'ML', 1, 1, 'Room 101', '', 1, 1001, 22, 1), (2, 'ML', 1, 2, 'Room 102', '', 1, 1001, 22, 1),
-  (3, 'ML', 2, 1, 'Room 201', '', 1, 1002, 28, 1), (4, 'ML', 2, 2, 'Room 202', '', 2, 1003, 36, 1),
-  (5, 'ML', 3, 1, 'Room 301', '', 1, 1001, 22, 1), (6, 'ML', 3, 2, 'Room 302', '', 1, 1002, 28, 1),
-  (7, 'ML', 3, 3, 'Room 303', '', 2, 1003, 36, 1);
+INSERT INTO D_Indoor VALUES
+  (1, 'ML', 1, 1, 'Room 101', 'Office', 1, 1001, 'MI-22', 1, 0), (2, 'ML', 1, 2, 'Room 102', 'Office', 1, 1001, 'MI-22', 1, 0),
+  (3, 'ML', 2, 1, 'Room 201', 'Meeting', 1, 1002, 'MI-28', 1, 0), (4, 'ML', 2, 2, 'Room 202', 'Hall', 2, 1003, 'MD-36', 1, 0),
+  (5, 'ML', 3, 1, 'Room 301', '', 1, 1001, 'MI-22', 1, 0), (6, 'ML', 3, 2, 'Room 302', '', 1, 1002, 'MI-28', 1, 0),
+  (7, 'ML', 3, 3, 'Room 303', '', 2, 1003, 'MD-36', 1, 0);
+
+-- Connection (branch group per unit and dan), outdoor pipes and indoor pipes (SubNo -1: main pipe, 0: branch pipe)
+CREATE TABLE D_ConnectInfo (Outdr_Index INTEGER, Series TEXT, CnectOrder INTEGER, Dan INTEGER, DanInfo INTEGER, HdrInfo INTEGER, SPInfo INTEGER,
+  Sum_INDR_ModelCD_Hor REAL, Sum_INDR_ModelCD_Ver REAL, PRIMARY KEY (Outdr_Index, Series, CnectOrder, Dan));
+CREATE TABLE D_OutdoorPipe (Outdr_Index INTEGER, Series TEXT, PipeNo INTEGER, Plength REAL, PRIMARY KEY (Outdr_Index, Series, PipeNo));
+INSERT INTO D_OutdoorPipe VALUES (1, 'ML', 1, 10), (2, 'ML', 1, 12), (3, 'ML', 1, 15);
+CREATE TABLE D_IndoorPipe (Outdr_Index INTEGER, Series TEXT, CnectOrder INTEGER, SubNo INTEGER, Plength REAL, PRIMARY KEY (Outdr_Index, Series, CnectOrder, SubNo));
+INSERT INTO D_IndoorPipe VALUES (1, 'ML', 1, -1, 10), (1, 'ML', 1, 0, 5), (1, 'ML', 2, -1, 10), (1, 'ML', 2, 0, 8),
+  (2, 'ML', 1, -1, 12), (2, 'ML', 1, 0, 6), (2, 'ML', 2, -1, 12), (2, 'ML', 2, 0, 15),
+  (3, 'ML', 1, -1, 15), (3, 'ML', 1, 0, 5), (3, 'ML', 2, -1, 15), (3, 'ML', 2, 0, 7), (3, 'ML', 3, -1, 15), (3, 'ML', 3, 0, 20);
+CREATE TABLE D_Wiring (Outdr_Index INTEGER, Series TEXT, INDR_Index INTEGER, RCGrNo INTEGER);
+CREATE TABLE D_UserOption (Outdr_Index INTEGER, Series TEXT, Optn_Kind TEXT, Nos INTEGER);
+CREATE TABLE D_OutdoorOption (Outdr_Index INTEGER, Series TEXT, Optn_Kind TEXT, Nos INTEGER);
+
+-- ===== Outdoor and indoor masters =====
+CREATE TABLE M_OutdrType (Series TEXT, Outdr_Type INTEGER, TypeName TEXT, HrFlag INTEGER, V3Flag INTEGER, CHFlag INTEGER,
+  PRIMARY KEY (Series, Outdr_Type));
+INSERT INTO M_OutdrType VALUES ('ML', 1, 'Multi split', 0, 0, 0), ('ML', 2, 'Multi split, large', 0, 0, 0);
+CREATE TABLE M_Outdoor (Outdr_Model INTEGER PRIMARY KEY, Outdr_Type INTEGER, OutDR_Name_F TEXT, OutDR_Name_G TEXT, OutDR_Name_X TEXT,
+  PS TEXT, Pict_FileName TEXT, C_Capa REAL, H_Capa REAL, Kind_Capa INTEGER, Connect_Nos INTEGER, Sales_End INTEGER);
+INSERT INTO M_Outdoor VALUES (101, 1, 'MO-50', 'MO-50G', 'MO-50X', '1~ 230V 50Hz', 'mo50.png', 5.0, 5.6, 0, 2, 0),
+  (102, 1, 'MO-68', 'MO-68G', 'MO-68X', '1~ 230V 50Hz', 'mo68.png', 6.8, 8.0, 0, 3, 0),
+  (201, 2, 'MX-80', 'MX-80G', 'MX-80X', '1~ 230V 50Hz', 'mx80.png', 8.0, 9.0, 1, 4, 0);
+CREATE TABLE M_IndoorType (Series TEXT, INDR_Type INTEGER, TypeName TEXT, PRIMARY KEY (Series, INDR_Type));
+INSERT INTO M_IndoorType VALUES ('ML', 1, 'Wall mounted'), ('ML', 2, 'Ducted');
+CREATE TABLE M_Indoor (INDR_Model INTEGER PRIMARY KEY, INDR_Type INTEGER, INDR_Name_F TEXT, INDR_Name_G TEXT, INDR_Name_X TEXT,
+  INDR_ModelCD REAL, C_Capa REAL, H_Capa REAL, FanAirFlow_H REAL, FanAirFlow_L REAL, Sound_H INTEGER, Sound_L INTEGER, Power INTEGER);
+INSERT INTO M_Indoor VALUES (1001, 1, 'MI-22', 'MI-22G', 'MI-22X', 22, 2.2, 2.5, 9.5, 5.5, 38, 22, 20),
+  (1002, 1, 'MI-28', 'MI-28G', 'MI-28X', 28, 2.8, 3.2, 10.5, 6.0, 40, 23, 22),
+  (1003, 2, 'MD-36', 'MD-36G', 'MD-36X', 36, 3.6, 4.0, 12.0, 7.0, 35, 25, 45);
+
+-- ===== Multi-split (ML) capacity tables =====
+-- Combinations: the indoor model codes, sorted, in slots 1 to 8 (0: empty)
+CREATE TABLE M_ML_Combination (Outdr_Model INTEGER, Combination_No INTEGER, Indr1 REAL, Indr2 REAL, Indr3 REAL, Indr4 REAL,
+  Indr5 REAL, Indr6 REAL, Indr7 REAL, Indr8 REAL, PRIMARY KEY (Outdr_Model, Combination_No));
+INSERT INTO M_ML_Combination VALUES (101, 1, 22, 22, 0, 0, 0, 0, 0, 0), (101, 2, 22, 0, 0, 0, 0, 0, 0, 0),
+  (102, 1, 28, 36, 0, 0, 0, 0, 0, 0), (102, 2, 28, 0, 0, 0, 0, 0, 0, 0), (102, 3, 36, 0, 0, 0, 0, 0, 0, 0),
+  (201, 1, 22, 28, 36, 0, 0, 0, 0, 0), (201, 2, 22, 28, 0, 0, 0, 0, 0, 0);
+-- Outdoor capacity (CapaKind 0: cooling, 1: heating, 2: sensible) by outdoor / indoor temperature; Kind 1 is keyed by
+-- the sum of the indoor model codes
+CREATE TABLE M_ML_OutdoorCapa (Kind INTEGER, Outdr_Model INTEGER, Combination_No INTEGER, CapaKind INTEGER, Temp_Out REAL, Temp_In REAL, Capa REAL);
+INSERT INTO M_ML_OutdoorCapa VALUES
+  (0, 101, 1, 0, 35, 27, 5.0), (0, 101, 1, 2, 35, 27, 3.8), (0, 101, 1, 1, 7, 20, 5.6), (0, 101, 1, 0, 43, 27, 4.5), (0, 101, 1, 1, -7, 20, 4.2),
+  (0, 101, 2, 0, 35, 27, 2.5), (0, 101, 2, 2, 35, 27, 1.9), (0, 101, 2, 1, 7, 20, 3.0),
+  (0, 102, 1, 0, 35, 27, 6.8), (0, 102, 1, 2, 35, 27, 5.0), (0, 102, 1, 1, 7, 20, 8.0),
+  (0, 102, 2, 0, 35, 27, 2.8), (0, 102, 2, 2, 35, 27, 2.1), (0, 102, 2, 1, 7, 20, 3.4),
+  (0, 102, 3, 0, 35, 27, 3.6), (0, 102, 3, 2, 35, 27, 2.7), (0, 102, 3, 1, 7, 20, 4.2),
+  (1, 201, 86, 0, 35, 27, 8.0), (1, 201, 86, 2, 35, 27, 6.0), (1, 201, 86, 1, 7, 20, 9.0),
+  (1, 201, 50, 0, 35, 27, 5.0), (1, 201, 50, 2, 35, 27, 3.8), (1, 201, 50, 1, 7, 20, 5.6);
+-- Indoor capacity of each slot for a combination and pattern
+CREATE TABLE M_ML_IndoorTC (Outdr_Model INTEGER, Combination_No INTEGER, Pattern_No INTEGER, TC_Capa_R1 REAL, TC_Capa_R2 REAL, TC_Capa_R3 REAL,
+  TC_Capa_R4 REAL, TC_Capa_R5 REAL, TC_Capa_R6 REAL, TC_Capa_R7 REAL, TC_Capa_R8 REAL);
+INSERT INTO M_ML_IndoorTC VALUES (101, 1, 1, 2.5, 2.5, 0, 0, 0, 0, 0, 0), (101, 2, 1, 2.5, 0, 0, 0, 0, 0, 0, 0),
+  (102, 1, 1, 2.9, 3.9, 0, 0, 0, 0, 0, 0), (102, 2, 1, 2.8, 0, 0, 0, 0, 0, 0, 0), (102, 3, 1, 3.6, 0, 0, 0, 0, 0, 0, 0),
+  (201, 1, 1, 2.1, 2.6, 3.3, 0, 0, 0, 0, 0), (201, 2, 1, 2.2, 2.8, 0, 0, 0, 0, 0, 0);
+CREATE TABLE M_ML_IndoorHC (Outdr_Model INTEGER, Combination_No INTEGER, Pattern_No INTEGER, HC_Capa_R1 REAL, HC_Capa_R2 REAL, HC_Capa_R3 REAL,
+  HC_Capa_R4 REAL, HC_Capa_R5 REAL, HC_Capa_R6 REAL, HC_Capa_R7 REAL, HC_Capa_R8 REAL);
+INSERT INTO M_ML_IndoorHC VALUES (101, 1, 1, 2.8, 2.8, 0, 0, 0, 0, 0, 0), (101, 2, 1, 3.0, 0, 0, 0, 0, 0, 0, 0),
+  (102, 1, 1, 3.4, 4.6, 0, 0, 0, 0, 0, 0), (102, 2, 1, 3.4, 0, 0, 0, 0, 0, 0, 0), (102, 3, 1, 4.2, 0, 0, 0, 0, 0, 0, 0),
+  (201, 1, 1, 2.4, 3.0, 3.6, 0, 0, 0, 0, 0), (201, 2, 1, 2.5, 3.1, 0, 0, 0, 0, 0, 0);
+-- Pattern of the capacity split (Kind 0: cooling, 1: heating) by the number of running indoor units
+CREATE TABLE M_ML_Pattern (Outdr_Model INTEGER, Kind INTEGER, Indoor_Nos INTEGER, Pattern_No INTEGER);
+INSERT INTO M_ML_Pattern WITH m(Outdr_Model) AS (VALUES (101), (102), (201)), k(Kind) AS (VALUES (0), (1)), n(Nos) AS (VALUES (1), (2), (3))
+  SELECT Outdr_Model, Kind, Nos, 1 FROM m, k, n;
+-- Indoor capacity of a model on an outdoor model by temperature (units with their own tables)
+CREATE TABLE M_MCML_IndoorCapa (Outdr_Model INTEGER, INDR_Model INTEGER, CapaKind TEXT, Temp_Out REAL, Temp_In REAL, Capa REAL, SCapa REAL);
+INSERT INTO M_MCML_IndoorCapa VALUES (201, 1001, 'C', 35, 27, 2.3, 1.7), (201, 1002, 'C', 35, 27, 2.9, 2.1), (201, 1003, 'C', 35, 27, 3.7, 2.7),
+  (201, 1001, 'H', 7, 20, 2.6, 0), (201, 1002, 'H', 7, 20, 3.2, 0), (201, 1003, 'H', 7, 20, 4.0, 0);
+CREATE TABLE M_ML_THCoeff (Series TEXT, INDR_Model INTEGER, Connect_Nos INTEGER, Kind_Capa INTEGER, Coeff_C REAL, Coeff_H REAL);
+INSERT INTO M_ML_THCoeff VALUES ('ML', 1003, 4, 1, 0.95, 0.95);
+-- Capacity coefficient by pipe length (the shortest tabled length that covers the pipe)
+CREATE TABLE M_ML_PLengthCoeff (Series TEXT, Outdr_Model INTEGER, INDR_ModelCD REAL, CH TEXT, Length REAL, Coeff REAL);
+INSERT INTO M_ML_PLengthCoeff WITH m(Outdr_Model) AS (VALUES (101), (102), (201)), c(CD) AS (VALUES (22), (28), (36)),
+  ch(CH) AS (VALUES ('C'), ('H')), l(Length, Coeff) AS (VALUES (15, 1.0), (25, 0.97), (50, 0.93))
+  SELECT 'ML', Outdr_Model, CD, CH, Length, CASE CH WHEN 'H' THEN Coeff + 0.01 ELSE Coeff END FROM m, c, ch, l;
 
 -- ===== Language texts =====
 CREATE TABLE M_Language (LangID INTEGER PRIMARY KEY, Text TEXT);
 INSERT INTO M_Language VALUES (9001, 'The remote controller connects up to 16 indoor units.'),
   (9002, 'The central controller connects up to 64 indoor units.'),
+  (166, 'Capacity simulation'), (535, 'rated'), (1001, '{0}'), (1002, 'The cooling outdoor temperature is below its limit.'),
+  (1003, 'The pipe length exceeds the normal range.'), (1004, 'The height difference exceeds the normal range.'),
+  (1005, 'The installed pipe length to an indoor unit is too short.'), (1006, 'The outdoor model is no longer sold.'),
   (3111, 'Room area'), (3112, 'Refrigerant charge'), (3113, 'Forbidden'), (3115, 'LFL zone 2'), (3116, 'LFL zone 1'),
   (3117, 'No safety measures'), (3127, 'Enter the room area.'), (3128, 'Room'), (3131, 'Zone 1: safety measures needed'),
   (3132, 'Zone 2: safety measures needed'), (3133, 'Zone 3: ventilation needed'), (3134, 'LFL zone 3'), (3138, 'System limit');
@@ -45,3 +125,9 @@ CREATE TABLE M_Controller (Series TEXT, CntrllrID INTEGER, DispOrder INTEGER, Cn
   PRIMARY KEY (Series, CntrllrID));
 INSERT INTO M_Controller VALUES ('ML', 11, 0, 'Wired remote controller', 16, 9001), ('ML', 12, 1, 'Simple remote controller', 16, 0),
   ('ML', 21, 2, 'Central controller', 64, 9002);
+
+-- Control captions: form, control kind, text kind, control number
+CREATE TABLE M_LanguageCtrl (FormID INTEGER, CtrlKind INTEGER, TextKind INTEGER, CtrlNo INTEGER, Text TEXT);
+INSERT INTO M_LanguageCtrl VALUES (32, 1, 2, 30, 'Indoor unit'), (32, 1, 2, 31, 'Cooling'), (32, 1, 2, 32, 'Sensible'), (32, 1, 2, 17, 'Heating'),
+  (32, 1, 2, 18, 'TC'), (32, 1, 2, 19, 'SC'), (32, 1, 2, 20, 'HC'), (32, 1, 2, 61, 'Capacities at the system''s temperatures and pipe lengths.'),
+  (32, 1, 2, 62, 'Only the checked indoor units run.'), (32, 5, 2, 3, 'Simulate');

@@ -130,17 +130,160 @@ namespace ClsSTC_GLB
         private void Save_Table(DataTable pdt, string ps_Series)
         {
             Execute("DELETE FROM " + pdt.TableName + " WHERE Series = @p0", ps_Series);
-            string ls_Cols = "", ls_Prms = "";
-            for (int i = 0; i < pdt.Columns.Count; i++)
-            {
-                ls_Cols += (i == 0 ? "" : ", ") + pdt.Columns[i].ColumnName;
-                ls_Prms += (i == 0 ? "" : ", ") + "@p" + i;
-            }
             foreach (DataRow ldr in pdt.Rows)
             {
                 if (ldr.RowState == DataRowState.Deleted) continue;
-                Execute("INSERT INTO " + pdt.TableName + " (" + ls_Cols + ") VALUES (" + ls_Prms + ")", ldr.ItemArray);
+                Insert(pdt.TableName, ldr);
             }
+        }
+
+        /// <summary>Inserts the row into the table of that name, column by column.</summary>
+        public void Insert(string ps_Table, DataRow pdr)
+        {
+            string ls_Cols = "", ls_Prms = "";
+            for (int i = 0; i < pdr.Table.Columns.Count; i++)
+            {
+                ls_Cols += (i == 0 ? "" : ", ") + pdr.Table.Columns[i].ColumnName;
+                ls_Prms += (i == 0 ? "" : ", ") + "@p" + i;
+            }
+            Execute("INSERT INTO " + ps_Table + " (" + ls_Cols + ") VALUES (" + ls_Prms + ")", pdr.ItemArray);
+        }
+        #endregion
+
+        #region *** Outdoor and indoor masters ***
+        /// <summary>Text of a control caption: form, control kind, text kind and control number.</summary>
+        public string Get_Language(int pi_Form, int pi_Kind, int pi_TextKind, int pi_No)
+        {
+            DataTable ldt = Select("SELECT Text FROM M_LanguageCtrl WHERE FormID = @p0 AND CtrlKind = @p1 AND TextKind = @p2 AND CtrlNo = @p3",
+                                   pi_Form, pi_Kind, pi_TextKind, pi_No);
+            if (ldt.Rows.Count == 0) return "";
+            return ldt.Rows[0]["Text"].ToString();
+        }
+
+        public string Get_OutdoorTypeName(string ps_Series, string ps_OutdrType)
+        {
+            return Get_Value(Select("SELECT TypeName FROM M_OutdrType WHERE Series = @p0 AND Outdr_Type = @p1", ps_Series, ps_OutdrType));
+        }
+
+        /// <summary>Spec of an outdoor model (names by brand, PS, capacities, limits).</summary>
+        public DataTable Get_OutdoorSpec(int pi_Model)
+        {
+            return Select("SELECT * FROM M_Outdoor WHERE Outdr_Model = @p0", pi_Model);
+        }
+
+        public string Get_IndoorTypeName(string ps_Series, string ps_IndrType)
+        {
+            return Get_Value(Select("SELECT TypeName FROM M_IndoorType WHERE Series = @p0 AND INDR_Type = @p1", ps_Series, ps_IndrType));
+        }
+
+        /// <summary>Model name of an indoor model in the brand (0: F, 1: G, other: X).</summary>
+        public string Get_IndoorModelName(string ps_Model, int pi_Brand)
+        {
+            string ls_Col = (pi_Brand == 0) ? "INDR_Name_F" : ((pi_Brand == 1) ? "INDR_Name_G" : "INDR_Name_X");
+            return Get_Value(Select("SELECT " + ls_Col + " FROM M_Indoor WHERE INDR_Model = @p0", ps_Model));
+        }
+
+        /// <summary>Spec of an indoor model (capacity, air flow, sound, power, model code).</summary>
+        public DataTable Get_IndoorSpec(int pi_Model)
+        {
+            return Select("SELECT * FROM M_Indoor WHERE INDR_Model = @p0", pi_Model);
+        }
+
+        /// <summary>Capacity code of an indoor model (e.g. 22 for 2.2 kW).</summary>
+        public double Get_IndoorModelCD(string ps_Model)
+        {
+            return STC_GLB.Cnvrt_Double(Get_Value(Select("SELECT INDR_ModelCD FROM M_Indoor WHERE INDR_Model = @p0", ps_Model)));
+        }
+
+        private string Get_Value(DataTable pdt)
+        {
+            if (pdt.Rows.Count == 0) return "";
+            return pdt.Rows[0][0].ToString();
+        }
+        #endregion
+
+        #region *** Multi-split (ML) capacity tables ***
+        /// <summary>Number of connection ports of an ML outdoor model.</summary>
+        public int get_ML_Connectin_Nos(string ps_OutdrModel)
+        {
+            return STC_GLB.Cnvrt_int(0, Get_Value(Select("SELECT Connect_Nos FROM M_Outdoor WHERE Outdr_Model = @p0", ps_OutdrModel)));
+        }
+
+        /// <summary>
+        /// Combination number of the outdoor model for the indoor slots (sorted model codes, or
+        /// models by port; 0 for an empty slot); 0 when the combination is not in the table.
+        /// </summary>
+        public int get_ML_CombinationNo(string ps_OutdrModel, decimal[] pd_Indoor)
+        {
+            string ls_Sql = "SELECT Combination_No FROM M_ML_Combination WHERE Outdr_Model = @p0";
+            object[] lo_Val = new object[pd_Indoor.Length + 1];
+            lo_Val[0] = ps_OutdrModel;
+            for (int i = 0; i < pd_Indoor.Length; i++)
+            {
+                ls_Sql += " AND Indr" + (i + 1) + " = @p" + (i + 1);
+                lo_Val[i + 1] = (double)pd_Indoor[i];
+            }
+            return STC_GLB.Cnvrt_int(0, Get_Value(Select(ls_Sql, lo_Val)));
+        }
+
+        /// <summary>
+        /// Capacity of the outdoor unit (pi_CH 0: cooling, 1: heating, 2: sensible cooling) for a
+        /// combination at the outdoor and indoor temperatures (the nearest row of the table); -1
+        /// when the table has none.
+        /// </summary>
+        public double get_Outdoor_TCHCCapa_ML(int pi_Kind, int pi_CH, string ps_OutdrModel, int pi_CombiNo, double pd_TempOut, double pd_TempIn)
+        {
+            DataTable ldt = Select("SELECT Capa FROM M_ML_OutdoorCapa WHERE Kind = @p0 AND CapaKind = @p1 AND Outdr_Model = @p2 AND Combination_No = @p3 " +
+                                   "ORDER BY ABS(Temp_Out - @p4) + ABS(Temp_In - @p5) LIMIT 1", pi_Kind, pi_CH, ps_OutdrModel, pi_CombiNo, pd_TempOut, pd_TempIn);
+            if (ldt.Rows.Count == 0) return -1;
+            return STC_GLB.Cnvrt_Double(ldt.Rows[0]["Capa"].ToString());
+        }
+
+        /// <summary>Cooling capacity of each indoor slot (TC_Capa_R1...) for a combination and pattern.</summary>
+        public DataTable get_M_Indoor_TCCapa_ML(string ps_OutdrModel, int pi_CombiNo, int pi_PatternNo)
+        {
+            return Select("SELECT * FROM M_ML_IndoorTC WHERE Outdr_Model = @p0 AND Combination_No = @p1 AND Pattern_No = @p2", ps_OutdrModel, pi_CombiNo, pi_PatternNo);
+        }
+
+        /// <summary>Heating capacity of each indoor slot (HC_Capa_R1...) for a combination and pattern.</summary>
+        public DataTable get_M_Indoor_HCCapa_ML(string ps_OutdrModel, int pi_CombiNo, int pi_PatternNo)
+        {
+            return Select("SELECT * FROM M_ML_IndoorHC WHERE Outdr_Model = @p0 AND Combination_No = @p1 AND Pattern_No = @p2", ps_OutdrModel, pi_CombiNo, pi_PatternNo);
+        }
+
+        /// <summary>Cooling and sensible capacity of an indoor model on the outdoor model at the temperatures.</summary>
+        public void Get_IndoorCoolingActCapacity_MCML(string ps_OutdrModel, string ps_IndrModel, double pd_TempOut, double pd_TempIn, ref double pd_Capa, ref double pd_SCapa)
+        {
+            DataTable ldt = Get_IndoorActCapacity(ps_OutdrModel, ps_IndrModel, "C", pd_TempOut, pd_TempIn);
+            if (ldt.Rows.Count == 0) return;
+            pd_Capa = STC_GLB.Cnvrt_Double(ldt.Rows[0]["Capa"].ToString());
+            pd_SCapa = STC_GLB.Cnvrt_Double(ldt.Rows[0]["SCapa"].ToString());
+        }
+
+        /// <summary>Heating capacity of an indoor model on the outdoor model at the temperatures.</summary>
+        public void Get_IndoorHeatingActCapacity_MCML(string ps_OutdrModel, string ps_IndrModel, double pd_TempOut, double pd_TempIn, ref double pd_Capa)
+        {
+            DataTable ldt = Get_IndoorActCapacity(ps_OutdrModel, ps_IndrModel, "H", pd_TempOut, pd_TempIn);
+            if (ldt.Rows.Count == 0) return;
+            pd_Capa = STC_GLB.Cnvrt_Double(ldt.Rows[0]["Capa"].ToString());
+        }
+
+        private DataTable Get_IndoorActCapacity(string ps_OutdrModel, string ps_IndrModel, string ps_CH, double pd_TempOut, double pd_TempIn)
+        {
+            return Select("SELECT Capa, SCapa FROM M_MCML_IndoorCapa WHERE Outdr_Model = @p0 AND INDR_Model = @p1 AND CapaKind = @p2 " +
+                          "ORDER BY ABS(Temp_Out - @p3) + ABS(Temp_In - @p4) LIMIT 1", ps_OutdrModel, ps_IndrModel, ps_CH, pd_TempOut, pd_TempIn);
+        }
+
+        /// <summary>
+        /// Pipe-length coefficient ("C" cooling, "H" heating) for the pipe to an indoor unit: the
+        /// row of the shortest tabled length that covers both lengths added; unchanged when none.
+        /// </summary>
+        public void Get_PLengthCoeff_ML(string ps_Series, string ps_OutdrModel, string ps_IndrModelCD, string ps_CH, double pd_Length1, double pd_Length2, ref double pd_Coeff)
+        {
+            DataTable ldt = Select("SELECT Coeff FROM M_ML_PLengthCoeff WHERE Series = @p0 AND Outdr_Model = @p1 AND INDR_ModelCD = @p2 AND CH = @p3 AND Length >= @p4 " +
+                                   "ORDER BY Length LIMIT 1", ps_Series, ps_OutdrModel, STC_GLB.Cnvrt_Double(ps_IndrModelCD), ps_CH, pd_Length1 + pd_Length2);
+            if (ldt.Rows.Count == 0) return;
+            pd_Coeff = STC_GLB.Cnvrt_Double(ldt.Rows[0]["Coeff"].ToString());
         }
         #endregion
     }

@@ -18,6 +18,10 @@ namespace NewVRF
         public static DataTable _dtProject = new DataTable("D_Project");
         public static DataSet _dstOutdoor = new DataSet("Outdoor");
         public static DataSet _dstIndoor = new DataSet("Indoor");
+        /// <summary>The outdoor system being shown or edited (schema of _dstOutdoor.Tables[0]).</summary>
+        public static DataRow _dtRowOutdoor;
+        /// <summary>Message of the last failed input check ("" when none).</summary>
+        public static string _errorMessage = "";
         /// <summary>Menu state of each screen (0: not yet usable).</summary>
         public static int[] _displayStatus = new int[7];
         #endregion
@@ -47,6 +51,10 @@ namespace NewVRF
 
             _dstOutdoor = new DataSet("Outdoor");
             _dstOutdoor.Tables.Add(Load_Table("D_Outdoor", "Outdr_Index"));
+            _dstOutdoor.Tables.Add(Load_Table("D_ConnectInfo", "Outdr_Index", "CnectOrder", "Dan"));
+            _dstOutdoor.Tables.Add(Load_Table("D_OutdoorPipe", "Outdr_Index", "PipeNo"));
+            _dstOutdoor.Tables.Add(Load_Table("D_IndoorPipe", "Outdr_Index", "CnectOrder", "SubNo"));
+            _dtRowOutdoor = _dstOutdoor.Tables[0].NewRow();
             _dstIndoor = new DataSet("Indoor");
             _dstIndoor.Tables.Add(Load_Table("D_Indoor", "INDR_Index"));
         }
@@ -61,6 +69,13 @@ namespace NewVRF
                 lc_Keys[i] = ldt.Columns[ps_Keys[i]];
             }
             lc_Keys[ps_Keys.Length] = ldt.Columns["Series"];
+            // The key order is the first key, the series, then the others: Rows.Find(index, series, ...).
+            if (ps_Keys.Length > 1)
+            {
+                DataColumn lc_Series = lc_Keys[ps_Keys.Length];
+                System.Array.Copy(lc_Keys, 1, lc_Keys, 2, ps_Keys.Length - 1);
+                lc_Keys[1] = lc_Series;
+            }
             ldt.PrimaryKey = lc_Keys;
             return ldt;
         }
@@ -96,6 +111,52 @@ namespace NewVRF
         public static string ConvertLocalDecimalSeparator(string ps_Value)
         {
             return ps_Value.Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+        }
+
+        /// <summary>Highest outdoor index of the project (0 when there is none).</summary>
+        public static int MaxOutdrIndex
+        {
+            get { return Max_Index(_dstOutdoor.Tables[0], "Outdr_Index"); }
+        }
+
+        /// <summary>Highest indoor index of the project (0 when there is none).</summary>
+        public static int MaxIndrIndex
+        {
+            get { return Max_Index(_dstIndoor.Tables[0], "INDR_Index"); }
+        }
+
+        private static int Max_Index(DataTable pdt, string ps_Column)
+        {
+            int li_Max = 0;
+            foreach (DataRow ldr in pdt.Rows)
+            {
+                if (ldr.RowState == DataRowState.Deleted) continue;
+                li_Max = System.Math.Max(li_Max, STC_GLB.Cnvrt_int(0, ldr[ps_Column].ToString()));
+            }
+            return li_Max;
+        }
+
+        /// <summary>Number of outdoor systems whose piping can be drawn (a model is chosen).</summary>
+        public static int IsExistPipingSystem()
+        {
+            return _dstOutdoor.Tables[0].Select("Outdr_Model > 0").Length;
+        }
+
+        /// <summary>A text value quoted for a DataTable filter.</summary>
+        public static string StringAdd(string ps_Value)
+        {
+            return "'" + ps_Value.Replace("'", "''") + "'";
+        }
+
+        /// <summary>Text of an error message; {0}, {1}, ... take the given values.</summary>
+        public static string get_ErrorMessage(ErrorMessageType pe_Type, params string[] ps_Values)
+        {
+            return string.Format(STC_GLB.mgo_Dba.Get_Language((int)pe_Type), ps_Values);
+        }
+
+        public static void ShowErrorMessage(ErrorMessageType pe_Type)
+        {
+            MessageBox.Show(get_ErrorMessage(pe_Type), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
     }
 }

@@ -1,5 +1,6 @@
 using NewVRF;
-using NewVRF.ClsSTC_GLB;
+using ClsSTC_GLB;
+using NewVRF.Forms;
 using NewVRF.Modure;
 using System;
 using System.Data;
@@ -9,7 +10,7 @@ using VRF_ML.Resources;
 
 namespace VRF_ML
 {
-	public partial class ML_Outdoor_Form : ML_Base_Form
+	public partial class ML_Outdoor_Form : J_Base_Form
 	{
 		protected override void Dispose(bool disposing)
 		{

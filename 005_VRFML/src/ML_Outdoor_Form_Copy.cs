@@ -4,15 +4,15 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using NewVRF.Modure;
-using MACS_Common;
-using NewVRF.ClsSTC_GLB;
+using ClsSTC_GLB;
 using System.Data.SqlClient;
 using NewVRF;
 using NewVRF.Forms;
+using ML_Outdoor_New_Form = NewVRF.Forms.J_Outdoor_New_Form;
 namespace VRF_ML
 
 {
-	public partial class ML_Outdoor_Form : ML_Base_Form
+	public partial class ML_Outdoor_Form : J_Base_Form
 	{
 		/// <summary>
 		/// Copies the selected outdoor-unit system as many times as the user enters. Only an

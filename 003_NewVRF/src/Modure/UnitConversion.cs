@@ -1,4 +1,5 @@
 using System;
+using ClsSTC_GLB;
 
 namespace NewVRF.Modure
 {
@@ -20,6 +21,65 @@ namespace NewVRF.Modure
     {
         private const double cd_ft2_m2 = 10.7639104;   // ft2 per m2
         private const double cd_lbs_kg = 2.20462262;   // lbs per kg
+        private const double cd_ft_m = 3.2808399;      // ft per m
+        private const double cd_Btuh_kW = 3412.14;     // Btu/h per kW
+        private const double cd_CFM_m3min = 35.3146667; // CFM per m3/min
+
+        /// <summary>Unit system (0: SI, 1: imperial) of a preference column.</summary>
+        private int Pref(string ps_Column)
+        {
+            return STC_GLB.Cnvrt_int(0, Utils._dtPrefernce.Rows[0][ps_Column].ToString());
+        }
+
+        /// <summary>Capacity (kW) in the preference's unit.</summary>
+        public string CnvertActCapacity(double pd_kW)
+        {
+            if (Pref("Capacity") == 1) return (pd_kW * cd_Btuh_kW).ToString("#,##0");
+            return pd_kW.ToString("0.0");
+        }
+
+        public string dspUnitCapa
+        {
+            get { return Utils.getUnitDescription(4, Pref("Capacity")); }
+        }
+
+        /// <summary>Air flow (m3/min) in the preference's unit.</summary>
+        public string CnvertActFlow(double pd_m3min)
+        {
+            if (Pref("AirFlow") == 1) return (pd_m3min * cd_CFM_m3min).ToString("0");
+            return pd_m3min.ToString("0.0");
+        }
+
+        public string dspUnitFlow
+        {
+            get { return (Pref("AirFlow") == 1) ? "CFM" : "m³/min"; }
+        }
+
+        /// <summary>Length (m) in the preference's unit.</summary>
+        public string CnvertActLemgth(double pd_m)
+        {
+            if (Pref("Length") == 1) return (pd_m * cd_ft_m).ToString(formatDegit(enm_Preference.enm_Length, 1));
+            return pd_m.ToString(formatDegit(enm_Preference.enm_Length, 0));
+        }
+
+        /// <summary>A stored length rounded to the step that is kept (0.1 m).</summary>
+        public double round_Baselength(double pd_m)
+        {
+            return Math.Round(pd_m, 1, MidpointRounding.AwayFromZero);
+        }
+
+        /// <summary>A temperature in °C in the unit the project stores (°C).</summary>
+        public double CnvertTempDegC2Std(double pd_DegC)
+        {
+            return pd_DegC;
+        }
+
+        /// <summary>Temperature (°C) in the preference's unit.</summary>
+        public string CnvertActTemperature(double pd_DegC)
+        {
+            if (Pref("Temperature") == 1) return (pd_DegC * 9.0 / 5.0 + 32.0).ToString("0");
+            return pd_DegC.ToString("0.0");
+        }
 
         /// <summary>Display format of a kind of unit in the unit system pi_Unit.</summary>
         public string formatDegit(enm_Preference pe_Kind, int pi_Unit)
