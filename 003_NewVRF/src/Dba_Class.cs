@@ -9,7 +9,7 @@ namespace ClsSTC_GLB
     /// Database access behind STC_GLB.mgo_Dba: the program's SQLite database, built from the
     /// SQL file shipped beside the program when its file is missing.
     /// </summary>
-    public class Dba_Class
+    public partial class Dba_Class
     {
         private SqliteConnection go_Cnn = null;
 

@@ -10,7 +10,7 @@ namespace NewVRF
     /// <summary>
     /// The project's data sets, the preferences and the helpers that every screen reads.
     /// </summary>
-    public static class Utils
+    public static partial class Utils
     {
         #region *** Project Data ***
         public static string _Series = "";

@@ -9,7 +9,7 @@ namespace NewVRF.Modure
     /// <summary>
     /// Common helpers of the screens and calculations.
     /// </summary>
-    public class CommonModule
+    public partial class CommonModule
     {
         /// <summary>Altitude step of the altitude-factor table (m).</summary>
         private const double cd_HaltStep = 200.0;

@@ -8,7 +8,7 @@ namespace NewVRF.Modure
     /// <summary>
     /// Look-ups on the masters that combine them with the project's data.
     /// </summary>
-    public class DataAccess_Class
+    public partial class DataAccess_Class
     {
         /// <summary>Most indoor units that one ML outdoor unit takes (slots of the combination tables).</summary>
         public const int ci_MxIndooNos = 8;

@@ -17,7 +17,7 @@ namespace NewVRF.Modure
     /// Conversion between the standard (SI) units and the units chosen in the preferences
     /// (0: SI, 1: imperial), and their display formats.
     /// </summary>
-    public class UnitConversion
+    public partial class UnitConversion
     {
         private const double cd_ft2_m2 = 10.7639104;   // ft2 per m2
         private const double cd_lbs_kg = 2.20462262;   // lbs per kg
