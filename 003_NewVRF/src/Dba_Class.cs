@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Windows.Forms;
 using Mono.Data.Sqlite;
 
 namespace ClsSTC_GLB
@@ -284,6 +285,73 @@ namespace ClsSTC_GLB
                                    "ORDER BY Length LIMIT 1", ps_Series, ps_OutdrModel, STC_GLB.Cnvrt_Double(ps_IndrModelCD), ps_CH, pd_Length1 + pd_Length2);
             if (ldt.Rows.Count == 0) return;
             pd_Coeff = STC_GLB.Cnvrt_Double(ldt.Rows[0]["Coeff"].ToString());
+        }
+        #endregion
+
+        #region *** Outdoor system dialog ***
+        /// <summary>Fills the combo with the outdoor types of the series (where: series) or the models of a type (where: series, type).</summary>
+        public DataTable Make_CombBox(ComboBox po_Comb, int pi_Kind, string[] ps_Where)
+        {
+            DataTable ldt;
+            if (pi_Kind == (int)NewVRF.Modure.enm_OutdrCombModel.Type)
+            {
+                ldt = Select("SELECT Outdr_Type AS ValueMember, TypeName AS DisplayMember FROM M_OutdrType WHERE Series = @p0 ORDER BY Outdr_Type", ps_Where[0]);
+            }
+            else
+            {
+                ldt = Select("SELECT m.Outdr_Model AS ValueMember, m.OutDR_Name_F AS DisplayMember FROM M_Outdoor m JOIN M_OutdrType t ON t.Outdr_Type = m.Outdr_Type " +
+                             "WHERE t.Series = @p0 AND m.Outdr_Type = @p1 ORDER BY m.Outdr_Model", ps_Where[0], ps_Where[1]);
+            }
+            ConbBoxData(po_Comb, ldt);
+            return ldt;
+        }
+
+        /// <summary>The combo shows DisplayMember and gives ValueMember.</summary>
+        public void ConbBoxData(ComboBox po_Comb, DataTable pdt)
+        {
+            po_Comb.DataSource = null;
+            po_Comb.DisplayMember = "DisplayMember";
+            po_Comb.ValueMember = "ValueMember";
+            po_Comb.DataSource = pdt;
+        }
+
+        public string Get_IndoorTypeDescription(int pi_Kind, string ps_Series, int pi_IndrType)
+        {
+            return Get_IndoorTypeName(ps_Series, pi_IndrType.ToString());
+        }
+
+        public string Get_IndoorModelDescription(int pi_Model, int pi_Brand)
+        {
+            return Get_IndoorModelName(pi_Model.ToString(), pi_Brand);
+        }
+
+        /// <summary>The remote controller type when the indoor type takes it, else "".</summary>
+        public string IsAttachableRC(string ps_Series, string ps_IndrType, string ps_IndrModel, string ps_RCType)
+        {
+            if (ps_RCType == "") return "";
+            DataTable ldt = Select("SELECT RC_Type FROM M_RCAttach WHERE Series = @p0 AND INDR_Type = @p1 AND RC_Type = @p2", ps_Series, ps_IndrType, ps_RCType);
+            return (ldt.Rows.Count == 0) ? "" : ps_RCType;
+        }
+
+        /// <summary>Deletes the user options of the system whose kind is no longer sold.</summary>
+        public void Delete_D_UserOption_Discon(string ps_Series, string ps_Outdr_Index)
+        {
+            Execute("DELETE FROM D_UserOption WHERE Series = @p0 AND Outdr_Index = @p1 AND Optn_Kind IN (SELECT Optn_Kind FROM M_UserOption WHERE Series = @p0 AND Sales_End = 1)",
+                    ps_Series, ps_Outdr_Index);
+        }
+
+        /// <summary>True when a model of the outdoor type has a cooling capacity.</summary>
+        public bool IsExist_Outdoor_TCCapa_J(string ps_Series, string ps_OutdrType)
+        {
+            return Select("SELECT m.Outdr_Model FROM M_Outdoor m JOIN M_OutdrType t ON t.Outdr_Type = m.Outdr_Type WHERE t.Series = @p0 AND m.Outdr_Type = @p1 AND m.C_Capa > 0",
+                          ps_Series, ps_OutdrType).Rows.Count > 0;
+        }
+
+        /// <summary>True when a model of the outdoor type has a heating capacity.</summary>
+        public bool IsExist_Outdoor_HCCapa_J(string ps_Series, string ps_OutdrType)
+        {
+            return Select("SELECT m.Outdr_Model FROM M_Outdoor m JOIN M_OutdrType t ON t.Outdr_Type = m.Outdr_Type WHERE t.Series = @p0 AND m.Outdr_Type = @p1 AND m.H_Capa > 0",
+                          ps_Series, ps_OutdrType).Rows.Count > 0;
         }
         #endregion
     }

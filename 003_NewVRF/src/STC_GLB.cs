@@ -40,6 +40,13 @@ namespace ClsSTC_GLB
             decimal.TryParse(ps_Value, NumberStyles.Any, CultureInfo.CurrentCulture, out ld_Value);
             return ld_Value;
         }
+
+        /// <summary>True when the text is a number.</summary>
+        public static bool Isnumeric(string ps_Value)
+        {
+            double ld_Value;
+            return double.TryParse(ps_Value, NumberStyles.Any, CultureInfo.CurrentCulture, out ld_Value);
+        }
         #endregion
 
         #region *** Status Strip ***

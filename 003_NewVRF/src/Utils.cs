@@ -15,6 +15,10 @@ namespace NewVRF
         #region *** Project Data ***
         public static string _Series = "";
         public static string _RefrigR32 = "R32";
+        /// <summary>Refrigerant of the project.</summary>
+        public static string _Refrigerant = "R32";
+        /// <summary>First image index of the indoor-unit icons in the tree (status added to it).</summary>
+        public static int _IndrImgStrtIdx = 0;
         public static DataTable _dtProject = new DataTable("D_Project");
         public static DataSet _dstOutdoor = new DataSet("Outdoor");
         public static DataSet _dstIndoor = new DataSet("Indoor");
@@ -80,16 +84,61 @@ namespace NewVRF
             return ldt;
         }
 
-        /// <summary>All controls of the form, nested ones included.</summary>
+        /// <summary>All controls of the form, those inside panels, group boxes and user controls included.</summary>
         public static Control[] GetAllControls(Control po_Top)
         {
             List<Control> lst = new List<Control>();
             foreach (Control lo_Ctrl in po_Top.Controls)
             {
                 lst.Add(lo_Ctrl);
-                lst.AddRange(GetAllControls(lo_Ctrl));
+                if (lo_Ctrl is ScrollableControl || lo_Ctrl is GroupBox)
+                {
+                    lst.AddRange(GetAllControls(lo_Ctrl));
+                }
             }
             return lst.ToArray();
+        }
+
+        /// <summary>
+        /// Number of controls numbered like po_Sample ("nmTextBox1", "nmTextBox2", ...) on the
+        /// form, counted from 1 to the first missing number.
+        /// </summary>
+        public static int GetControlsNos(Control po_Form, Control po_Sample)
+        {
+            string ls_Prefix = po_Sample.Name.TrimEnd("0123456789".ToCharArray());
+            int li_Nos = 0;
+            while (po_Form.Controls.Find(ls_Prefix + (li_Nos + 1), true).Length > 0) li_Nos++;
+            return li_Nos;
+        }
+
+        /// <summary>The digits of a text ("label13" gives "13").</summary>
+        public static string getNumeric(string ps_Value)
+        {
+            string ls = "";
+            foreach (char c in ps_Value)
+            {
+                if (char.IsDigit(c)) ls += c;
+            }
+            return ls;
+        }
+
+        public static Cursor WaitCursol(bool pb_Wait)
+        {
+            return pb_Wait ? Cursors.WaitCursor : Cursors.Default;
+        }
+
+        public static void ShowOKDialog(MessageType pe_Type)
+        {
+            MessageBox.Show(STC_GLB.mgo_Dba.Get_Language((int)pe_Type), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        /// <summary>Releases the indoor unit from its outdoor system.</summary>
+        public static void releaseConnectIndoor(DataRow pdr_Indoor, bool pb_Release)
+        {
+            if (pdr_Indoor == null || !pb_Release) return;
+            pdr_Indoor["Outdr_Index"] = 0;
+            pdr_Indoor["CnectOrder"] = 0;
+            pdr_Indoor["xOutdoor"] = "";
         }
 
         /// <summary>Unit text of a unit code in the unit system pi_Unit (0: SI, 1: imperial).</summary>

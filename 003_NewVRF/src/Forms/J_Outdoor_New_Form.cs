@@ -9,6 +9,7 @@ using NewVRF.Resources;
 using NewVRF.Modure;
 using NewVRF.CustomTool;
 using ClsSTC_GLB;
+using J_Outdoor_Form = VRF_ML.ML_Outdoor_Form;
 
 namespace NewVRF.Forms
 {
@@ -75,7 +76,7 @@ namespace NewVRF.Forms
         /// </summary>
         bool gb_adddelete = false;
 
-        public J_Outdoor_New_Form(int mode, int ExceptIndoor)
+        public J_Outdoor_New_Form(int mode, int ExceptIndoor = 0)
         {
             // Set before InitializeComponent so event handlers that fire while controls are
             // created skip recalculation.
@@ -440,7 +441,7 @@ namespace NewVRF.Forms
             {
                 // Example: with a highest stored index of 4 the new unit gets 5, and its name is
                 // the preference OutdoorName followed by "5".
-                this.gi_OutdrIdx = Utils.get_MaxOutdrIndex() + 1;
+                this.gi_OutdrIdx = Utils.MaxOutdrIndex + 1;
                 this.txt_Name.Text = Utils._dtPrefernce.Rows[0]["OutdoorName"].ToString() + this.gi_OutdrIdx.ToString();
                 this.txt_Address.Text = "";
                 Utils._dtRowOutdoor["PrtectFlag"] = "0";

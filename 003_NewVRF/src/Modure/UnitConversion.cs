@@ -68,6 +68,35 @@ namespace NewVRF.Modure
             return Math.Round(pd_m, 1, MidpointRounding.AwayFromZero);
         }
 
+        /// <summary>An entered length (preference's unit) in m.</summary>
+        public double CnvertStdLemgth(string ps_Length)
+        {
+            if (Pref("Length") == 1) return ft2m(ps_Length);
+            return STC_GLB.Cnvrt_Double(ps_Length);
+        }
+
+        /// <summary>An entered temperature (preference's unit) in °C.</summary>
+        public double CnvertStdTemperature(string ps_Temp)
+        {
+            double ld = STC_GLB.Cnvrt_Double(ps_Temp);
+            if (Pref("Temperature") == 1) return Math.Round((ld - 32.0) * 5.0 / 9.0, 1);
+            return ld;
+        }
+
+        public double m2ft(double pd_m)
+        {
+            return Math.Round(pd_m * cd_ft_m, 1);
+        }
+
+        /// <summary>Feet, written as a number or as feet and inches (12'6"), in m.</summary>
+        public double ft2m(string ps_ft)
+        {
+            string[] ls = ps_ft.Replace("\"", "").Split('\'');
+            double ld_ft = STC_GLB.Cnvrt_Double(ls[0]);
+            if (ls.Length > 1) ld_ft += STC_GLB.Cnvrt_Double(ls[1]) / 12.0;
+            return ld_ft / cd_ft_m;
+        }
+
         /// <summary>A temperature in °C in the unit the project stores (°C).</summary>
         public double CnvertTempDegC2Std(double pd_DegC)
         {
