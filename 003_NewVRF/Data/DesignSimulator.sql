@@ -14,25 +14,35 @@ INSERT INTO D_Project VALUES ('ML', 'Sample project', 1, 1, 1, 1, 0, 0);
 CREATE TABLE D_Outdoor (Outdr_Index INTEGER, Series TEXT, Outdr_UName TEXT, Outdr_Comment TEXT, Refrigerant TEXT,
   Outdr_Type INTEGER, Outdr_Model INTEGER, xModelName TEXT, Outdr_Status INTEGER, PrtectFlag INTEGER, MA_Flag INTEGER, PercialFlg INTEGER,
   Temp_C REAL, Temp_H REAL, IndrTemp_C REAL, IndrTemp_H REAL, xTemp_C TEXT, xTemp_H TEXT, xIndrTemp_C TEXT, xIndrTemp_H TEXT,
-  ActPLength REAL, HeightDiff REAL, Connect REAL, ActConnect REAL,
+  ActPLength REAL, HeightDiff REAL, Connect REAL, ActConnect REAL, PipeInFlg INTEGER DEFAULT 0, realActPLength REAL DEFAULT 0,
   ActCapa_C REAL, ActCapa_H REAL, ActCapa_SC REAL, xActCapa_C TEXT, xActCapa_H TEXT, xActCapa_SC TEXT, xRer_TC TEXT, xRer_HC TEXT,
-  xAct_IndrTC TEXT, xAct_IndrHC TEXT,
+  xAct_IndrTC TEXT, xAct_IndrHC TEXT, xAct_IndrSC TEXT, Position INTEGER, ActPLength_ft REAL, HeightDiff_ft REAL,
   PRIMARY KEY (Outdr_Index, Series));
 INSERT INTO D_Outdoor (Outdr_Index, Series, Outdr_UName, Outdr_Comment, Refrigerant, Outdr_Type, Outdr_Model, xModelName, Outdr_Status,
   PrtectFlag, MA_Flag, PercialFlg, Temp_C, Temp_H, IndrTemp_C, IndrTemp_H, xTemp_C, xTemp_H, xIndrTemp_C, xIndrTemp_H,
-  ActPLength, HeightDiff, Connect, ActConnect, xAct_IndrTC, xAct_IndrHC) VALUES
-  (1, 'ML', 'OU-1', 'Floor 1', 'R32', 1, 101, 'MO-50', 1, 0, 0, 0, 35, 7, 27, 20, '35.0', '7.0', '27.0', '20.0', 20, 5, 130, 88, '4.4', '5.0'),
-  (2, 'ML', 'OU-2', 'Floor 2', 'R32', 1, 102, 'MO-68', 1, 0, 0, 0, 35, 7, 27, 20, '35.0', '7.0', '27.0', '20.0', 25, 3, 130, 94, '6.4', '7.4'),
-  (3, 'ML', 'OU-3', 'Floor 3', 'R32', 2, 201, 'MX-80', 1, 0, 0, 0, 35, 7, 27, 20, '35.0', '7.0', '27.0', '20.0', 30, 8, 130, 108, '8.6', '9.8');
+  ActPLength, HeightDiff, Connect, ActConnect, xAct_IndrTC, xAct_IndrHC, Position, ActPLength_ft, HeightDiff_ft,
+  ActCapa_C, ActCapa_H, ActCapa_SC, xActCapa_C, xActCapa_H, xActCapa_SC, xAct_IndrSC) VALUES
+  (1, 'ML', 'OU-1', 'Floor 1', 'R32', 1, 101, 'MO-50', 0, 0, 0, 0, 35, 7, 27, 20, '35.0', '7.0', '27.0', '20.0', 20, 5, 120, 88, '4.4', '5.0', 0, 65.6, 16.4,
+    4.905, 5.454, 3.79, '4.9', '5.5', '3.8', '3.4'),
+  (2, 'ML', 'OU-2', 'Floor 2', 'R32', 1, 102, 'MO-68', 0, 0, 0, 0, 35, 7, 27, 20, '35.0', '7.0', '27.0', '20.0', 25, 3, 120, 94, '6.4', '7.2', 1, 82.0, 9.8,
+    6.637, 7.736, 4.978, '6.6', '7.7', '5.0', '4.8'),
+  (3, 'ML', 'OU-3', 'Floor 3', 'R32', 2, 201, 'MX-80', 0, 0, 0, 0, 35, 7, 27, 20, '35.0', '7.0', '27.0', '20.0', 30, 8, 130, 108, '8.3', '9.3', 2, 98.4, 26.2,
+    8.333, 9.288, 6.299, '8.3', '9.3', '6.3', '6.3');
 
 CREATE TABLE D_Indoor (INDR_Index INTEGER, Series TEXT, Outdr_Index INTEGER, CnectOrder INTEGER, INDR_UName TEXT, INDR_Comment TEXT,
   INDR_Type INTEGER, INDR_Model INTEGER, xModel TEXT, Indr_Status INTEGER, MA_Flag INTEGER,
+  xOutdoor TEXT DEFAULT '', RC1_Type TEXT DEFAULT '', RC2_Type TEXT DEFAULT '', FutureFlag INTEGER DEFAULT 0, CHFlag INTEGER DEFAULT 0, Cnect_Restrct INTEGER DEFAULT 0, Mixed_Restrict INTEGER DEFAULT 0,
+  ActCapa_C REAL, ActCapa_SC REAL, ActCapa_H REAL, xActCapa_C TEXT, xActCapa_SC TEXT, xActCapa_H TEXT,
   PRIMARY KEY (INDR_Index, Series));
-INSERT INTO D_Indoor VALUES
-  (1, 'ML', 1, 1, 'Room 101', 'Office', 1, 1001, 'MI-22', 1, 0), (2, 'ML', 1, 2, 'Room 102', 'Office', 1, 1001, 'MI-22', 1, 0),
-  (3, 'ML', 2, 1, 'Room 201', 'Meeting', 1, 1002, 'MI-28', 1, 0), (4, 'ML', 2, 2, 'Room 202', 'Hall', 2, 1003, 'MD-36', 1, 0),
-  (5, 'ML', 3, 1, 'Room 301', '', 1, 1001, 'MI-22', 1, 0), (6, 'ML', 3, 2, 'Room 302', '', 1, 1002, 'MI-28', 1, 0),
-  (7, 'ML', 3, 3, 'Room 303', '', 2, 1003, 'MD-36', 1, 0);
+INSERT INTO D_Indoor (INDR_Index, Series, Outdr_Index, CnectOrder, INDR_UName, INDR_Comment, INDR_Type, INDR_Model, xModel,
+  Indr_Status, MA_Flag, ActCapa_C, ActCapa_SC, ActCapa_H, xActCapa_C, xActCapa_SC, xActCapa_H) VALUES
+  (1, 'ML', 1, 1, 'Room 101', 'Office', 1, 1001, 'MI-22', 1, 0, 2.2, 1.7, 2.5, '2.2', '1.7', '2.5'),
+  (2, 'ML', 1, 2, 'Room 102', 'Office', 1, 1001, 'MI-22', 1, 0, 2.2, 1.7, 2.5, '2.2', '1.7', '2.5'),
+  (3, 'ML', 2, 1, 'Room 201', 'Meeting', 1, 1002, 'MI-28', 1, 0, 2.8, 2.1, 3.2, '2.8', '2.1', '3.2'),
+  (4, 'ML', 2, 2, 'Room 202', 'Hall', 2, 1003, 'MD-36', 1, 0, 3.6, 2.7, 4.0, '3.6', '2.7', '4.0'),
+  (5, 'ML', 3, 1, 'Room 301', '', 1, 1001, 'MI-22', 1, 0, 2.132, 1.647, 2.376, '2.1', '1.6', '2.4'),
+  (6, 'ML', 3, 2, 'Room 302', '', 1, 1002, 'MI-28', 1, 0, 2.713, 2.035, 3.024, '2.7', '2.0', '3.0'),
+  (7, 'ML', 3, 3, 'Room 303', '', 2, 1003, 'MD-36', 1, 0, 3.488, 2.616, 3.888, '3.5', '2.6', '3.9');
 
 -- Connection (branch group per unit and dan), outdoor pipes and indoor pipes (SubNo -1: main pipe, 0: branch pipe)
 CREATE TABLE D_ConnectInfo (Outdr_Index INTEGER, Series TEXT, CnectOrder INTEGER, Dan INTEGER, DanInfo INTEGER, HdrInfo INTEGER, SPInfo INTEGER,
@@ -48,21 +58,27 @@ CREATE TABLE D_UserOption (Outdr_Index INTEGER, Series TEXT, Optn_Kind TEXT, Nos
 CREATE TABLE D_OutdoorOption (Outdr_Index INTEGER, Series TEXT, Optn_Kind TEXT, Nos INTEGER);
 
 -- ===== Outdoor and indoor masters =====
+-- Alt_OutDR_Type: type that replaces this one (0: none); Connect_From/To: connection ratio range (%); Temp_Less: heating
+-- outdoor temperature below which the low-load check fails; Capa_MaxPct: capacity (% of rated) reached by over-connection;
+-- Capa_LowPct: least share (%) of their required capacity the indoor units may be cut to when the outdoor capacity is short
 CREATE TABLE M_OutdrType (Series TEXT, Outdr_Type INTEGER, TypeName TEXT, HrFlag INTEGER, V3Flag INTEGER, CHFlag INTEGER,
+  Alt_OutDR_Type INTEGER, Connect_From REAL, Connect_To REAL, Temp_Less REAL, Capa_MaxPct REAL, Capa_LowPct REAL,
   PRIMARY KEY (Series, Outdr_Type));
-INSERT INTO M_OutdrType VALUES ('ML', 1, 'Multi split', 0, 0, 0), ('ML', 2, 'Multi split, large', 0, 0, 0);
+INSERT INTO M_OutdrType VALUES ('ML', 1, 'Multi split', 0, 0, 0, 0, 50, 120, -15, 110, 80),
+  ('ML', 2, 'Multi split, large', 0, 0, 0, 0, 50, 130, -15, 110, 80);
 CREATE TABLE M_Outdoor (Outdr_Model INTEGER PRIMARY KEY, Outdr_Type INTEGER, OutDR_Name_F TEXT, OutDR_Name_G TEXT, OutDR_Name_X TEXT,
-  PS TEXT, Pict_FileName TEXT, C_Capa REAL, H_Capa REAL, Kind_Capa INTEGER, Connect_Nos INTEGER, Sales_End INTEGER);
-INSERT INTO M_Outdoor VALUES (101, 1, 'MO-50', 'MO-50G', 'MO-50X', '1~ 230V 50Hz', 'mo50.png', 5.0, 5.6, 0, 2, 0),
-  (102, 1, 'MO-68', 'MO-68G', 'MO-68X', '1~ 230V 50Hz', 'mo68.png', 6.8, 8.0, 0, 3, 0),
-  (201, 2, 'MX-80', 'MX-80G', 'MX-80X', '1~ 230V 50Hz', 'mx80.png', 8.0, 9.0, 1, 4, 0);
-CREATE TABLE M_IndoorType (Series TEXT, INDR_Type INTEGER, TypeName TEXT, PRIMARY KEY (Series, INDR_Type));
-INSERT INTO M_IndoorType VALUES ('ML', 1, 'Wall mounted'), ('ML', 2, 'Ducted');
+  PS TEXT, Pict_FileName TEXT, C_Capa REAL, H_Capa REAL, Kind_Capa INTEGER, Connect_Nos INTEGER, Sales_End INTEGER, RLConnect_Low REAL);
+INSERT INTO M_Outdoor VALUES (101, 1, 'MO-50', 'MO-50G', 'MO-50X', '1~ 230V 50Hz', 'mo50.png', 5.0, 5.6, 0, 2, 0, 30),
+  (102, 1, 'MO-68', 'MO-68G', 'MO-68X', '1~ 230V 50Hz', 'mo68.png', 6.8, 8.0, 0, 3, 0, 30),
+  (201, 2, 'MX-80', 'MX-80G', 'MX-80X', '1~ 230V 50Hz', 'mx80.png', 8.0, 9.0, 1, 4, 0, 30);
+CREATE TABLE M_IndoorType (Series TEXT, INDR_Type INTEGER, TypeName TEXT, Default_RC TEXT, PRIMARY KEY (Series, INDR_Type));
+INSERT INTO M_IndoorType VALUES ('ML', 1, 'Wall mounted', 'RC-W'), ('ML', 2, 'Ducted', 'RC-W');
 CREATE TABLE M_Indoor (INDR_Model INTEGER PRIMARY KEY, INDR_Type INTEGER, INDR_Name_F TEXT, INDR_Name_G TEXT, INDR_Name_X TEXT,
-  INDR_ModelCD REAL, C_Capa REAL, H_Capa REAL, FanAirFlow_H REAL, FanAirFlow_L REAL, Sound_H INTEGER, Sound_L INTEGER, Power INTEGER);
-INSERT INTO M_Indoor VALUES (1001, 1, 'MI-22', 'MI-22G', 'MI-22X', 22, 2.2, 2.5, 9.5, 5.5, 38, 22, 20),
-  (1002, 1, 'MI-28', 'MI-28G', 'MI-28X', 28, 2.8, 3.2, 10.5, 6.0, 40, 23, 22),
-  (1003, 2, 'MD-36', 'MD-36G', 'MD-36X', 36, 3.6, 4.0, 12.0, 7.0, 35, 25, 45);
+  INDR_ModelCD REAL, C_Capa REAL, H_Capa REAL, FanAirFlow_H REAL, FanAirFlow_L REAL, Sound_H INTEGER, Sound_L INTEGER, Power INTEGER,
+  SC_Capa REAL, Sales_End INTEGER DEFAULT 0);
+INSERT INTO M_Indoor VALUES (1001, 1, 'MI-22', 'MI-22G', 'MI-22X', 22, 2.2, 2.5, 9.5, 5.5, 38, 22, 20, 1.7, 0),
+  (1002, 1, 'MI-28', 'MI-28G', 'MI-28X', 28, 2.8, 3.2, 10.5, 6.0, 40, 23, 22, 2.1, 0),
+  (1003, 2, 'MD-36', 'MD-36G', 'MD-36X', 36, 3.6, 4.0, 12.0, 7.0, 35, 25, 45, 2.7, 0);
 
 -- ===== Multi-split (ML) capacity tables =====
 -- Combinations: the indoor model codes, sorted, in slots 1 to 8 (0: empty)
@@ -131,3 +147,60 @@ CREATE TABLE M_LanguageCtrl (FormID INTEGER, CtrlKind INTEGER, TextKind INTEGER,
 INSERT INTO M_LanguageCtrl VALUES (32, 1, 2, 30, 'Indoor unit'), (32, 1, 2, 31, 'Cooling'), (32, 1, 2, 32, 'Sensible'), (32, 1, 2, 17, 'Heating'),
   (32, 1, 2, 18, 'TC'), (32, 1, 2, 19, 'SC'), (32, 1, 2, 20, 'HC'), (32, 1, 2, 61, 'Capacities at the system''s temperatures and pipe lengths.'),
   (32, 1, 2, 62, 'Only the checked indoor units run.'), (32, 5, 2, 3, 'Simulate');
+
+-- ===== Capacity calculation =====
+-- Standard units of the stored values, by preference name (0: SI, 1: imperial)
+CREATE TABLE M_DefaultPreference (Capacity INTEGER, Length INTEGER, Temperature INTEGER, AirFlow INTEGER, Weight INTEGER);
+INSERT INTO M_DefaultPreference VALUES (0, 0, 0, 0, 0);
+-- Modules of an outdoor model, in order
+CREATE TABLE M_OutdoorComb (Outdr_Model INTEGER, ModuleNo INTEGER, Module_Name TEXT, C_Capa REAL, H_Capa REAL, PRIMARY KEY (Outdr_Model, ModuleNo));
+INSERT INTO M_OutdoorComb VALUES (101, 1, 'MO-50', 5.0, 5.6), (102, 1, 'MO-68', 6.8, 8.0), (201, 1, 'MX-80', 8.0, 9.0);
+-- Capacity coefficient of an outdoor type by temperature (CH 'C': outdoor DBT / indoor WBT, 'H': outdoor WBT / indoor DBT)
+CREATE TABLE M_CapaTempCoeff (Series TEXT, Outdr_Type INTEGER, CH TEXT, Temp_Out REAL, Temp_In REAL, Coeff REAL);
+INSERT INTO M_CapaTempCoeff WITH t(Outdr_Type) AS (VALUES (1), (2)),
+  c(CH, Temp_Out, Temp_In, Coeff) AS (VALUES ('C', -5, 19, 1.08), ('C', 25, 19, 1.05), ('C', 35, 19, 1.00), ('C', 43, 19, 0.90), ('C', 46, 19, 0.84),
+    ('H', -20, 20, 0.62), ('H', -8, 20, 0.78), ('H', 0, 20, 0.90), ('H', 6, 20, 1.00), ('H', 15, 20, 1.08))
+  SELECT 'ML', Outdr_Type, CH, Temp_Out, Temp_In, Coeff FROM t, c;
+-- Limits for indoor units with a connection restriction code, paired with the mixed codes of the system
+CREATE TABLE M_ConnectRestrict (Series TEXT, Outdr_Type INTEGER, Cnect_Restrct INTEGER, Mixed_Restrict INTEGER, Connect REAL,
+  Outdr_TmpHiLmt_C REAL, RoomTempWBTLmt_C REAL, RoomTempDBTLmt_H REAL, MixedLimit REAL);
+INSERT INTO M_ConnectRestrict VALUES ('ML', 2, 1, 0, 100, 43, 23, 15, 50);
+-- Sets of three indoor models that must not share an outdoor unit (in this order)
+CREATE TABLE M_ConnectNG_FM (Series TEXT, INDR_Model1 INTEGER, INDR_Model2 INTEGER, INDR_Model3 INTEGER);
+INSERT INTO M_ConnectNG_FM VALUES ('ML', 1003, 1003, 1001);
+-- Most indoor units of a type that one outdoor unit of a type takes
+CREATE TABLE M_IndoorLimitNos (Series TEXT, Outdr_Type INTEGER, INDR_Type INTEGER, MaxNos INTEGER);
+INSERT INTO M_IndoorLimitNos VALUES ('ML', 1, 2, 1);
+INSERT INTO M_Language VALUES (1127, 'The indoor units installed now are below the lowest load of the outdoor unit.'),
+  (1287, 'The outdoor modules that run for the installed indoor units cannot give them enough capacity.'),
+  (1288, 'The installed indoor units are out of the connection range of the outdoor modules.'),
+  (1550, 'Too many indoor units of the type {0} ({1}) for this outdoor unit.'),
+  (1560, 'Connect at least one indoor unit that is installed now.'),
+  (1561, 'A cooling-only indoor unit cannot be connected to a heating-only outdoor unit.'),
+  (1562, 'This combination of indoor units cannot be connected.'),
+  (1563, 'No outdoor model of this type takes the connected indoor units.'),
+  (1564, 'The connection ratio {0}% is out of the range {1}% to {2}%.'),
+  (1565, 'The outdoor cooling temperature is above {0}, the limit of the connected indoor units.'),
+  (1566, 'The room cooling temperature (wet bulb) is above {0}, the limit of the connected indoor units.'),
+  (1567, 'The room heating temperature is below {0}, the limit of the connected indoor units.'),
+  (1568, 'The indoor units with a connection restriction exceed {0}% of the connected capacity.'),
+  (1569, 'The outdoor unit has no capacity at these temperatures and this pipe length.'),
+  (1570, 'The outdoor capacity is too short for the connected indoor units.');
+
+-- ===== Outdoor system dialog =====
+INSERT INTO M_Language VALUES (9, 'Enter the name.'), (45, 'Enter the outdoor temperatures.'), (129, 'Enter the pipe length.'),
+  (130, 'Enter the height difference.'), (131, 'The height difference is longer than the pipe length.'),
+  (484, 'The pipe length comes from the piping input.'), (1010, 'The outdoor type or model is no longer sold; a current one is chosen.');
+INSERT INTO M_LanguageCtrl VALUES (2, 0, 2, 1, 'New outdoor system'), (2, 0, 3, 1, 'Edit outdoor system'),
+  (2, 1, 2, 2, 'Name'), (2, 1, 2, 3, 'Comment'), (2, 1, 2, 4, 'Refrigerant'), (2, 1, 2, 5, 'Type'), (2, 1, 2, 6, 'Model'),
+  (2, 1, 2, 7, 'Power supply'), (2, 1, 2, 8, 'Combination'), (2, 1, 2, 9, 'Cooling'), (2, 1, 2, 10, 'Heating'),
+  (2, 1, 2, 11, 'Cooling'), (2, 1, 2, 12, 'Heating'), (2, 1, 2, 13, 'Pipe length to the farthest indoor unit'),
+  (2, 1, 2, 14, 'Height difference between outdoor and indoor units'), (2, 1, 2, 15, 'Indoor units'),
+  (2, 3, 2, 1, 'Cancel'), (2, 3, 2, 2, 'OK'), (2, 3, 2, 3, 'Recalculate'),
+  (2, 4, 2, 1, 'Above'), (2, 4, 2, 2, 'Level'), (2, 4, 2, 3, 'Below'), (2, 5, 2, 1, 'Choose'),
+  (2, 6, 2, 1, 'Outdoor unit'), (2, 6, 2, 2, 'Outdoor temperature'), (2, 6, 2, 3, 'Actual capacity'), (2, 6, 2, 4, 'Piping'),
+  (2, 6, 2, 5, 'Outdoor unit position');
+CREATE TABLE M_RCAttach (Series TEXT, INDR_Type INTEGER, RC_Type TEXT);
+INSERT INTO M_RCAttach VALUES ('ML', 1, 'RC-W'), ('ML', 1, 'RC-S'), ('ML', 2, 'RC-W');
+CREATE TABLE M_UserOption (Series TEXT, Optn_Kind TEXT, Mandatory INTEGER, Sales_End INTEGER);
+INSERT INTO M_UserOption VALUES ('ML', 'Drain pump', 0, 0), ('ML', 'Refrigerant leak detector', 1, 0), ('ML', 'Old filter kit', 0, 1);

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using ClsSTC_GLB;
-using NewVRF.Forms;
 using VRF_FTP;
 
 namespace NewVRF
@@ -10,7 +9,8 @@ namespace NewVRF
     static class Program
     {
         /// <summary>
-        /// The start: preferences, database, project, then the main window.
+        /// The start: preferences, database, project, then the outdoor screen as the main window;
+        /// the project is stored when it closes.
         /// </summary>
         [STAThread]
         static void Main()
@@ -30,7 +30,8 @@ namespace NewVRF
                                  Path.Combine(Application.StartupPath, "DesignSimulator.sql"));
             Utils.Load_ProjectData();
 
-            Application.Run(new J_Base_Form());
+            Application.Run(new VRF_ML.ML_Outdoor_Form());
+            STC_GLB.mgo_Dba.SaveData2MDB(Utils._Series, false);
             STC_GLB.mgo_Dba.Close();
         }
     }

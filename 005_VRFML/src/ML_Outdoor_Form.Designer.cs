@@ -216,7 +216,7 @@ namespace VRF_ML
 		private Label InfoLabel(string ps_Name, string ps_Caption, Control po_Parent, int pi_X, int pi_Y)
 		{
 			NewLabel("cap_" + ps_Name, po_Parent, pi_X, pi_Y, 130).Text = ps_Caption;
-			return NewLabel(ps_Name, po_Parent, pi_X + 130, pi_Y, 170);
+			return NewLabel(ps_Name, po_Parent, pi_X + 130, pi_Y, 140);
 		}
 
 		private void InitializeComponent()
@@ -280,7 +280,7 @@ namespace VRF_ML
 			this.lbl_InTmp_H = InfoLabel("lbl_InTmp_H", "Indoor temp. heating", pnl_Info, 320, 206);
 			this.pcbx_Unit = new PictureBox();
 			this.pcbx_Unit.Name = "pcbx_Unit";
-			this.pcbx_Unit.Location = new Point(630, 26);
+			this.pcbx_Unit.Location = new Point(600, 26);
 			this.pcbx_Unit.Size = new Size(100, 100);
 			this.pcbx_Unit.BorderStyle = BorderStyle.FixedSingle;
 			pnl_Info.Controls.Add(this.pcbx_Unit);
