@@ -42,7 +42,9 @@ INSERT INTO D_Indoor (INDR_Index, Series, Outdr_Index, CnectOrder, INDR_UName, I
   (4, 'ML', 2, 2, 'Room 202', 'Hall', 2, 1003, 'MD-36', 1, 0, 3.6, 2.7, 4.0, '3.6', '2.7', '4.0'),
   (5, 'ML', 3, 1, 'Room 301', '', 1, 1001, 'MI-22', 1, 0, 2.132, 1.647, 2.376, '2.1', '1.6', '2.4'),
   (6, 'ML', 3, 2, 'Room 302', '', 1, 1002, 'MI-28', 1, 0, 2.713, 2.035, 3.024, '2.7', '2.0', '3.0'),
-  (7, 'ML', 3, 3, 'Room 303', '', 2, 1003, 'MD-36', 1, 0, 3.488, 2.616, 3.888, '3.5', '2.6', '3.9');
+  (7, 'ML', 3, 3, 'Room 303', '', 2, 1003, 'MD-36', 1, 0, 3.488, 2.616, 3.888, '3.5', '2.6', '3.9'),
+  (8, 'ML', 0, 0, 'Room 104', 'Not connected yet', 1, 1001, 'MI-22', 1, 0, NULL, NULL, NULL, '', '', ''),
+  (9, 'ML', 0, 0, 'Room 105', 'Not connected yet', 1, 1002, 'MI-28', 1, 0, NULL, NULL, NULL, '', '', '');
 
 -- Connection (branch group per unit and dan), outdoor pipes and indoor pipes (SubNo -1: main pipe, 0: branch pipe)
 CREATE TABLE D_ConnectInfo (Outdr_Index INTEGER, Series TEXT, CnectOrder INTEGER, Dan INTEGER, DanInfo INTEGER, HdrInfo INTEGER, SPInfo INTEGER,

@@ -302,8 +302,16 @@ namespace ClsSTC_GLB
                 ldt = Select("SELECT m.Outdr_Model AS ValueMember, m.OutDR_Name_F AS DisplayMember FROM M_Outdoor m JOIN M_OutdrType t ON t.Outdr_Type = m.Outdr_Type " +
                              "WHERE t.Series = @p0 AND m.Outdr_Type = @p1 ORDER BY m.Outdr_Model", ps_Where[0], ps_Where[1]);
             }
-            ConbBoxData(po_Comb, ldt);
-            return ldt;
+            // The values are ints, as the dialog sets SelectedValue with ints.
+            DataTable ldt_Comb = new DataTable();
+            ldt_Comb.Columns.Add("ValueMember", typeof(int));
+            ldt_Comb.Columns.Add("DisplayMember", typeof(string));
+            foreach (DataRow ldr in ldt.Rows)
+            {
+                ldt_Comb.Rows.Add(Convert.ToInt32(ldr["ValueMember"]), ldr["DisplayMember"].ToString());
+            }
+            ConbBoxData(po_Comb, ldt_Comb);
+            return ldt_Comb;
         }
 
         /// <summary>The combo shows DisplayMember and gives ValueMember.</summary>

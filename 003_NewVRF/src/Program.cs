@@ -18,10 +18,13 @@ namespace NewVRF
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            // The default preferences ship beside the program and are copied on the first start.
-            if (!File.Exists(FTP_Util.getConfigPass()))
+            // The default preferences and user defaults ship beside the program and are copied on the first start.
+            foreach (string ls_Path in new string[] { FTP_Util.getConfigPass(), FTP_Util.getDefaultPass() })
             {
-                File.Copy(Path.Combine(Application.StartupPath, "JALNEMEX_DSM01.config"), FTP_Util.getConfigPass());
+                if (!File.Exists(ls_Path))
+                {
+                    File.Copy(Path.Combine(Application.StartupPath, Path.GetFileName(ls_Path)), ls_Path);
+                }
             }
             FTP_Util.ReadConfig();
             FTP_Util.readUserDefault();

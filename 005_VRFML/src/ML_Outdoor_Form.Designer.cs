@@ -33,6 +33,7 @@ namespace VRF_ML
 		private double[] gd_Act_IndoorHC;
 
 		private Macs_TreeView macs_TreeView1;
+		private Button btn_New;
 		private Button btn_Copy;
 		private Button btn_Modify;
 		private Button button1;
@@ -127,9 +128,14 @@ namespace VRF_ML
 			LalObj(37 + pi_Slot * 3 + ((pi_Slot > 4) ? 2 : 0)).Visible = lb_Heat;
 		}
 
-		/// <summary>Fills the tree with the outdoor systems of the project and their indoor units.</summary>
+		/// <summary>
+		/// Fills the tree with the outdoor systems of the project and their indoor units; the
+		/// system shown stays selected.
+		/// </summary>
 		private void setOutdoor2Treeview()
 		{
+			string ls_Shown = Utils._dtRowOutdoor["Outdr_Index"].ToString();
+			this.macs_TreeView1.AfterSelect -= new TreeViewEventHandler(this.macs_TreeView1_AfterSelect);
 			this.macs_TreeView1.Nodes.Clear();
 			DataRow[] ldr_Outdoor = Utils._dstOutdoor.Tables[0].Select("", "Outdr_Index");
 			for (int i = 0; i < ldr_Outdoor.Length; i++)
@@ -147,6 +153,11 @@ namespace VRF_ML
 					tnd_Indr.NodeKey = ldr["INDR_Index"].ToString();
 					this.macs_TreeView1.AddIndoor(i, tnd_Indr);
 				}
+			}
+			this.macs_TreeView1.AfterSelect += new TreeViewEventHandler(this.macs_TreeView1_AfterSelect);
+			for (int i = 0; i < ldr_Outdoor.Length; i++)
+			{
+				if (ldr_Outdoor[i]["Outdr_Index"].ToString() == ls_Shown) this.macs_TreeView1.OutdoorSelect = i;
 			}
 		}
 		#endregion
@@ -175,6 +186,23 @@ namespace VRF_ML
 			{
 				this.disp_IndoorInfo(((TreeNodeEx)e.Node).NodeKey);
 			}
+		}
+
+		/// <summary>Adds a system: the dialog starts from an empty working row.</summary>
+		private void btn_New_Click(object sender, EventArgs e)
+		{
+			List<bool> lstExpndStatus = this.macs_TreeView1.NodeExpndStatus();
+			Utils._dtRowOutdoor = Utils._dstOutdoor.Tables[0].NewRow();
+			NewVRF.Forms.J_Outdoor_New_Form outNew_Form = new NewVRF.Forms.J_Outdoor_New_Form(0);
+			outNew_Form.StartPosition = FormStartPosition.CenterParent;
+			outNew_Form.Owner = this;
+			if (outNew_Form.ShowDialog(this) == DialogResult.OK)
+			{
+				this.setOutdoor2Treeview();
+				this.OutdoorReExpand(lstExpndStatus);
+				this.WatchDisplayStatus();
+			}
+			outNew_Form.Dispose();
 		}
 
 		private void btn_Copy_Click(object sender, EventArgs e)
@@ -232,6 +260,10 @@ namespace VRF_ML
 			FlowLayoutPanel pnl_Btn = new FlowLayoutPanel();
 			pnl_Btn.Dock = DockStyle.Top;
 			pnl_Btn.Height = 34;
+			this.btn_New = new Button();
+			this.btn_New.Name = "btn_New";
+			this.btn_New.Text = "New";
+			this.btn_New.Click += new EventHandler(this.btn_New_Click);
 			this.btn_Copy = new Button();
 			this.btn_Copy.Name = "btn_Copy";
 			this.btn_Copy.Text = "Copy";
@@ -240,6 +272,7 @@ namespace VRF_ML
 			this.btn_Modify.Name = "btn_Modify";
 			this.btn_Modify.Text = "Modify";
 			this.btn_Modify.Click += new EventHandler(this.btn_Modify_Click);
+			pnl_Btn.Controls.Add(this.btn_New);
 			pnl_Btn.Controls.Add(this.btn_Copy);
 			pnl_Btn.Controls.Add(this.btn_Modify);
 			this.macs_TreeView1 = new Macs_TreeView();
