@@ -23,7 +23,9 @@ namespace DesignSimulator.Tests
             Directory.CreateDirectory(ls_Dir);
             STC_GLB.mgo_Dba.Open(Path.Combine(ls_Dir, "DesignSimulator.db"), ShippedFile("DesignSimulator.sql"));
             File.Copy(ShippedFile("JALNEMEX_DSM01.config"), FTP_Util.getConfigPass(), true);
+            File.Copy(ShippedFile("JALNEMEX_Userdefault.config"), FTP_Util.getDefaultPass(), true);
             FTP_Util.ReadConfig();
+            FTP_Util.readUserDefault();
             Utils.Load_ProjectData();
         }
     }
