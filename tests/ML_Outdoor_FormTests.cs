@@ -147,18 +147,44 @@ namespace DesignSimulator.Tests
             Assert.Equal(new[] { "2.4", "2.9", "3.4" }, new[] { Text("lbl_IndrHC101"), Text("lbl_IndrHC102"), Text("lbl_IndrHC103") });
         }
 
+        /// <summary>Drops the free units of the dialog's list onto its tree, as a drag does.</summary>
+        private static void DropFreeUnits(J_Outdoor_New_Form po_Dialog, int pi_Count)
+        {
+            Macs_ListView lo_List = Ctrl<Macs_ListView>(po_Dialog, "macs_ListView1");
+            ListViewItemEx[] lo_Items = new ListViewItemEx[pi_Count];
+            for (int i = 0; i < pi_Count; i++) lo_Items[i] = (ListViewItemEx)lo_List.Items[i];
+            DragEventArgs lo_Drop = new DragEventArgs(new DataObject(typeof(ListViewItemEx[]).FullName, lo_Items), 0, 0, 0,
+                                                      DragDropEffects.Move, DragDropEffects.Move);
+            typeof(Macs_TreeView).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Ctrl<Macs_TreeView>(po_Dialog, "macs_TreeView1"), new object[] { lo_Drop });
+        }
+
+        [Fact]
+        public void New_system_of_two_free_units_is_saved_with_its_capacities()
+        {
+            WhenDialogOpens<J_Outdoor_New_Form>(d =>
+            {
+                Ctrl<NmTextBox>(d, "nmTextBox3").Text = "10";
+                Ctrl<NmTextBox>(d, "nmTextBox4").Text = "2";
+                DropFreeUnits(d, 2);
+                Ctrl<Button>(d, "button2").PerformClick();
+            });
+            Ctrl<Button>(go_Form, "btn_New").PerformClick();
+
+            Assert.Equal(4, Tree.Nodes.Count);
+            Assert.Equal(2, Tree.Nodes[3].Nodes.Count);
+            DataRow ldr = Utils._dstOutdoor.Tables[0].Rows.Find(new object[] { 4, "ML" });
+            Assert.Equal("101", ldr["Outdr_Model"].ToString());   // 22 + 28 on the MO-50: 100 %
+            Assert.NotEqual("", ldr["xActCapa_C"].ToString());
+        }
+
         [Fact]
         public void Modify_takes_a_dropped_unit_recalculates_and_saves_the_system()
         {
             string ls_Model = "";
             WhenDialogOpens<J_Outdoor_New_Form>(d =>
             {
-                Macs_ListView lo_List = Ctrl<Macs_ListView>(d, "macs_ListView1");
-                ListViewItemEx lo_Item = (ListViewItemEx)lo_List.Items[0];
-                Macs_TreeView lo_Tree = Ctrl<Macs_TreeView>(d, "macs_TreeView1");
-                DragEventArgs lo_Drop = new DragEventArgs(new DataObject(typeof(ListViewItemEx[]).FullName, new[] { lo_Item }), 0, 0, 0,
-                                                          DragDropEffects.Move, DragDropEffects.Move);
-                typeof(Macs_TreeView).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lo_Tree, new object[] { lo_Drop });
+                DropFreeUnits(d, 1);
                 ls_Model = Ctrl<Label>(d, "lbl_Model").Text;
                 Ctrl<Button>(d, "button2").PerformClick();
             });
@@ -173,20 +199,26 @@ namespace DesignSimulator.Tests
         }
 
         [Fact]
-        public void New_system_without_a_name_is_not_saved()
+        public void Empty_name_and_text_temperature_are_refused_and_cancel_changes_nothing()
         {
-            string ls_Message = "";
+            string[] ls_Message = new string[2];
             WhenDialogOpens<J_Outdoor_New_Form>(d =>
             {
+                DropFreeUnits(d, 2);
                 Ctrl<TextBox>(d, "txt_Name").Text = " ";
                 Ctrl<Button>(d, "button2").PerformClick();
-                ls_Message = Ctrl<StatusStrip>(go_Form, "stsStrip").Items[0].Text;
+                ls_Message[0] = Ctrl<StatusStrip>(go_Form, "stsStrip").Items[0].Text;
+                Ctrl<TextBox>(d, "txt_Name").Text = "OU-9";
+                Ctrl<NmTextBox>(d, "nmTextBox1").Text = "warm";
+                Ctrl<Button>(d, "button2").PerformClick();
+                ls_Message[1] = Ctrl<StatusStrip>(go_Form, "stsStrip").Items[0].Text;
                 Ctrl<Button>(d, "button1").PerformClick();
             });
             Ctrl<Button>(go_Form, "btn_New").PerformClick();
 
-            Assert.Equal("Enter the name.", ls_Message);
+            Assert.Equal(new[] { "Enter the name.", "Enter the outdoor temperatures." }, ls_Message);
             Assert.Equal(3, Utils._dstOutdoor.Tables[0].Rows.Count);
+            Assert.Equal("0", Utils._dstIndoor.Tables[0].Rows.Find(new object[] { 8, "ML" })["Outdr_Index"].ToString());
         }
     }
 }
