@@ -11,3 +11,9 @@ namespace NewVRF.CustomTool
     /// <summary>Raised by Macs_TreeView after a node dragged out of it was removed.</summary>
     public delegate void AfterNodeRemoveHandler(object sender, EventArgs e);
 }
+
+namespace NewVRF.CustomTool
+{
+    /// <summary>Raised by Macs_ListView when an item is selected (with ItemSelectEvent on).</summary>
+    public delegate void AfterItemSelectHandler(object sender, EventArgs e);
+}

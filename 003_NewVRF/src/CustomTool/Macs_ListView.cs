@@ -23,6 +23,12 @@ namespace NewVRF.CustomTool
         /// <summary>Raised after an indoor node of a Macs_TreeView was dropped on the list.</summary>
         public event AfterItemDropEventHandler AfterItemDrop;
 
+        /// <summary>Raised when an item is selected and ItemSelectEvent is on.</summary>
+        public event AfterItemSelectHandler AfterItemeSelectd;
+
+        /// <summary>Raised when the check of an item changes.</summary>
+        public event ItemCheckedEventHandler ListViewItemChecked;
+
         public Macs_ListView()
         {
             this.View = View.Details;
@@ -131,6 +137,41 @@ namespace NewVRF.CustomTool
             this.Items.RemoveAt(pi_Index);
             this.Items.Insert(pi_Index, po_Item);
             this.EndUpdate();
+        }
+
+        /// <summary>The selected item (null when none).</summary>
+        public ListViewItemEx selectedItemData
+        {
+            get { return (this.SelectedItems.Count == 0) ? null : (ListViewItemEx)this.SelectedItems[0]; }
+        }
+
+        /// <summary>Selects the item at the index (which raises AfterItemeSelectd).</summary>
+        public int selectItem
+        {
+            set
+            {
+                if (value < 0 || value >= this.Items.Count) return;
+                this.SelectedItems.Clear();
+                this.Items[value].Selected = true;
+                this.Items[value].EnsureVisible();
+            }
+        }
+
+        public void AddItem(ListViewItemEx po_Item)
+        {
+            this.Items.Add(po_Item);
+        }
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            base.OnSelectedIndexChanged(e);
+            if (this.gb_ItemSelectEvent && this.SelectedItems.Count > 0 && this.AfterItemeSelectd != null) this.AfterItemeSelectd(this, e);
+        }
+
+        protected override void OnItemChecked(ItemCheckedEventArgs e)
+        {
+            base.OnItemChecked(e);
+            if (this.ListViewItemChecked != null) this.ListViewItemChecked(this, e);
         }
 
         protected override void OnResize(EventArgs e)

@@ -60,6 +60,75 @@ namespace NewVRF.Forms
             }
         }
 
+        /// <summary>
+        /// Captions from the language table: form DisplayNo, the control's kind (enm_Control + 1)
+        /// and the number in its name; kinds from 49 on keep their text.
+        /// </summary>
+        protected void disp_Controls_Caption()
+        {
+            foreach (Control lo_Ctrl in Utils.GetAllControls(this.panel2))
+            {
+                enm_Control le_Kind;
+                if (!Enum.TryParse(lo_Ctrl.GetType().Name, out le_Kind) || (int)le_Kind + 1 >= 50) continue;
+                string ls_Text = STC_GLB.mgo_Dba.Get_Language(DisplayNo, (int)le_Kind + 1, 2, STC_GLB.Cnvrt_int(0, Utils.getNumeric(lo_Ctrl.Name)));
+                if (ls_Text != "") lo_Ctrl.Text = ls_Text;
+            }
+        }
+
+        #region Screen switching
+        /// <summary>True while this screen closes to make way for another one.</summary>
+        private bool gb_Switching = false;
+
+        /// <summary>
+        /// The screen of a menu index; null for the outdoor screen, the main window, which stays
+        /// open while the others are shown.
+        /// </summary>
+        private static J_Base_Form Make_Screen(int pi_Index)
+        {
+            switch (pi_Index)
+            {
+                // screens: piping (3), wiring (4)
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>Shows the screen of the menu button in place of this one.</summary>
+        private void btn_Menu_Click(object sender, EventArgs e)
+        {
+            int li_Index = (int)((Button)sender).Tag;
+            if (li_Index == this.DisplayNo) return;
+            Form lo_Main = Application.OpenForms[0];
+            Form lo_Next = Make_Screen(li_Index);
+            if (lo_Next == null) lo_Next = lo_Main;
+            lo_Next.Bounds = this.Bounds;
+            lo_Next.Show();
+            if (this == lo_Main)
+            {
+                this.Hide();
+            }
+            else
+            {
+                this.gb_Switching = true;
+                this.Close();
+            }
+        }
+
+        /// <summary>A screen stores what it holds when it closes.</summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            // screens that store their layout when they close: piping, wiring
+            base.OnFormClosing(e);
+        }
+
+        /// <summary>A screen closed by its window button brings the outdoor screen back.</summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            if (!this.gb_Switching && Application.OpenForms.Count > 0 && Application.OpenForms[0] != this) Application.OpenForms[0].Show();
+        }
+        #endregion
+
         private void InitializeComponent()
         {
             string[] ls_Caption = new string[] { "", "", "Outdoor", "Piping", "Wiring" };
@@ -80,6 +149,7 @@ namespace NewVRF.Forms
                 btn_Menu[i].FlatStyle = FlatStyle.Flat;
                 btn_Menu[i].Location = new Point(4 + (i - 2) * 124, 4);
                 btn_Menu[i].Size = new Size(120, 28);
+                btn_Menu[i].Click += new EventHandler(btn_Menu_Click);
                 this.panel1.Controls.Add(btn_Menu[i]);
             }
             // panel2: the screen

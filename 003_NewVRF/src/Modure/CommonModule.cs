@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using ClsSTC_GLB;
+using NewVRF.CustomTool;
 
 namespace NewVRF.Modure
 {
@@ -124,6 +125,16 @@ namespace NewVRF.Modure
         {
             STC_GLB.mgo_Dba.Execute("INSERT INTO D_UserOption (Outdr_Index, Series, Optn_Kind, Nos) SELECT @p0, Series, Optn_Kind, 1 FROM M_UserOption " +
                                     "WHERE Series = @p1 AND Mandatory = 1", ps_Outdr_Index, ps_Series);
+        }
+
+        /// <summary>The protect flag of each listed outdoor system is its item's check.</summary>
+        public void OutdoorProtectFlag(Macs_ListView po_List)
+        {
+            foreach (ListViewItemEx lo_Item in po_List.Items)
+            {
+                DataRow ldr = Utils._dstOutdoor.Tables[0].Rows.Find(new object[] { lo_Item.ItemKey, Utils._Series });
+                if (ldr != null) ldr["PrtectFlag"] = lo_Item.Checked ? 1 : 0;
+            }
         }
     }
 }

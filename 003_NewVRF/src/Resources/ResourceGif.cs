@@ -6,7 +6,7 @@ namespace NewVRF.Resources
     /// Icons and pictures of the screens. No art ships with the program: each is a blank
     /// placeholder of the size the screen shows it in.
     /// </summary>
-    internal static class ResourceGif
+    internal static partial class ResourceGif
     {
         internal static Icon outdoor_add_Icon
         {
