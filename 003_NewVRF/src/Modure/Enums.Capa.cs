@@ -30,3 +30,24 @@ namespace NewVRF.Modure
         Heat = 2
     }
 }
+
+namespace NewVRF.Modure
+{
+    /// <summary>R32 safety options of an indoor unit.</summary>
+    public enum enm_R32Safe
+    {
+        None = 0,
+        LeakSensor = 1,
+        ShutValve = 2,
+        ExpKit = 3
+    }
+
+    /// <summary>Pipe diameters of a pipe section (gas, liquid, discharge) and its SP model.</summary>
+    public struct _PipeDia
+    {
+        public string Dia_Gas;
+        public string Dia_Liquid;
+        public string Dia_Discharge;
+        public string SP_Model;
+    }
+}
