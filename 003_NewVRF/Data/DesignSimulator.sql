@@ -206,3 +206,86 @@ CREATE TABLE M_RCAttach (Series TEXT, INDR_Type INTEGER, RC_Type TEXT);
 INSERT INTO M_RCAttach VALUES ('ML', 1, 'RC-W'), ('ML', 1, 'RC-S'), ('ML', 2, 'RC-W');
 CREATE TABLE M_UserOption (Series TEXT, Optn_Kind TEXT, Mandatory INTEGER, Sales_End INTEGER);
 INSERT INTO M_UserOption VALUES ('ML', 'Drain pump', 0, 0), ('ML', 'Refrigerant leak detector', 1, 0), ('ML', 'Old filter kit', 0, 1);
+
+-- ===== Piping =====
+-- Columns the piping screen reads: the indoor unit's required capacity, the outdoor system's closed ports, the outdoor
+-- model's main pipe (pipe B) and port sizes (mm and inch), rising pipes, least indoor units, factory charge and pipe-length
+-- limits (m; 0: no limit), the outdoor type's charge limit (kg; 0: no check) and main-pipe rule, the indoor model's kits
+ALTER TABLE D_Indoor ADD COLUMN Rer_TC REAL DEFAULT 0;
+ALTER TABLE D_Outdoor ADD COLUMN stopNos TEXT DEFAULT '';
+ALTER TABLE M_Outdoor ADD COLUMN PipeB_Liquid TEXT DEFAULT '';
+ALTER TABLE M_Outdoor ADD COLUMN PipeB_Gas TEXT DEFAULT '';
+ALTER TABLE M_Outdoor ADD COLUMN PipeB_Liquid_ft TEXT DEFAULT '';
+ALTER TABLE M_Outdoor ADD COLUMN PipeB_Gas_ft TEXT DEFAULT '';
+ALTER TABLE M_Outdoor ADD COLUMN Port_Liquid TEXT DEFAULT '';
+ALTER TABLE M_Outdoor ADD COLUMN Port_Gas TEXT DEFAULT '';
+ALTER TABLE M_Outdoor ADD COLUMN RisingPipe INTEGER DEFAULT 0;
+ALTER TABLE M_Outdoor ADD COLUMN Min_IndoorNos INTEGER DEFAULT 0;
+ALTER TABLE M_Outdoor ADD COLUMN Refrg_Factory REAL DEFAULT 0;
+ALTER TABLE M_Outdoor ADD COLUMN Lmt_PipeLength_a REAL DEFAULT 0;
+ALTER TABLE M_Outdoor ADD COLUMN Lmt_PipeLength_Total REAL DEFAULT 0;
+ALTER TABLE M_Outdoor ADD COLUMN Lmt_PipeLength_abc REAL DEFAULT 0;
+ALTER TABLE M_Outdoor ADD COLUMN Lmt_PipeLength_Min REAL DEFAULT 0;
+ALTER TABLE M_Outdoor ADD COLUMN Lmt_PipeLength_cde REAL DEFAULT 0;
+ALTER TABLE M_Outdoor ADD COLUMN Lmt_PipeLength_df REAL DEFAULT 0;
+ALTER TABLE M_OutdrType ADD COLUMN Refrg_Check REAL DEFAULT 0;
+ALTER TABLE M_OutdrType ADD COLUMN PipeB_Change INTEGER DEFAULT 0;
+ALTER TABLE M_Indoor ADD COLUMN DXKitKind INTEGER DEFAULT 0;
+ALTER TABLE M_Indoor ADD COLUMN EVKit INTEGER DEFAULT 0;
+UPDATE M_Outdoor SET PipeB_Liquid = '6.35', PipeB_Gas = '12.70', PipeB_Liquid_ft = '1/4', PipeB_Gas_ft = '1/2', Port_Liquid = '6.35', Port_Gas = '12.70',
+  Refrg_Factory = 1.2, Lmt_PipeLength_a = 25, Lmt_PipeLength_Total = 50, Lmt_PipeLength_abc = 30, Lmt_PipeLength_Min = 3 WHERE Outdr_Model = 101;
+UPDATE M_Outdoor SET PipeB_Liquid = '9.52', PipeB_Gas = '15.88', PipeB_Liquid_ft = '3/8', PipeB_Gas_ft = '5/8', Port_Liquid = '9.52', Port_Gas = '15.88',
+  Refrg_Factory = 1.6, Lmt_PipeLength_a = 25, Lmt_PipeLength_Total = 60, Lmt_PipeLength_abc = 35, Lmt_PipeLength_Min = 3 WHERE Outdr_Model IN (102, 201);
+UPDATE M_OutdrType SET Refrg_Check = 4.0 WHERE Series = 'ML';
+
+-- Pipe diameters (mm, inch) by summed indoor model codes: Pipe_Kind 1 a branch pipe, 2 the pipe into one indoor unit
+CREATE TABLE M_PipeDia (Series TEXT, Pipe_Kind INTEGER, CD_From REAL, CD_To REAL, Dia_Liquid TEXT, Dia_Gas TEXT, Dia_Liquid_ft TEXT, Dia_Gas_ft TEXT);
+INSERT INTO M_PipeDia VALUES ('ML', 1, 0, 56, '6.35', '12.70', '1/4', '1/2'), ('ML', 1, 56.1, 112, '9.52', '15.88', '3/8', '5/8'),
+  ('ML', 1, 112.1, 9999, '12.70', '19.05', '1/2', '3/4'),
+  ('ML', 2, 0, 28, '6.35', '9.52', '1/4', '3/8'), ('ML', 2, 28.1, 56, '6.35', '12.70', '1/4', '1/2'), ('ML', 2, 56.1, 9999, '9.52', '15.88', '3/8', '5/8');
+-- Headers: kind (HdrInfo) with its ports, the largest summed model codes of a size, its model and inlet pipe
+CREATE TABLE M_Header (Series TEXT, HdrInfo INTEGER, Ports INTEGER, INDR_ModelCD REAL, Header_Model TEXT, Dia_Liquid TEXT, Dia_Gas TEXT,
+  Dia_Liquid_ft TEXT, Dia_Gas_ft TEXT);
+INSERT INTO M_Header VALUES ('ML', 1, 4, 112, 'HD-4S', '9.52', '15.88', '3/8', '5/8'), ('ML', 1, 4, 224, 'HD-4L', '12.70', '19.05', '1/2', '3/4'),
+  ('ML', 2, 8, 224, 'HD-8', '12.70', '19.05', '1/2', '3/4');
+-- Refrigerant to add per m of liquid pipe (kg)
+CREATE TABLE M_RefrgCharge (Series TEXT, Dia_Liquid TEXT, Charge REAL);
+INSERT INTO M_RefrgCharge VALUES ('ML', '6.35', 0.02), ('ML', '9.52', 0.05), ('ML', '12.70', 0.11);
+-- Reducers, reducer kits and the branch boxes of heat-recovery series (none for ML)
+CREATE TABLE M_Reducer (Series TEXT, xIndex INTEGER, Kind INTEGER, Disp_Char TEXT, Dia_PP TEXT, Dia_Unit TEXT, Dia_PP_ft TEXT, Dia_Unit_ft TEXT);
+CREATE TABLE M_ReducerKit (Optn_ID INTEGER, Reducer_Text TEXT, Condition TEXT, Reducer_A TEXT, Reducer_B TEXT, OPnName_F TEXT, OPnName_G TEXT);
+CREATE TABLE M_SPReducer (Outdr_Type INTEGER, SP_Model TEXT, Nos INTEGER, CD_From REAL, CD_To REAL, Reducer_ID INTEGER);
+CREATE TABLE M_SPReducer2 (Pipe_Kind INTEGER, SP_Model TEXT, Std_Dia TEXT, Chg_Dia TEXT, Reducer_ID INTEGER);
+CREATE TABLE M_RbReducer (Series TEXT, Outdr_Type INTEGER, Ports INTEGER, RbModel INTEGER, Pipe_Kind INTEGER, PipeDia TEXT, PipeDia_ft TEXT, xIndex INTEGER);
+CREATE TABLE M_HeaderReducer (Series TEXT, INDR_ModelCD REAL, HdrInfo INTEGER, Pipe_Kind INTEGER, PipeDia TEXT, PipeDia_ft TEXT, xIndex INTEGER);
+CREATE TABLE M_OutdrReducer (Outdr_Model INTEGER, Cond INTEGER, position INTEGER, xIndex_Liq INTEGER, xIndex_Gas INTEGER);
+CREATE TABLE M_RbLimit (Series TEXT, Outdr_Type INTEGER, Ports INTEGER, MaxIndoor INTEGER, Ttl_Capa REAL, Tree_Capa REAL, P2_Capa REAL, P4_Capa REAL,
+  Nzl_Capa REAL, VcntPort INTEGER, SP_Model2 TEXT, SP_Model4 TEXT);
+CREATE TABLE M_IndoorOptionKind (Optn_Kind INTEGER, R32Safe INTEGER);
+CREATE TABLE IF NOT EXISTS D_IndoorOption (INDR_Index INTEGER, Series TEXT, Optn_Kind INTEGER, Nos INTEGER);
+-- Work tables: the pipes of a system with their lengths, the broken pipe-length and layout rules, the CAD rows
+CREATE TABLE T_PipeLength (Outdr_Index INTEGER, Series TEXT, Pipe_Kind INTEGER, PipeDia TEXT, Plength REAL);
+CREATE TABLE T_PpLengthErr (ErrKind INTEGER, UnitKind INTEGER, UnitIndex INTEGER, LimitVal TEXT);
+CREATE TABLE T_UnitErr (ErrCode INTEGER, ErrKind INTEGER, UnitIndex INTEGER);
+CREATE TABLE IF NOT EXISTS T_DXF (Outdr_Index INTEGER, Series TEXT, DrawKind INTEGER, SeqNo INTEGER, DXFKind INTEGER,
+  PosX_1 REAL, PosX_2 REAL, PosX_3 REAL, PosX_4 REAL, PosY_1 REAL, PosY_2 REAL, PosY_3 REAL, PosY_4 REAL,
+  Data_1 TEXT, Data_2 TEXT, Data_3 TEXT, Data_4 TEXT, Param_1 INTEGER, Param_2 INTEGER, Param_3 INTEGER, Param_4 INTEGER);
+
+INSERT INTO M_Language VALUES (123, 'Excessive charge'), (137, 'Outdoor unit above'), (138, 'Outdoor unit level'), (139, 'Outdoor unit below'),
+  (155, 'Combine indoor units'), (156, 'Put indoor units on a header'), (157, 'Release'), (158, 'Move indoor unit up'),
+  (159, 'Move indoor unit down'), (160, 'Undo'), (161, 'Redo'), (162, 'Reset the order'),
+  (209, 'The actual pipe length differs from the one of the outdoor system.'),
+  (584, 'Select indoor units next to each other on one branch line.'), (585, 'Release the header first.'),
+  (586, 'Select at least two indoor units, but not the whole branch line.'), (588, 'No header fits these indoor units.'),
+  (1011, 'Reset all pipe lengths of this outdoor system?'),
+  (1501, 'Enter the pipe length.'), (1502, 'The pipe from the first branch to the indoor unit is too long.'),
+  (1503, 'The total pipe length is too long.'), (1504, 'The pipe from the outdoor unit to the indoor unit is too long.'),
+  (1505, 'The pipe from the outdoor unit to the indoor unit is too short.'), (1506, 'The pipe between the outdoor units is too long.'),
+  (1507, 'The pipe between the outdoor units and the third branch is too long.'), (1508, 'The refrigerant charge is over the limit.'),
+  (1509, 'The longest pipe is shorter than the height difference.'), (1510, 'Unit'), (1511, 'Error'), (1512, 'Outdoor pipe'),
+  (1513, 'Pipe length'), (1514, 'Length of the clicked pipe'), (1530, 'Connect at least {0} indoor units.'),
+  (1547, 'Closed'), (1548, 'Stopped');
+INSERT INTO M_LanguageCtrl VALUES (3, 1, 2, 1, 'Unit size'), (3, 1, 2, 2, 'Direction'), (3, 1, 2, 3, 'Height difference'),
+  (3, 1, 2, 4, 'Actual pipe length'), (3, 1, 2, 5, 'Total pipe length'), (3, 1, 2, 6, 'Refrigerant charge'),
+  (3, 5, 2, 1, 'Small'), (3, 5, 2, 2, 'Horizontal'), (3, 5, 2, 3, 'Enter pipe lengths'),
+  (3, 3, 2, 1, 'Lengths'), (3, 3, 2, 2, 'Reset lengths');

@@ -60,7 +60,8 @@ namespace NewVRF
     /// <summary>Messages with an OK button; each value is the language id of its text.</summary>
     public enum MessageType
     {
-        OntdrDiscon = 1010
+        OntdrDiscon = 1010,
+        ResetPipeLength = 1011
     }
 }
 

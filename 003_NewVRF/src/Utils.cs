@@ -26,8 +26,8 @@ namespace NewVRF
         public static DataRow _dtRowOutdoor;
         /// <summary>Message of the last failed input check ("" when none).</summary>
         public static string _errorMessage = "";
-        /// <summary>Menu state of each screen (0: not yet usable).</summary>
-        public static int[] _displayStatus = new int[7];
+        /// <summary>Menu state of each screen (0: not yet usable); the outdoor screen (2) always is.</summary>
+        public static int[] _displayStatus = new int[] { 1, 1, 1, 0, 0, 0, 0 };
         #endregion
 
         #region *** Preference ***

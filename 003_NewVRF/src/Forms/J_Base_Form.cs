@@ -88,6 +88,7 @@ namespace NewVRF.Forms
             switch (pi_Index)
             {
                 // screens: piping (3), wiring (4)
+                case 3: return new J_Piping_Form();
                 default:
                     return null;
             }
@@ -118,6 +119,7 @@ namespace NewVRF.Forms
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             // screens that store their layout when they close: piping, wiring
+            if (this is J_Piping_Form) ((J_Piping_Form)this).FormClosingProsess();
             base.OnFormClosing(e);
         }
 
@@ -136,9 +138,9 @@ namespace NewVRF.Forms
             this.panel2 = new Panel();
             this.stsStrip = new StatusStrip();
             this.SuspendLayout();
-            // panel1: menu buttons
+            // panel1: menu buttons, and under them the tool strips of the screens (y 61)
             this.panel1.Dock = DockStyle.Top;
-            this.panel1.Height = 36;
+            this.panel1.Height = 90;
             this.panel1.Name = "panel1";
             for (int i = 2; i < btn_Menu.Length; i++)
             {

@@ -1187,7 +1187,7 @@ namespace NewVRF.Modure
                 g_RbUnit[pi_fstIdx].RBinfo <= (int)RB_PIPE_INFO.D_4))
             {
                 g_RbUnit[pi_fstIdx].IsClicked = true;
-                Engine_RbRelease();
+                Engine_Release_Rb();
             }
         }
 

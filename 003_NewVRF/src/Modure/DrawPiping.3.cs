@@ -3,12 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
-using NewVRF.Modure.VariousType;
 using NewVRF.CustomTool;
-using MacUtilLibrary;
-using NewVRF.DAO;
-using NewVRF.MacUtilLibrary;
-using NewVRF.Message;
 using System.Runtime.CompilerServices;
 
 

@@ -1,9 +1,5 @@
-using ClsReportFMT;
 using ClsSTC_GLB;
-using ClsSTC_GLB.Generic;
 using NewVRF.CustomTool;
-using NewVRF.Enum;
-using NewVRF.Model;
 using System;
 using System.Data;
 using System.Drawing;

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing.Drawing2D;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using NewVRF.CustomTool;
 using NewVRF.Forms;
-using ClosedXML.Excel;
-using Mcv_Project_Doc;
 
 
 namespace NewVRF.Modure

@@ -49,5 +49,8 @@ namespace NewVRF.Modure
         public string Dia_Liquid;
         public string Dia_Discharge;
         public string SP_Model;
+        /// <summary>Where the piping diagram draws the pipe's text (0, 0: the pipe is not drawn).</summary>
+        public int X;
+        public int Y;
     }
 }

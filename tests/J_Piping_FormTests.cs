@@ -1,0 +1,242 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ClsSTC_GLB;
+using NewVRF;
+using NewVRF.CustomTool;
+using NewVRF.Forms;
+using Xunit;
+
+namespace DesignSimulator.Tests
+{
+    /// <summary>The piping screen as the piping button opens it, on the sample project.</summary>
+    [Collection("db")]
+    public class J_Piping_FormTests : IDisposable
+    {
+        private readonly J_Piping_Form go_Form;
+
+        public J_Piping_FormTests()
+        {
+            TestDb.Open();
+            go_Form = new J_Piping_Form();
+            go_Form.Show();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            go_Form.Dispose();
+        }
+
+        private T Ctrl<T>(string ps_Name) where T : Control
+        {
+            return (T)go_Form.Controls.Find(ps_Name, true)[0];
+        }
+
+        /// <summary>The indoor units on the diagram, in their order.</summary>
+        private IndoorPipeUnit[] Units
+        {
+            get { return Ctrl<PictureBox>("pictureBox1").Controls.OfType<IndoorPipeUnit>().OrderBy(u => u.index).ToArray(); }
+        }
+
+        private string[] Names
+        {
+            get { return Units.Select(u => u.IndoorName).ToArray(); }
+        }
+
+        private void SelectSystem(int pi_Item)
+        {
+            Ctrl<Macs_ListView>("macs_ListView1").selectItem = pi_Item;
+            Application.DoEvents();
+        }
+
+        /// <summary>Selects the units at the positions and presses the tool button.</summary>
+        private void Press(string ps_Button, params int[] pi_Units)
+        {
+            foreach (int i in pi_Units) Units[i].IsClicked = true;
+            ToolStrip lo_Strip = Ctrl<ToolStrip>(ps_Button == "tsBtn_Undo" || ps_Button == "tsBtn_Do" || ps_Button == "tsBtn_Reset" ? "tsBtn2" : "tsBtn");
+            lo_Strip.Items[ps_Button].PerformClick();
+            Application.DoEvents();
+        }
+
+        private string Dans(int pi_Unit)
+        {
+            return string.Join(",", Units[pi_Unit].DanGrNo);
+        }
+
+        [Fact]
+        public void Opening_lists_the_systems_and_draws_the_first_one()
+        {
+            Macs_ListView lo_List = Ctrl<Macs_ListView>("macs_ListView1");
+
+            Assert.Equal(new[] { "OU-1 MO-50", "OU-2 MO-68", "OU-3 MX-80" }, lo_List.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+            Assert.Equal(0, lo_List.SelectedIndices[0]);
+            Assert.Equal(new[] { "Room 101", "Room 102" }, Names);
+            Assert.Equal("Small", Ctrl<CheckBox>("checkBox1").Text);
+        }
+
+        [Fact]
+        public void Each_system_draws_its_units_with_the_diameters_of_their_pipes()
+        {
+            SelectSystem(2);
+
+            Assert.Equal(new[] { "Room 301", "Room 302", "Room 303" }, Names);
+            // main pipe of MX-80; branch to 302 + 303 (28 + 36); pipe into the 3.6 kW unit
+            Assert.Equal("15.88", Units[0].PipeDiameter[0][0].Dia_Gas);
+            Assert.Equal("15.88", Units[1].PipeDiameter[0][0].Dia_Gas);
+            Assert.Equal("12.70", Units[2].PipeDiameter[0][1].Dia_Gas);
+            Assert.True(Units[2].Top > Units[0].Top);
+
+            SelectSystem(1);
+
+            Assert.Equal(new[] { "Room 201", "Room 202" }, Names);
+        }
+
+        [Fact]
+        public void Combine_puts_two_units_under_one_branch_and_release_takes_them_back()
+        {
+            SelectSystem(2);
+
+            Press("tsBtn_Combine", 1, 2);
+
+            Assert.Equal(new[] { "1", "1,2", "1,2" }, new[] { Dans(0), Dans(1), Dans(2) });
+
+            Press("tsBtn_Release", 1, 2);
+
+            Assert.Equal(new[] { "1", "1", "1" }, new[] { Dans(0), Dans(1), Dans(2) });
+        }
+
+        [Fact]
+        public void Header_puts_three_units_on_one_header()
+        {
+            SelectSystem(2);
+
+            Press("tsBtn_Header", 0, 1, 2);
+
+            Assert.All(Units, u => Assert.Equal(1, u.HdrInfo));
+            Assert.All(Units, u => Assert.Equal("1,1", string.Join(",", u.DanGrNo)));
+        }
+
+        [Fact]
+        public void Undo_and_redo_step_through_combine_and_header()
+        {
+            SelectSystem(2);
+            Press("tsBtn_Combine", 1, 2);
+            Press("tsBtn_Header", 1, 2);
+
+            Press("tsBtn_Undo");
+            Assert.Equal(0, Units[1].HdrInfo);
+            Assert.Equal("1,2", Dans(1));
+
+            Press("tsBtn_Undo");
+            Assert.Equal("1", Dans(1));
+            Assert.False(Ctrl<ToolStrip>("tsBtn2").Items["tsBtn_Undo"].Enabled);
+
+            Press("tsBtn_Do");
+            Press("tsBtn_Do");
+            Assert.Equal(1, Units[1].HdrInfo);
+        }
+
+        [Fact]
+        public void Up_and_down_move_a_unit_and_its_connection_order()
+        {
+            SelectSystem(2);
+
+            Press("tsBtn_Up", 2);
+
+            Assert.Equal(new[] { "Room 301", "Room 303", "Room 302" }, Names);
+            Assert.Equal(2, STC_GLB.Cnvrt_int(0, Utils._dstIndoor.Tables[0].Rows.Find(new object[] { 7, "ML" })["CnectOrder"].ToString()));
+
+            Press("tsBtn_Dpwn");
+
+            Assert.Equal(new[] { "Room 301", "Room 302", "Room 303" }, Names);
+        }
+
+        [Fact]
+        public void Reset_restores_the_order_and_the_plain_branches()
+        {
+            SelectSystem(2);
+            Press("tsBtn_Combine", 0, 1);
+            Press("tsBtn_Up", 2);
+            Assert.Equal("Room 303", Units[1].IndoorName);
+
+            Press("tsBtn_Reset");
+
+            Assert.Equal(new[] { "Room 301", "Room 302", "Room 303" }, Names);
+            Assert.All(Units, u => Assert.Single(u.DanGrNo));
+        }
+
+        [Fact]
+        public void Small_and_horizontal_draw_the_units_in_that_mode()
+        {
+            SelectSystem(2);
+            Press("tsBtn_Combine", 1, 2);
+
+            Ctrl<CheckBox>("checkBox1").Checked = true;
+            Application.DoEvents();
+
+            Assert.Equal(IndoorPipeUnit.UnitSize(1), Units[0].Size);
+            Assert.True(Units[1].Top > Units[0].Top);
+
+            Ctrl<CheckBox>("checkBox2").Checked = true;
+            Application.DoEvents();
+
+            Assert.Equal(IndoorPipeUnit.UnitSize(3), Units[0].Size);
+            Assert.Equal(Units[0].Top, Units[2].Top);
+            Assert.True(Units[2].Left > Units[1].Left);
+            Assert.Equal("1,2", Dans(2));
+        }
+
+        [Fact]
+        public void A_changed_preference_shows_the_model_names_of_the_brand()
+        {
+            Utils._dtPrefernce.Rows[0]["Brand"] = 1;
+            FieldInfo lo_Event = typeof(J_Base_Form).GetField("Prefarence_Changed", BindingFlags.NonPublic | BindingFlags.Instance);
+            ((PrefarenceEventHandler)lo_Event.GetValue(go_Form))(go_Form, EventArgs.Empty);
+
+            Assert.Equal(new[] { "MI-22G", "MI-22G" }, Units.Select(u => u.Text).ToArray());
+            Utils._dtPrefernce.Rows[0]["Brand"] = 0;
+        }
+
+        [Fact]
+        public void The_layout_is_kept_when_another_system_is_selected_and_when_the_screen_closes()
+        {
+            SelectSystem(2);
+            Press("tsBtn_Combine", 1, 2);
+            Press("tsBtn_Header", 1, 2);
+
+            SelectSystem(0);
+
+            DataRow[] lo_Rows = Utils._dstOutdoor.Tables[1].Select("Outdr_Index = 3", "CnectOrder, Dan");
+            Assert.Equal(new[] { 1, 1, 2, 1, 2 }, lo_Rows.Select(r => STC_GLB.Cnvrt_int(0, r["DanInfo"].ToString())).ToArray());
+            Assert.Equal(new[] { 0, 0, 1, 0, 1 }, lo_Rows.Select(r => STC_GLB.Cnvrt_int(0, r["HdrInfo"].ToString())).ToArray());
+
+            SelectSystem(2);
+            Assert.Equal("1,2", Dans(2));
+            Assert.Equal(1, Units[2].HeaderDan);
+
+            Press("tsBtn_Release", 1);
+            go_Form.Close();
+
+            Assert.Empty(Utils._dstOutdoor.Tables[1].Select("Outdr_Index = 3 AND HdrInfo > 0"));
+            Assert.Equal(5, Utils._dstOutdoor.Tables[1].Select("Outdr_Index = 3").Length);
+        }
+
+        [Fact]
+        public void Combine_is_refused_for_units_apart_or_a_whole_branch_line()
+        {
+            SelectSystem(2);
+
+            Press("tsBtn_Combine", 0, 2);
+            Assert.Equal(584, Utils._errorIndex);
+
+            Press("tsBtn_Combine", 0, 1, 2);
+            Assert.Equal(586, Utils._errorIndex);
+
+            Assert.All(Units, u => Assert.Single(u.DanGrNo));
+            Assert.All(Units, u => Assert.False(u.IsClicked));
+        }
+    }
+}
