@@ -289,3 +289,126 @@ INSERT INTO M_LanguageCtrl VALUES (3, 1, 2, 1, 'Unit size'), (3, 1, 2, 2, 'Direc
   (3, 1, 2, 4, 'Actual pipe length'), (3, 1, 2, 5, 'Total pipe length'), (3, 1, 2, 6, 'Refrigerant charge'),
   (3, 5, 2, 1, 'Small'), (3, 5, 2, 2, 'Horizontal'), (3, 5, 2, 3, 'Enter pipe lengths'),
   (3, 3, 2, 1, 'Lengths'), (3, 3, 2, 2, 'Reset lengths');
+
+-- ===== Wiring =====
+-- Outdoor systems: direction of the automatic address line (1: down, 2: sideways), units without a
+-- remote controller allowed (DelFlag)
+ALTER TABLE D_Outdoor ADD COLUMN WiredAuto INTEGER DEFAULT 1;
+ALTER TABLE D_Outdoor ADD COLUMN DelFlag INTEGER DEFAULT 0;
+-- Remote-controller group of each indoor row of a system (RCGrNo: connection order of the group's first
+-- unit, 0: a group of its own)
+ALTER TABLE D_Wiring ADD COLUMN CnectOrder INTEGER;
+INSERT INTO D_Wiring (Outdr_Index, Series, CnectOrder, INDR_Index, RCGrNo) VALUES (1, 'ML', 1, 1, 1), (1, 'ML', 2, 2, 1),
+  (2, 'ML', 1, 3, 0), (2, 'ML', 2, 4, 0), (3, 'ML', 1, 5, 1), (3, 'ML', 2, 6, 1), (3, 'ML', 3, 7, 1);
+-- Remote controllers of the sample units; OU-3 puts three wired controllers in one group, one more than
+-- their line kind takes
+UPDATE D_Indoor SET RC1_Type = 'RC-W' WHERE Series = 'ML' AND INDR_Index IN (1, 3, 5, 6, 7);
+UPDATE D_Indoor SET RC1_Type = 'RC-S' WHERE Series = 'ML' AND INDR_Index = 4;
+-- The wiring diagrams show breaker, MCA, cable and voltage (0: shown)
+UPDATE D_Project SET dsp_Breaker = 0, dsp_Cable = 0, dsp_MCA = 0, dsp_Voltage = 0 WHERE Series = 'ML';
+-- Options of the sample indoor units (M_IndoorOptionKind)
+INSERT INTO D_IndoorOption (INDR_Index, Series, Optn_Kind, Nos) VALUES (2, 'ML', 1, 1), (3, 'ML', 1, 1), (4, 'ML', 2, 1);
+-- Rooms of the indoor units (the V2 room check)
+CREATE TABLE IF NOT EXISTS D_RoomIndoor (INDR_Index INTEGER, Series TEXT, FloorIndex INTEGER, RoomIndex INTEGER);
+
+-- Remote-controller types: LineNos 0 wireless, 1 and 2 the line kinds (a group takes 2 controllers and
+-- wired options of kind 1, 4 of kind 2); no_Group 1: not in a group; Only_One 1, 3: single-use, 2: one
+-- per group; DesignRC > 0: a design controller
+CREATE TABLE IF NOT EXISTS M_RCType (RCType INTEGER PRIMARY KEY, RC_Code TEXT, RCName_F TEXT, RCName_G TEXT, LineNos INTEGER,
+  no_Group INTEGER, Only_One INTEGER, DesignRC INTEGER);
+INSERT OR IGNORE INTO M_RCType VALUES (1, 'RC-W', 'Wired RC', 'Wired RC', 1, 0, 0, 0), (2, 'RC-S', 'Simple RC', 'Simple RC', 2, 0, 0, 0),
+  (3, 'RC-R', 'Wireless RC', 'Wireless RC', 0, 0, 1, 0);
+-- Option kinds: names, model, LineNos > 0 wired on the controller line, Only_One 1 single-use (drawn
+-- apart), WiFiADP 1 a Wi-Fi adapter, PressSensor 1 a pressure sensor kit (R32Safe: enm_R32Safe)
+ALTER TABLE M_IndoorOptionKind ADD COLUMN OptnName_F TEXT DEFAULT '';
+ALTER TABLE M_IndoorOptionKind ADD COLUMN OptnName_G TEXT DEFAULT '';
+ALTER TABLE M_IndoorOptionKind ADD COLUMN Model TEXT DEFAULT '';
+ALTER TABLE M_IndoorOptionKind ADD COLUMN LineNos INTEGER DEFAULT 0;
+ALTER TABLE M_IndoorOptionKind ADD COLUMN Only_One INTEGER DEFAULT 0;
+ALTER TABLE M_IndoorOptionKind ADD COLUMN WiFiADP INTEGER DEFAULT 0;
+ALTER TABLE M_IndoorOptionKind ADD COLUMN PressSensor INTEGER DEFAULT 0;
+INSERT INTO M_IndoorOptionKind (Optn_Kind, R32Safe, OptnName_F, OptnName_G, Model, LineNos, Only_One, WiFiADP, PressSensor) VALUES
+  (1, 0, 'External input', 'External input', 'EI-10', 1, 0, 0, 0), (2, 1, 'Leak sensor', 'Leak sensor', 'LS-32', 0, 1, 0, 0),
+  (3, 0, 'Wi-Fi adapter', 'Wi-Fi adapter', 'WF-20', 1, 1, 1, 0), (4, 0, 'Pressure sensor kit', 'Pressure sensor kit', 'PSK-1', 0, 1, 0, 1);
+-- Modules of an outdoor model as the wiring draws them: number, own model, names by brand and MCA (A)
+ALTER TABLE M_OutdoorComb ADD COLUMN Conpo_No INTEGER DEFAULT 0;
+ALTER TABLE M_OutdoorComb ADD COLUMN OutDR_SubModel INTEGER DEFAULT 0;
+ALTER TABLE M_OutdoorComb ADD COLUMN OutDR_Name_F TEXT DEFAULT '';
+ALTER TABLE M_OutdoorComb ADD COLUMN OutDR_Name_G TEXT DEFAULT '';
+ALTER TABLE M_OutdoorComb ADD COLUMN OutDR_Name_X TEXT DEFAULT '';
+ALTER TABLE M_OutdoorComb ADD COLUMN MCA REAL DEFAULT 0;
+UPDATE M_OutdoorComb SET Conpo_No = ModuleNo, OutDR_SubModel = Outdr_Model,
+  OutDR_Name_F = (SELECT o.OutDR_Name_F FROM M_Outdoor o WHERE o.Outdr_Model = M_OutdoorComb.Outdr_Model),
+  OutDR_Name_G = (SELECT o.OutDR_Name_G FROM M_Outdoor o WHERE o.Outdr_Model = M_OutdoorComb.Outdr_Model),
+  OutDR_Name_X = (SELECT o.OutDR_Name_X FROM M_Outdoor o WHERE o.Outdr_Model = M_OutdoorComb.Outdr_Model);
+UPDATE M_OutdoorComb SET MCA = 9.5 WHERE Outdr_Model = 101;
+UPDATE M_OutdoorComb SET MCA = 12.8 WHERE Outdr_Model = 102;
+UPDATE M_OutdoorComb SET MCA = 15.0 WHERE Outdr_Model = 201;
+
+-- Wiring of an outdoor type: drawType 0 (address lines drawn), terminal and supply labels, MaxMCA of a
+-- shared run (A), param1 the supply phases, param2 the units on a leakage breaker (0: no limit), breaker,
+-- PS1 the cable of a simultaneous multi
+CREATE TABLE IF NOT EXISTS M_Series (Series TEXT, Outdr_Type INTEGER, drawType INTEGER, y1y2y3 TEXT, x1x2 TEXT, LN TEXT, MaxMCA REAL,
+  param1 TEXT, param2 INTEGER, Breaker TEXT, PS1 TEXT, PRIMARY KEY (Series, Outdr_Type));
+INSERT OR IGNORE INTO M_Series VALUES ('ML', 1, 0, '1,2,3', 'X1,X2', '1,2,3', 16, 'L,N', 0, '16A', '3 x 2.5 mm²'),
+  ('ML', 2, 0, '1,2,3', 'X1,X2', '1,2,3', 16, 'L,N', 0, '16A', '3 x 2.5 mm²');
+-- Supply of the indoor units' shared runs of an outdoor type: MCA limit, breaker (A), cable, voltage and
+-- leakage current (mA)
+CREATE TABLE IF NOT EXISTS M_WiringTtlPower (Series TEXT, Outdr_Type INTEGER, tp_MaxMCA REAL, tp_Breaker TEXT, Cable_Size1 TEXT,
+  tp_Voltage TEXT, tp_Current_Leakage INTEGER, PRIMARY KEY (Series, Outdr_Type));
+INSERT OR IGNORE INTO M_WiringTtlPower VALUES ('ML', 1, 6, '10', '3 x 1.5 mm²', '1~ 230V 50Hz', 30),
+  ('ML', 2, 6, '10', '3 x 1.5 mm²', '1~ 230V 50Hz', 30);
+-- Most indoor units of a type on one leakage breaker of the current (mA)
+CREATE TABLE IF NOT EXISTS M_CurrentLeakage (Series TEXT, Current_Leakage INTEGER, INDR_Type INTEGER, CnnctIndr_MaxNos INTEGER);
+INSERT INTO M_CurrentLeakage VALUES ('ML', 30, 1, 8), ('ML', 30, 2, 2);
+-- Power data of a unit by kind (eum_IndoorKind 0: indoor unit, 1: R-box), ports and model
+CREATE TABLE IF NOT EXISTS M_WiringPower (Series TEXT, UnitKind INTEGER, PortNos INTEGER, Model INTEGER, MCA REAL, MFA TEXT,
+  Cable_Size TEXT, PS TEXT, UART INTEGER, SP_Model TEXT, PRIMARY KEY (Series, UnitKind, PortNos, Model));
+INSERT OR IGNORE INTO M_WiringPower VALUES ('ML', 0, 1, 1001, 0.20, '15', '3 x 1.5 mm²', '1~ 230V', 1, ''),
+  ('ML', 0, 1, 1002, 0.25, '15', '3 x 1.5 mm²', '1~ 230V', 1, ''), ('ML', 0, 1, 1003, 0.55, '15', '3 x 1.5 mm²', '1~ 230V', 0, '');
+-- Supply of each module of an outdoor model (its MCA is in M_OutdoorComb)
+CREATE TABLE IF NOT EXISTS M_WiringOutdoor (Series TEXT, Outdr_Type INTEGER, Outdr_Model INTEGER, Conpo_No INTEGER, MFA TEXT,
+  Cable_Size TEXT, PS TEXT, PRIMARY KEY (Series, Outdr_Model, Conpo_No));
+INSERT OR IGNORE INTO M_WiringOutdoor VALUES ('ML', 1, 101, 1, '16', '3 x 2.5 mm²', '1~ 230V 50Hz'),
+  ('ML', 1, 102, 1, '20', '3 x 2.5 mm²', '1~ 230V 50Hz'), ('ML', 2, 201, 1, '20', '3 x 4.0 mm²', '1~ 230V 50Hz');
+-- Supply phases of an indoor type (simultaneous multi)
+CREATE TABLE IF NOT EXISTS M_WiringIndoorType (Series TEXT, INDR_Type INTEGER, L1L2L3N TEXT);
+INSERT INTO M_WiringIndoorType VALUES ('ML', 1, 'L,N'), ('ML', 2, 'L,N');
+-- MCA limit (A) of a partial-load setting (PercialFlg)
+CREATE TABLE IF NOT EXISTS M_MCALimit (Series TEXT, PercialFlg INTEGER, MCA TEXT);
+INSERT INTO M_MCALimit VALUES ('ML', 1, '10');
+-- CAD outlines of the unit types (Kind 0: indoor, 1: outdoor; Unit_Model 0: the type's) and models:
+-- Devision 1 line, 2 rectangle, 3 circle, points relative to the unit (Y up)
+CREATE TABLE IF NOT EXISTS M_UnitDXF (Series TEXT, Kind INTEGER, Unit_Type INTEGER, Unit_Model INTEGER, LineNo INTEGER, Devision INTEGER,
+  PosX_1 INTEGER, PosY_1 INTEGER, PosX_2 INTEGER, PosY_2 INTEGER, PosX_3 INTEGER, PosY_3 INTEGER, PosX_4 INTEGER, PosY_4 INTEGER, ColourCD TEXT);
+INSERT INTO M_UnitDXF VALUES ('ML', 1, 1, 0, 1, 2, 0, 0, 85, 0, 85, -65, 0, -65, '5'), ('ML', 1, 1, 0, 2, 3, 42, -32, 20, 0, 0, 0, 0, 0, '5'),
+  ('ML', 1, 2, 0, 1, 2, 0, 0, 85, 0, 85, -65, 0, -65, '5'), ('ML', 0, 1, 0, 1, 2, 0, 0, 80, 0, 80, -40, 0, -40, '5'),
+  ('ML', 0, 2, 0, 1, 2, 0, 0, 80, 0, 80, -40, 0, -40, '5');
+INSERT OR IGNORE INTO M_Language VALUES (28, 'Indoor unit'), (171, 'Main'), (172, 'Sub '), (215, 'Outdoor unit'), (228, '2,4,6'),
+  (238, 'MCA'), (596, 'Power wiring'), (597, 'Transmission wiring'), (602, 'Heat recovery unit'), (622, 'Remote controller wiring'),
+  (647, 'Totals of each shared run:'), (649, 'Breaker'), (650, 'Cable'), (651, 'Voltage'), (948, 'DX kit'),
+  (1314, 'Branch box'), (1315, '(field supply)'), (1458, 'Between the outdoor units: 2-core shielded cable'),
+  (1459, 'Outdoor to indoor units: 2-core shielded cable'), (1460, 'Run along the refrigerant pipes'),
+  (1461, 'Between the indoor units of a group (20% spare included)'), (1462, 'Indoor unit to remote controller (20% spare included)'),
+  (1581, 'Power wiring and breakers must follow the local regulations.'),
+  (1582, 'Each outdoor unit and each shared run of indoor units needs its own breaker.'),
+  (1583, 'Indoor power from the outdoor unit'), (1584, '3-core cable (power and transmission)'), (1585, '2-core signal cable'),
+  (1892, 'Pressure sensor kit on'), (2432, 'Field supply'), (2482, '* An indoor unit takes two ports of the box.'),
+  (2483, '  Connect it to the first of them.'), (2931, 'The MCA is limited by the partial-load setting.'), (2932, 'MCA limitation'),
+  (3099, 'R32: the safety options of the indoor units need their own supply.'),
+  (326, 'A remote-controller group has more remote controllers and wired options than its controller type allows.'),
+  (610, 'Remote controllers and options of different line kinds cannot share one group.'),
+  (611, 'An indoor unit has no remote controller.'), (780, 'A group cannot mix units of a branch box with other units.'),
+  (781, 'A group cannot mix units of a branch box with units without one.'), (782, 'A group cannot share a multi-port box with another group.'),
+  (898, 'Outdoor-air units and other indoor units cannot share a remote-controller group.'),
+  (1278, 'A Wi-Fi adapter cannot serve a remote-controller group of several indoor units.'),
+  (1494, 'This remote controller cannot be used in a group.'), (1495, 'Only one single-use remote controller or option per group.'),
+  (1496, 'Only one remote controller of this kind per group.'), (1553, 'Too many remote controllers for the design remote controller of the group.'),
+  (3174, 'A remote-controller group may only hold the indoor units of one room.'),
+  (2601, 'Up motor'), (2602, 'Branch switch'), (2603, 'Expansion kit'), (2604, 'To the central controller'),
+  (2611, 'Combine'), (2612, 'Release'), (2613, 'Delete RC'), (2614, 'Undo'), (2615, 'Redo'), (2616, 'Reset'),
+  (2621, 'Options of the indoor units'), (2622, 'User options'), (2623, 'OK'), (2624, 'Cancel');
+-- Captions of the wiring screen (form 4)
+INSERT INTO M_LanguageCtrl VALUES (4, 3, 2, 1, 'Options'), (4, 3, 2, 2, 'User options'),
+  (4, 5, 2, 1, 'Units without a remote controller'), (4, 5, 2, 3, 'Address line down'), (4, 6, 2, 1, 'Address line'),
+  (4, 4, 2, 1, 'Power'), (4, 4, 2, 2, 'Control'), (4, 6, 2, 2, 'Wiring');

@@ -89,6 +89,7 @@ namespace NewVRF.Forms
             {
                 // screens: piping (3), wiring (4)
                 case 3: return new J_Piping_Form();
+                case 4: return new J_Wiring_Form();
                 default:
                     return null;
             }
@@ -120,6 +121,7 @@ namespace NewVRF.Forms
         {
             // screens that store their layout when they close: piping, wiring
             if (this is J_Piping_Form) ((J_Piping_Form)this).FormClosingProsess();
+            if (this is J_Wiring_Form) ((J_Wiring_Form)this).FormClosingProsess();
             base.OnFormClosing(e);
         }
 

@@ -1,7 +1,6 @@
 using ClsSTC_GLB;
 using NewVRF.CustomTool;
 using NewVRF.Modure;
-using NewVRF.Properties;
 using NewVRF.Resources;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Collections.Generic;
 using System.Data;
-using ClosedXML.Excel;
 
 namespace NewVRF.Modure
 {

@@ -1,8 +1,6 @@
-using NewVRF.Properties;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using MacUtil;
 using System.Windows.Forms;
 
 namespace NewVRF.Modure

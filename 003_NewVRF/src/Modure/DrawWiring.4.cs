@@ -5,10 +5,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
-using MacUtil;
-using NewVRF.DAC;
 using NewVRF.CustomTool;
-using TKFP;
 
 namespace NewVRF.Modure
 {

@@ -5,8 +5,6 @@ using System.Drawing;
 using NewVRF;
 using NewVRF.CustomTool;
 using ClsSTC_GLB;
-using fnSTC_GLB;
-using CommonTool.FileConc;
 
 namespace NewVRF.Modure
 {

@@ -7,12 +7,6 @@ using System.Reflection;
 using System.Resources;
 using System.Xml.Linq;
 
-using ClosedXML.Excel;
-using Excel = ClosedXML.Excel;
-
-using TKFP_DAC;
-using MuUtil;
-using EXCEL = Microsoft.Office.Interop.Excel;
 namespace NewVRF.Modure
 {
     public partial class DrawWiring
