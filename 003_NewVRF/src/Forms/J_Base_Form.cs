@@ -62,12 +62,13 @@ namespace NewVRF.Forms
 
         /// <summary>
         /// Captions from the language table: form DisplayNo, the control's kind (enm_Control + 1)
-        /// and the number in its name; kinds from 49 on keep their text.
+        /// and the number in its name; kinds from 49 on, and the menu buttons, keep their text.
         /// </summary>
         protected void disp_Controls_Caption()
         {
-            foreach (Control lo_Ctrl in Utils.GetAllControls(this.panel2))
+            foreach (Control lo_Ctrl in Utils.GetAllControls(this))
             {
+                if (lo_Ctrl.Parent == this.panel1) continue;
                 enm_Control le_Kind;
                 if (!Enum.TryParse(lo_Ctrl.GetType().Name, out le_Kind) || (int)le_Kind + 1 >= 50) continue;
                 string ls_Text = STC_GLB.mgo_Dba.Get_Language(DisplayNo, (int)le_Kind + 1, 2, STC_GLB.Cnvrt_int(0, Utils.getNumeric(lo_Ctrl.Name)));
@@ -143,6 +144,7 @@ namespace NewVRF.Forms
             // panel1: menu buttons, and under them the tool strips of the screens (y 61)
             this.panel1.Dock = DockStyle.Top;
             this.panel1.Height = 90;
+            this.panel1.BackColor = Color.FromArgb(45, 62, 80);
             this.panel1.Name = "panel1";
             for (int i = 2; i < btn_Menu.Length; i++)
             {
@@ -151,6 +153,7 @@ namespace NewVRF.Forms
                 btn_Menu[i].Text = ls_Caption[i];
                 btn_Menu[i].Tag = i;
                 btn_Menu[i].FlatStyle = FlatStyle.Flat;
+                btn_Menu[i].BackColor = SystemColors.Control;
                 btn_Menu[i].Location = new Point(4 + (i - 2) * 124, 4);
                 btn_Menu[i].Size = new Size(120, 28);
                 btn_Menu[i].Click += new EventHandler(btn_Menu_Click);

@@ -55,6 +55,12 @@ namespace NewVRF.Modure
 
         public void Copy_WiringInfo(string ps_Outdr_Index, int pi_NewIndex)
         {
+            // Once the wiring screen has loaded the groups, the data set holds them.
+            if (Utils._dstOutdoor.Tables.Contains("D_Wiring"))
+            {
+                Copy_Rows(Utils._dstOutdoor.Tables["D_Wiring"], ps_Outdr_Index, pi_NewIndex);
+                return;
+            }
             Copy_DbRows(STC_GLB.mgo_Dba.Select("SELECT * FROM D_Wiring WHERE Outdr_Index = @p0 AND Series = @p1", ps_Outdr_Index, Utils._Series), "D_Wiring", pi_NewIndex);
         }
 
