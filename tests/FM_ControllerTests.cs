@@ -40,12 +40,12 @@ namespace DesignSimulator.Tests
                 lo_Form.Show();
                 Application.DoEvents();
 
-                Assert.Equal(10, STC_GLB.mgo_Dba.get_AllIndoorNos("ML", ""));
+                Assert.Equal(14, STC_GLB.mgo_Dba.get_AllIndoorNos("ML", ""));
                 Assert.Equal(new[] { 11, 12, 21 }, new[] { Unit(lo_Form, 0).CntrllrID, Unit(lo_Form, 1).CntrllrID, Unit(lo_Form, 2).CntrllrID });
-                Assert.Equal(10, Unit(lo_Form, 2).IndoorNos);
+                Assert.Equal(14, Unit(lo_Form, 2).IndoorNos);
                 Assert.True(Unit(lo_Form, 0).Visible && Unit(lo_Form, 0).ButtonVisible);
                 Assert.False(Unit(lo_Form, 1).ButtonVisible);   // btnMsg_No 0
-                Assert.Equal("10 / 64", Spec(Unit(lo_Form, 2)));
+                Assert.Equal("14 / 64", Spec(Unit(lo_Form, 2)));
             }
         }
 

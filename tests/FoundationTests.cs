@@ -35,7 +35,7 @@ namespace DesignSimulator.Tests
             Assert.Equal(0.95, STC_GLB.mgo_Dba.Get_AltitudeAF("R32", 1000));
             Assert.Equal(1.0, STC_GLB.mgo_Dba.Get_AltitudeAF("R32", 0));
             Assert.Equal("ML", Utils._Series);
-            Assert.Equal(3, Utils._dstOutdoor.Tables[0].Rows.Count);
+            Assert.Equal(4, Utils._dstOutdoor.Tables[0].Rows.Count);
         }
 
         [Theory]

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -7,6 +8,7 @@ using ClsSTC_GLB;
 using NewVRF;
 using NewVRF.CustomTool;
 using NewVRF.Forms;
+using NewVRF.Modure;
 using Xunit;
 
 namespace DesignSimulator.Tests
@@ -66,12 +68,57 @@ namespace DesignSimulator.Tests
             return string.Join(",", Units[pi_Unit].DanGrNo);
         }
 
+        private T Field<T>(string ps_Name)
+        {
+            return (T)typeof(J_Piping_Form).GetField(ps_Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(go_Form);
+        }
+
+        /// <summary>The pipe-length window of the screen.</summary>
+        private PipeLength_Form LengthWindow
+        {
+            get { return Field<PipeLength_Form>("_PLfrm"); }
+        }
+
+        /// <summary>Types the length in the length window and clicks the diagram at the point.</summary>
+        private void GiveLength(string ps_Length, int pi_X, int pi_Y)
+        {
+            LengthWindow.txt_Length = ps_Length;
+            PictureBox lo_Pb = Ctrl<PictureBox>("pictureBox1");
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(lo_Pb, new object[] { new MouseEventArgs(MouseButtons.Left, 1, pi_X, pi_Y, 0) });
+        }
+
+        /// <summary>A point on the pipe into the unit.</summary>
+        private Point UnitPipe(int pi_Unit)
+        {
+            return new Point(Units[pi_Unit].Left - 20, Units[pi_Unit].Top + Units[pi_Unit].Height / 2);
+        }
+
+        /// <summary>Turns length input on (the length window opens).</summary>
+        private void LengthInputOn()
+        {
+            Ctrl<CheckBox>("checkBox3").Checked = true;
+            Application.DoEvents();
+            Assert.True(LengthWindow.Visible);
+        }
+
+        private void CloseLengthWindow()
+        {
+            LengthWindow.Close();
+            Application.DoEvents();
+        }
+
+        private DataGridViewEx Grid
+        {
+            get { return Ctrl<DataGridViewEx>("dg_Error"); }
+        }
+
         [Fact]
         public void Opening_lists_the_systems_and_draws_the_first_one()
         {
             Macs_ListView lo_List = Ctrl<Macs_ListView>("macs_ListView1");
 
-            Assert.Equal(new[] { "OU-1 MO-50", "OU-2 MO-68", "OU-3 MX-80" }, lo_List.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+            Assert.Equal(new[] { "OU-1 MO-50", "OU-2 MO-68", "OU-3 MX-80", "OU-4 MR-112" }, lo_List.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
             Assert.Equal(0, lo_List.SelectedIndices[0]);
             Assert.Equal(new[] { "Room 101", "Room 102" }, Names);
             Assert.Equal("Small", Ctrl<CheckBox>("checkBox1").Text);
@@ -84,9 +131,9 @@ namespace DesignSimulator.Tests
 
             Assert.Equal(new[] { "Room 301", "Room 302", "Room 303" }, Names);
             // main pipe of MX-80; branch to 302 + 303 (28 + 36); pipe into the 3.6 kW unit
-            Assert.Equal("15.88", Units[0].PipeDiameter[0][0].Dia_Gas);
-            Assert.Equal("15.88", Units[1].PipeDiameter[0][0].Dia_Gas);
-            Assert.Equal("12.70", Units[2].PipeDiameter[0][1].Dia_Gas);
+            Assert.Equal("15.88", Units[0].PipeDiameter[0][2].Dia_Gas);
+            Assert.Equal("15.88", Units[1].PipeDiameter[0][2].Dia_Gas);
+            Assert.Equal("12.70", Units[2].PipeDiameter[0][0].Dia_Gas);
             Assert.True(Units[2].Top > Units[0].Top);
 
             SelectSystem(1);
@@ -237,6 +284,106 @@ namespace DesignSimulator.Tests
 
             Assert.All(Units, u => Assert.Single(u.DanGrNo));
             Assert.All(Units, u => Assert.False(u.IsClicked));
+        }
+
+        [Fact]
+        public void Lengths_within_the_limits_leave_no_error_and_show_the_total_and_the_charge()
+        {
+            SelectSystem(1);
+            LengthInputOn();
+            DrawPiping lo_Draw = Field<DrawPiping>("_drawP");
+
+            GiveLength("10", 120, lo_Draw.BiasY);                                   // main pipe, 9.52 mm
+            GiveLength("8", lo_Draw.BiasX - 5, UnitPipe(1).Y);                      // branch to Room 202
+            GiveLength("4", UnitPipe(0).X, UnitPipe(0).Y);
+            GiveLength("9", UnitPipe(1).X, UnitPipe(1).Y);
+            CloseLengthWindow();
+
+            Assert.Equal(new[] { "10.0", "4.0" }, new[] { Units[0].PipeCLength[0], Units[0].PipeDLngth });
+            Assert.Equal(0, Grid.Rows.Count);
+            Assert.Equal("31.0m", Ctrl<Label>("lbl_TtalPLength").Text);
+            // 10 m x 0.05 kg + 21 m x 0.02 kg; the factory charge 1.6 kg of the 4.0 kg limit
+            Assert.Equal("0.9  kg( 2.4 limit )", Ctrl<Label>("lbl_Refrigirant").Text);
+            Assert.Equal("2.5  kg( 4.0 limit )", Ctrl<Label>("lbl_RefrigirantMass").Text);
+            Assert.Equal("27.0m", Ctrl<Label>("lbl_ActPLengthAct").Text);
+            Assert.Equal(27.0, STC_GLB.Cnvrt_Double(Utils._dtRowOutdoor["ActPLength"].ToString()));
+        }
+
+        [Fact]
+        public void A_path_over_its_limit_is_listed_marks_the_system_and_its_row_paints_the_pipe_orange()
+        {
+            LengthInputOn();
+            GiveLength("17", UnitPipe(1).X, UnitPipe(1).Y);                          // 10 + 17 m from the first branch
+            CloseLengthWindow();
+
+            Assert.Equal(1, Grid.Rows.Count);
+            Assert.Equal("Room 102", Grid.Rows[0].Cells["UnitName"].Value);
+            Assert.Equal("The pipe from the first branch to the indoor unit is too long. (25.0m)", Grid.Rows[0].Cells["Message"].Value);
+            ListViewItemEx lo_Item = (ListViewItemEx)Ctrl<Macs_ListView>("macs_ListView1").Items[0];
+            Assert.Equal((int)CalcErrorPriority.DesignError, lo_Item.ImageIndex);
+            Assert.Equal("03", lo_Item.Tag);
+
+            Bitmap lo_Bmp = Field<Bitmap>("_bmp");
+            Grid.ClearSelection();
+            Assert.Equal(Color.Blue.ToArgb(), lo_Bmp.GetPixel(UnitPipe(1).X, UnitPipe(1).Y).ToArgb());
+            Grid.Rows[0].Selected = true;
+            Assert.Equal(Color.Orange.ToArgb(), lo_Bmp.GetPixel(UnitPipe(1).X, UnitPipe(1).Y).ToArgb());
+            Assert.Equal(Color.Blue.ToArgb(), lo_Bmp.GetPixel(UnitPipe(0).X, UnitPipe(0).Y).ToArgb());
+        }
+
+        [Fact]
+        public void A_length_that_is_no_number_is_refused()
+        {
+            LengthInputOn();
+            GiveLength("abc", UnitPipe(0).X, UnitPipe(0).Y);
+            GiveLength("", UnitPipe(0).X, UnitPipe(0).Y);
+            CloseLengthWindow();
+
+            Assert.Equal("5.0", Units[0].PipeDLngth);
+            Assert.Equal(0, Grid.Rows.Count);
+        }
+
+        [Fact]
+        public void Reset_after_Yes_clears_the_lengths()
+        {
+            LengthInputOn();
+            CloseLengthWindow();
+            Timer lo_Timer = new Timer();
+            lo_Timer.Interval = 100;
+            lo_Timer.Tick += (s, e) =>
+            {
+                // Mono's message box is a form of its own; Yes is one of its buttons.
+                Form lo_Box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                Button lo_Yes = (lo_Box == null) ? null : lo_Box.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Yes");
+                if (lo_Yes == null) return;
+                lo_Timer.Stop();
+                lo_Yes.PerformClick();
+            };
+            lo_Timer.Start();
+
+            Ctrl<Button>("button2").PerformClick();
+
+            Assert.All(Units, u => Assert.Equal("", u.PipeDLngth));
+            Assert.All(Units, u => Assert.Equal("", u.PipeCLength[0]));
+            // The capacity simulation still finds both rows of each unit, without a length.
+            DataRow[] lo_Rows = Utils._dstOutdoor.Tables[3].Select("Outdr_Index = 1");
+            Assert.Equal(4, lo_Rows.Length);
+            Assert.All(lo_Rows, r => Assert.Equal(DBNull.Value, r["Plength"]));
+            Assert.Equal("Enter the pipe length.", Grid.Rows[0].Cells["Message"].Value);
+        }
+
+        [Fact]
+        public void A_longest_path_below_the_height_difference_is_an_error_of_that_unit()
+        {
+            // OU-1 stands above its units; its longest path is 10 + 18 m
+            Utils._dstOutdoor.Tables[0].Rows.Find(new object[] { 1, "ML" })["HeightDiff"] = 30;
+            SelectSystem(1);
+            SelectSystem(0);
+            LengthInputOn();
+            CloseLengthWindow();
+
+            Assert.Equal("Room 102", Grid.Rows[0].Cells["UnitName"].Value);
+            Assert.Equal("The longest pipe is shorter than the height difference.", Grid.Rows[0].Cells["Message"].Value);
         }
     }
 }

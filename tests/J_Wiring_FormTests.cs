@@ -92,10 +92,34 @@ namespace DesignSimulator.Tests
                 .Cast<DataRow>().Select(r => r[0].ToString()).ToArray();
         }
 
+        /// <summary>Presses the left button on the units of the rows, as the user marks them.</summary>
+        private void Mark(params int[] pi_Rows)
+        {
+            MethodInfo lo_Down = typeof(IndoorWiredUnit).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (int i in pi_Rows) lo_Down.Invoke(Units[i], new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+        }
+
+        private void Press(string ps_Button)
+        {
+            ((ToolStripButton)Field(go_Form, ps_Button)).PerformClick();
+        }
+
+        private int[] Groups
+        {
+            get { return Units.Select(u => u.RCGr).ToArray(); }
+        }
+
+        /// <summary>The stored remote-controller groups of the system (RCGrNo by connection order).</summary>
+        private static string Stored(int pi_Outdr, string ps_Column = "RCGrNo")
+        {
+            return string.Join(",", STC_GLB.mgo_Dba.Select("SELECT " + ps_Column + " FROM D_Wiring WHERE Outdr_Index = @p0 ORDER BY CnectOrder", pi_Outdr)
+                .Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+        }
+
         [Fact]
         public void Menu_opens_the_screen_with_the_systems_and_the_first_one_drawn()
         {
-            Assert.Equal(new[] { "OU-1  MO-50", "OU-2  MO-68", "OU-3  MX-80" }, List.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+            Assert.Equal(new[] { "OU-1  MO-50", "OU-2  MO-68", "OU-3  MX-80", "OU-4  MR-112" }, List.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
             Assert.Equal("1", List.selectedItemData.ItemKey);
             Assert.Equal(new[] { "Room 101", "Room 102" }, Units.Select(u => u.IndoorName).ToArray());
             Assert.Equal(1, Units[1].RCGr);                       // both units share the first unit's controller
@@ -186,6 +210,158 @@ namespace DesignSimulator.Tests
 
             Assert.Equal(-611, Engine.WiringErr);
             Assert.Equal(STC_GLB.mgo_Dba.Get_Language(611), Status);
+        }
+
+        [Fact]
+        public void Combine_makes_one_group_that_is_stored_and_shown_again_after_switching()
+        {
+            STC_GLB.mgo_Dba.Execute("UPDATE D_Wiring SET RCGrNo = 0 WHERE Outdr_Index = 1");
+            Utils._dstOutdoor.Tables.RemoveAt((int)enm_OutdrDS.IndoorGr);
+            Utils.Load_WiringData();
+            List.selectItem = 1;
+            List.selectItem = 0;
+            Assert.Equal(new[] { 1, 2 }, Groups);
+
+            Mark(0, 1);
+            Press("tsBtn_Combine");
+
+            Assert.Equal(new[] { 1, 1 }, Groups);
+            Assert.Equal(Color.Blue.ToArgb(), GroupLineColor().ToArgb());   // the group line joins them
+            Assert.Equal("", Status);
+            List.selectItem = 1;
+            Assert.Equal("1,1", Stored(1));
+            List.selectItem = 0;
+            Assert.Equal(new[] { 1, 1 }, Groups);
+        }
+
+        [Fact]
+        public void Release_takes_a_marked_unit_out_of_its_group_and_a_lone_unit_is_no_change()
+        {
+            Mark(1);
+            Press("tsBtn_Release");
+
+            Assert.Equal(new[] { 1, 2 }, Groups);
+            Assert.Equal(-611, Engine.WiringErr);                 // Room 102 is left without a controller
+            Assert.True(((ToolStripButton)Field(go_Form, "tsBtn_Undo")).Enabled);
+
+            Mark(1);
+            Press("tsBtn_Release");
+
+            Assert.Equal(2, Engine.HistListNos);                  // no second step
+            Assert.False(Units[1].IsClicked);
+        }
+
+        [Fact]
+        public void Undo_gives_the_two_groups_back_and_redo_the_one()
+        {
+            List.selectItem = 1;
+            Mark(0, 1);
+            Press("tsBtn_Combine");
+
+            Press("tsBtn_Undo");
+            Assert.Equal(new[] { 1, 2 }, Groups);
+            Assert.True(((ToolStripButton)Field(go_Form, "tsBtn_Do")).Enabled);
+
+            Press("tsBtn_Do");
+            Assert.Equal(new[] { 1, 1 }, Groups);
+            Assert.False(((ToolStripButton)Field(go_Form, "tsBtn_Do")).Enabled);
+        }
+
+        [Fact]
+        public void Reset_releases_every_group()
+        {
+            List.selectItem = 2;
+
+            Press("tsBtn_Reset");
+
+            Assert.Equal(new[] { 1, 2, 3 }, Groups);
+            Assert.Equal("", Status);                             // each unit has its own controller now
+            List.selectItem = 0;
+            Assert.Equal("0,0,0", Stored(3));
+        }
+
+        [Fact]
+        public void Delete_removes_the_controller_and_undo_brings_it_back_with_its_line()
+        {
+            List.selectItem = 1;
+            RemoconUnit lo_RC = ((RemoconUnit[,])Field(go_Form, "g_RCUnit"))[0, 0];
+
+            Mark(0);
+            Press("tsBtn_Delete");
+
+            Assert.Equal(new[] { 0, 0 }, Units[0].RcType);
+            Assert.False(lo_RC.Visible);
+            Assert.Equal(-611, Engine.WiringErr);
+
+            Press("tsBtn_Undo");
+            Assert.True(lo_RC.Visible);
+            Assert.Equal(1, lo_RC.LineNos);                       // its line is drawn again
+
+            Press("tsBtn_Do");
+            List.selectItem = 0;
+            Assert.Equal("", STC_GLB.mgo_Dba.Select("SELECT RC1_Type FROM D_Indoor WHERE INDR_Index = 3").Rows[0][0].ToString());
+        }
+
+        [Fact]
+        public void User_options_store_the_grouping_first_and_then_the_numbers_entered()
+        {
+            Mark(0, 1);
+            Press("tsBtn_Release");
+            EventHandler lo_Idle = null;
+            lo_Idle = (s, e) =>
+            {
+                Options_Form lo_Dialog = Application.OpenForms.OfType<Options_Form>().FirstOrDefault();
+                if (lo_Dialog == null) return;
+                Application.Idle -= lo_Idle;
+                Assert.Equal("0,0", Stored(1));
+                ((DataTable)Ctrl<DataGridView>(lo_Dialog, "dg_Option").DataSource).Rows[0]["Nos"] = 2;
+                Ctrl<Button>(lo_Dialog, "btn_OK").PerformClick();
+            };
+            Application.Idle += lo_Idle;
+
+            Ctrl<Button>(go_Form, "button2").PerformClick();
+
+            Assert.Equal("2", STC_GLB.mgo_Dba.Select("SELECT Nos FROM D_UserOption WHERE Outdr_Index = 1 AND Optn_Kind = 'Drain pump'").Rows[0][0].ToString());
+        }
+
+        [Fact]
+        public void Closing_the_screen_stores_the_grouping()
+        {
+            Mark(0, 1);
+            Press("tsBtn_Release");
+
+            go_Form.Close();
+
+            Assert.Equal("0,0", Stored(1));
+        }
+
+        [Fact]
+        public void The_heat_recovery_system_draws_its_transmission_through_the_branch_boxes()
+        {
+            List.selectItem = 3;
+            string[] ls_Texts = DrawnTexts();
+
+            Assert.Equal(new[] { "Room 401", "Room 402", "Room 403", "Room 404" }, Units.Select(u => u.IndoorName).ToArray());
+            Assert.Contains("BB-1", ls_Texts);                    // the boxes
+            Assert.Contains("BB-4", ls_Texts);
+            Assert.Equal(7, ls_Texts.Count(t => t == "X1,X2"));   // single box: in, out; four-port box: in and its four ports
+            Assert.Contains("2", ls_Texts);                       // port labels count down: nozzle 3 is port "2"
+            Assert.Equal(new[] { 1, 2, 2, 4 }, Groups);
+            Assert.Equal("", Status);
+        }
+
+        [Fact]
+        public void Passing_a_system_of_status_2_keeps_the_groups_of_the_next_system()
+        {
+            Utils._dstOutdoor.Tables[0].Rows.Find(new object[] { 2, "ML" })["Outdr_Status"] = 2;
+            Mark(0, 1);
+            Press("tsBtn_Release");
+
+            List.selectItem = 1;                                  // not drawn; OU-1 is stored
+            List.selectItem = 2;
+
+            Assert.Equal("0,0", Stored(1));
+            Assert.Equal("3,4", Stored(2, "INDR_Index"));         // OU-2 keeps its own units
         }
     }
 }

@@ -108,9 +108,9 @@ namespace DesignSimulator.Tests
             });
             Ctrl<Button>(go_Form, "btn_Copy").PerformClick();
 
-            Assert.Equal(5, Tree.Nodes.Count);
+            Assert.Equal(6, Tree.Nodes.Count);
             Assert.Equal(2, Tree.Nodes[4].Nodes.Count);
-            Assert.Equal(5, Count("SELECT COUNT(*) FROM D_Outdoor"));
+            Assert.Equal(6, Count("SELECT COUNT(*) FROM D_Outdoor"));
             Assert.Equal(2, Count("SELECT COUNT(*) FROM D_Indoor WHERE Outdr_Index = 5"));
             Assert.Equal(4, Count("SELECT COUNT(*) FROM D_IndoorPipe WHERE Outdr_Index = 5"));
         }
@@ -171,9 +171,9 @@ namespace DesignSimulator.Tests
             });
             Ctrl<Button>(go_Form, "btn_New").PerformClick();
 
-            Assert.Equal(4, Tree.Nodes.Count);
-            Assert.Equal(2, Tree.Nodes[3].Nodes.Count);
-            DataRow ldr = Utils._dstOutdoor.Tables[0].Rows.Find(new object[] { 4, "ML" });
+            Assert.Equal(5, Tree.Nodes.Count);
+            Assert.Equal(2, Tree.Nodes[4].Nodes.Count);
+            DataRow ldr = Utils._dstOutdoor.Tables[0].Rows.Find(new object[] { 5, "ML" });
             Assert.Equal("101", ldr["Outdr_Model"].ToString());   // 22 + 28 on the MO-50: 100 %
             Assert.NotEqual("", ldr["xActCapa_C"].ToString());
         }
@@ -217,7 +217,7 @@ namespace DesignSimulator.Tests
             Ctrl<Button>(go_Form, "btn_New").PerformClick();
 
             Assert.Equal(new[] { "Enter the name.", "Enter the outdoor temperatures." }, ls_Message);
-            Assert.Equal(3, Utils._dstOutdoor.Tables[0].Rows.Count);
+            Assert.Equal(4, Utils._dstOutdoor.Tables[0].Rows.Count);
             Assert.Equal("0", Utils._dstIndoor.Tables[0].Rows.Find(new object[] { 8, "ML" })["Outdr_Index"].ToString());
         }
     }

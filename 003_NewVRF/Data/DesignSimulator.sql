@@ -232,11 +232,17 @@ ALTER TABLE M_OutdrType ADD COLUMN Refrg_Check REAL DEFAULT 0;
 ALTER TABLE M_OutdrType ADD COLUMN PipeB_Change INTEGER DEFAULT 0;
 ALTER TABLE M_Indoor ADD COLUMN DXKitKind INTEGER DEFAULT 0;
 ALTER TABLE M_Indoor ADD COLUMN EVKit INTEGER DEFAULT 0;
+-- Pipe-length limits (m): a from the first branch to an indoor unit, Total all pipes, abc from the outdoor unit to an
+-- indoor unit, Min its least; cde and df (pipes of combined outdoor units) stay 0, as no sample model is a combination.
+-- The sample systems' lengths keep within them; the factory charge and the charge limit leave room for their pipes.
 UPDATE M_Outdoor SET PipeB_Liquid = '6.35', PipeB_Gas = '12.70', PipeB_Liquid_ft = '1/4', PipeB_Gas_ft = '1/2', Port_Liquid = '6.35', Port_Gas = '12.70',
-  Refrg_Factory = 1.2, Lmt_PipeLength_a = 25, Lmt_PipeLength_Total = 50, Lmt_PipeLength_abc = 30, Lmt_PipeLength_Min = 3 WHERE Outdr_Model = 101;
+  Refrg_Factory = 1.2, Lmt_PipeLength_a = 25, Lmt_PipeLength_Total = 50, Lmt_PipeLength_abc = 40, Lmt_PipeLength_Min = 3 WHERE Outdr_Model = 101;
 UPDATE M_Outdoor SET PipeB_Liquid = '9.52', PipeB_Gas = '15.88', PipeB_Liquid_ft = '3/8', PipeB_Gas_ft = '5/8', Port_Liquid = '9.52', Port_Gas = '15.88',
-  Refrg_Factory = 1.6, Lmt_PipeLength_a = 25, Lmt_PipeLength_Total = 60, Lmt_PipeLength_abc = 35, Lmt_PipeLength_Min = 3 WHERE Outdr_Model IN (102, 201);
-UPDATE M_OutdrType SET Refrg_Check = 4.0 WHERE Series = 'ML';
+  Refrg_Factory = 1.6, Lmt_PipeLength_a = 30, Lmt_PipeLength_Total = 60, Lmt_PipeLength_abc = 45, Lmt_PipeLength_Min = 3 WHERE Outdr_Model = 102;
+UPDATE M_Outdoor SET PipeB_Liquid = '9.52', PipeB_Gas = '15.88', PipeB_Liquid_ft = '3/8', PipeB_Gas_ft = '5/8', Port_Liquid = '9.52', Port_Gas = '15.88',
+  Refrg_Factory = 1.6, Lmt_PipeLength_a = 50, Lmt_PipeLength_Total = 80, Lmt_PipeLength_abc = 70, Lmt_PipeLength_Min = 3 WHERE Outdr_Model = 201;
+UPDATE M_OutdrType SET Refrg_Check = 4.0 WHERE Series = 'ML' AND Outdr_Type = 1;
+UPDATE M_OutdrType SET Refrg_Check = 5.0 WHERE Series = 'ML' AND Outdr_Type = 2;
 
 -- Pipe diameters (mm, inch) by summed indoor model codes: Pipe_Kind 1 a branch pipe, 2 the pipe into one indoor unit
 CREATE TABLE M_PipeDia (Series TEXT, Pipe_Kind INTEGER, CD_From REAL, CD_To REAL, Dia_Liquid TEXT, Dia_Gas TEXT, Dia_Liquid_ft TEXT, Dia_Gas_ft TEXT);
@@ -248,9 +254,9 @@ CREATE TABLE M_Header (Series TEXT, HdrInfo INTEGER, Ports INTEGER, INDR_ModelCD
   Dia_Liquid_ft TEXT, Dia_Gas_ft TEXT);
 INSERT INTO M_Header VALUES ('ML', 1, 4, 112, 'HD-4S', '9.52', '15.88', '3/8', '5/8'), ('ML', 1, 4, 224, 'HD-4L', '12.70', '19.05', '1/2', '3/4'),
   ('ML', 2, 8, 224, 'HD-8', '12.70', '19.05', '1/2', '3/4');
--- Refrigerant to add per m of liquid pipe (kg)
-CREATE TABLE M_RefrgCharge (Series TEXT, Dia_Liquid TEXT, Charge REAL);
-INSERT INTO M_RefrgCharge VALUES ('ML', '6.35', 0.02), ('ML', '9.52', 0.05), ('ML', '12.70', 0.11);
+-- Refrigerant to add per m of liquid pipe (kg) by its diameter (mm, inch)
+CREATE TABLE M_RefrgCharge (Series TEXT, Dia_Liquid TEXT, Dia_Liquid_ft TEXT, Charge REAL);
+INSERT INTO M_RefrgCharge VALUES ('ML', '6.35', '1/4', 0.02), ('ML', '9.52', '3/8', 0.05), ('ML', '12.70', '1/2', 0.11);
 -- Reducers, reducer kits and the branch boxes of heat-recovery series (none for ML)
 CREATE TABLE M_Reducer (Series TEXT, xIndex INTEGER, Kind INTEGER, Disp_Char TEXT, Dia_PP TEXT, Dia_Unit TEXT, Dia_PP_ft TEXT, Dia_Unit_ft TEXT);
 CREATE TABLE M_ReducerKit (Optn_ID INTEGER, Reducer_Text TEXT, Condition TEXT, Reducer_A TEXT, Reducer_B TEXT, OPnName_F TEXT, OPnName_G TEXT);
@@ -271,7 +277,7 @@ CREATE TABLE IF NOT EXISTS T_DXF (Outdr_Index INTEGER, Series TEXT, DrawKind INT
   PosX_1 REAL, PosX_2 REAL, PosX_3 REAL, PosX_4 REAL, PosY_1 REAL, PosY_2 REAL, PosY_3 REAL, PosY_4 REAL,
   Data_1 TEXT, Data_2 TEXT, Data_3 TEXT, Data_4 TEXT, Param_1 INTEGER, Param_2 INTEGER, Param_3 INTEGER, Param_4 INTEGER);
 
-INSERT INTO M_Language VALUES (123, 'Excessive charge'), (137, 'Outdoor unit above'), (138, 'Outdoor unit level'), (139, 'Outdoor unit below'),
+INSERT INTO M_Language VALUES (123, 'limit'), (137, 'Outdoor unit above'), (138, 'Outdoor unit level'), (139, 'Outdoor unit below'),
   (155, 'Combine indoor units'), (156, 'Put indoor units on a header'), (157, 'Release'), (158, 'Move indoor unit up'),
   (159, 'Move indoor unit down'), (160, 'Undo'), (161, 'Redo'), (162, 'Reset the order'),
   (209, 'The actual pipe length differs from the one of the outdoor system.'),
@@ -412,3 +418,72 @@ INSERT OR IGNORE INTO M_Language VALUES (28, 'Indoor unit'), (171, 'Main'), (172
 INSERT INTO M_LanguageCtrl VALUES (4, 3, 2, 1, 'Options'), (4, 3, 2, 2, 'User options'),
   (4, 5, 2, 1, 'Units without a remote controller'), (4, 5, 2, 3, 'Address line down'), (4, 6, 2, 1, 'Address line'),
   (4, 4, 2, 1, 'Power'), (4, 4, 2, 2, 'Control'), (4, 6, 2, 2, 'Wiring');
+
+-- ===== Heat-recovery system =====
+-- Outdoor type 3 of the ML series is heat recovery (HrFlag 1): its indoor units hang on branch boxes. Model MR-112
+-- (one module) with its capacity, piping, wiring and CAD rows as the other models have them.
+INSERT INTO M_OutdrType (Series, Outdr_Type, TypeName, HrFlag, V3Flag, CHFlag, Alt_OutDR_Type, Connect_From, Connect_To, Temp_Less,
+  Capa_MaxPct, Capa_LowPct, Refrg_Check, PipeB_Change) VALUES ('ML', 3, 'Heat recovery', 1, 0, 0, 0, 50, 130, -15, 110, 80, 6.0, 0);
+INSERT INTO M_Outdoor (Outdr_Model, Outdr_Type, OutDR_Name_F, OutDR_Name_G, OutDR_Name_X, PS, Pict_FileName, C_Capa, H_Capa, Kind_Capa,
+  Connect_Nos, Sales_End, RLConnect_Low, PipeB_Liquid, PipeB_Gas, PipeB_Liquid_ft, PipeB_Gas_ft, Port_Liquid, Port_Gas, RisingPipe,
+  Min_IndoorNos, Refrg_Factory, Lmt_PipeLength_a, Lmt_PipeLength_Total, Lmt_PipeLength_abc, Lmt_PipeLength_Min, Lmt_PipeLength_cde,
+  Lmt_PipeLength_df) VALUES (301, 3, 'MR-112', 'MR-112G', 'MR-112X', '1~ 230V 50Hz', 'mr112.png', 11.2, 12.5, 1, 4, 0, 30,
+  '9.52', '15.88', '3/8', '5/8', '9.52', '15.88', 0, 0, 2.0, 50, 100, 70, 3, 0, 0);
+INSERT INTO M_OutdoorComb (Outdr_Model, ModuleNo, Module_Name, C_Capa, H_Capa, Conpo_No, OutDR_SubModel, OutDR_Name_F, OutDR_Name_G,
+  OutDR_Name_X, MCA) VALUES (301, 1, 'MR-112', 11.2, 12.5, 1, 301, 'MR-112', 'MR-112G', 'MR-112X', 18.0);
+-- Capacity (Kind_Capa 1: the outdoor capacity keyed by the sum of the indoor model codes, the indoor units' own tables)
+INSERT INTO M_ML_Combination VALUES (301, 1, 22, 22, 28, 36, 0, 0, 0, 0), (301, 2, 22, 28, 36, 0, 0, 0, 0, 0);
+INSERT INTO M_ML_OutdoorCapa VALUES (1, 301, 108, 0, 35, 27, 11.2), (1, 301, 108, 2, 35, 27, 8.4), (1, 301, 108, 1, 7, 20, 12.5),
+  (1, 301, 86, 0, 35, 27, 8.6), (1, 301, 86, 2, 35, 27, 6.5), (1, 301, 86, 1, 7, 20, 9.7);
+INSERT INTO M_ML_IndoorTC VALUES (301, 1, 1, 2.3, 2.3, 2.9, 3.7, 0, 0, 0, 0), (301, 2, 1, 2.3, 2.9, 3.7, 0, 0, 0, 0, 0);
+INSERT INTO M_ML_IndoorHC VALUES (301, 1, 1, 2.6, 2.6, 3.2, 4.0, 0, 0, 0, 0), (301, 2, 1, 2.6, 3.2, 4.0, 0, 0, 0, 0, 0);
+INSERT INTO M_ML_Pattern VALUES (301, 0, 1, 1), (301, 0, 2, 1), (301, 0, 3, 1), (301, 0, 4, 1),
+  (301, 1, 1, 1), (301, 1, 2, 1), (301, 1, 3, 1), (301, 1, 4, 1);
+INSERT INTO M_MCML_IndoorCapa VALUES (301, 1001, 'C', 35, 27, 2.3, 1.7), (301, 1002, 'C', 35, 27, 2.9, 2.1), (301, 1003, 'C', 35, 27, 3.7, 2.7),
+  (301, 1001, 'H', 7, 20, 2.6, 0), (301, 1002, 'H', 7, 20, 3.2, 0), (301, 1003, 'H', 7, 20, 4.0, 0);
+INSERT INTO M_ML_PLengthCoeff VALUES ('ML', 301, 22, 'C', 15, 1.0), ('ML', 301, 22, 'C', 25, 0.97), ('ML', 301, 22, 'C', 50, 0.93),
+  ('ML', 301, 22, 'H', 15, 1.01), ('ML', 301, 22, 'H', 25, 0.98), ('ML', 301, 22, 'H', 50, 0.94),
+  ('ML', 301, 28, 'C', 15, 1.0), ('ML', 301, 28, 'C', 25, 0.97), ('ML', 301, 28, 'C', 50, 0.93),
+  ('ML', 301, 28, 'H', 15, 1.01), ('ML', 301, 28, 'H', 25, 0.98), ('ML', 301, 28, 'H', 50, 0.94),
+  ('ML', 301, 36, 'C', 15, 1.0), ('ML', 301, 36, 'C', 25, 0.97), ('ML', 301, 36, 'C', 50, 0.93),
+  ('ML', 301, 36, 'H', 15, 1.01), ('ML', 301, 36, 'H', 25, 0.98), ('ML', 301, 36, 'H', 50, 0.94);
+INSERT INTO M_CapaTempCoeff VALUES ('ML', 3, 'C', -5, 19, 1.08), ('ML', 3, 'C', 25, 19, 1.05), ('ML', 3, 'C', 35, 19, 1.00),
+  ('ML', 3, 'C', 43, 19, 0.90), ('ML', 3, 'C', 46, 19, 0.84), ('ML', 3, 'H', -20, 20, 0.62), ('ML', 3, 'H', -8, 20, 0.78),
+  ('ML', 3, 'H', 0, 20, 0.90), ('ML', 3, 'H', 6, 20, 1.00), ('ML', 3, 'H', 15, 20, 1.08);
+-- Wiring of the type: labels and supply as type 2; the module's supply; CAD outline; the boxes' power data
+-- (M_WiringPower UnitKind 1: branch box, PortNos 1 single or 4 four ports, Model = D_ConnectRBInfo.RbModel, SP_Model its kit)
+INSERT INTO M_Series VALUES ('ML', 3, 0, '1,2,3', 'X1,X2', '1,2,3', 16, 'L,N', 0, '16A', '3 x 2.5 mm²');
+INSERT INTO M_WiringTtlPower VALUES ('ML', 3, 6, '10', '3 x 1.5 mm²', '1~ 230V 50Hz', 30);
+INSERT INTO M_WiringOutdoor VALUES ('ML', 3, 301, 1, '25', '3 x 4.0 mm²', '1~ 230V 50Hz');
+INSERT INTO M_UnitDXF VALUES ('ML', 1, 3, 0, 1, 2, 0, 0, 85, 0, 85, -65, 0, -65, '5');
+INSERT INTO M_WiringPower VALUES ('ML', 1, 1, 2001, 0.10, '15', '3 x 1.5 mm²', '1~ 230V', 0, 'BB-1'),
+  ('ML', 1, 4, 2004, 0.15, '15', '3 x 1.5 mm²', '1~ 230V', 0, 'BB-4');
+
+-- The system OU-4 (MR-112) with four indoor units: Room 401 on a single branch box, Rooms 402-404 on ports 1-3 of a
+-- four-port box; Rooms 402 and 403 share one remote controller
+INSERT INTO D_Outdoor (Outdr_Index, Series, Outdr_UName, Outdr_Comment, Refrigerant, Outdr_Type, Outdr_Model, xModelName, Outdr_Status,
+  PrtectFlag, MA_Flag, PercialFlg, Temp_C, Temp_H, IndrTemp_C, IndrTemp_H, xTemp_C, xTemp_H, xIndrTemp_C, xIndrTemp_H,
+  ActPLength, HeightDiff, Connect, ActConnect, xAct_IndrTC, xAct_IndrHC, Position, ActPLength_ft, HeightDiff_ft,
+  ActCapa_C, ActCapa_H, ActCapa_SC, xActCapa_C, xActCapa_H, xActCapa_SC, xAct_IndrSC, WiredAuto, DelFlag) VALUES
+  (4, 'ML', 'OU-4', 'Floor 4', 'R32', 3, 301, 'MR-112', 0, 0, 0, 0, 35, 7, 27, 20, '35.0', '7.0', '27.0', '20.0', 30, 6, 130, 96, '10.8', '12.0', 0,
+    98.4, 19.7, 10.83, 12.0, 8.223, '10.8', '12.0', '8.2', '8.2', 1, 0);
+INSERT INTO D_Indoor (INDR_Index, Series, Outdr_Index, CnectOrder, INDR_UName, INDR_Comment, INDR_Type, INDR_Model, xModel,
+  Indr_Status, MA_Flag, RC1_Type, ActCapa_C, ActCapa_SC, ActCapa_H, xActCapa_C, xActCapa_SC, xActCapa_H) VALUES
+  (10, 'ML', 4, 1, 'Room 401', 'Office', 1, 1001, 'MI-22', 1, 0, 'RC-W', 2.2, 1.7, 2.444, '2.2', '1.7', '2.4'),
+  (11, 'ML', 4, 2, 'Room 402', 'Office', 1, 1002, 'MI-28', 1, 0, 'RC-W', 2.8, 2.1, 3.111, '2.8', '2.1', '3.1'),
+  (12, 'ML', 4, 3, 'Room 403', 'Office', 1, 1001, 'MI-22', 1, 0, '', 2.2, 1.7, 2.444, '2.2', '1.7', '2.4'),
+  (13, 'ML', 4, 4, 'Room 404', 'Hall', 2, 1003, 'MD-36', 1, 0, 'RC-W', 3.6, 2.7, 4.0, '3.6', '2.7', '4.0');
+INSERT INTO D_OutdoorPipe VALUES (4, 'ML', 1, 20);
+INSERT INTO D_IndoorPipe VALUES (4, 'ML', 1, -1, 20), (4, 'ML', 1, 0, 5), (4, 'ML', 2, -1, 20), (4, 'ML', 2, 0, 6),
+  (4, 'ML', 3, -1, 20), (4, 'ML', 3, 0, 8), (4, 'ML', 4, -1, 20), (4, 'ML', 4, 0, 10);
+INSERT INTO D_Wiring (Outdr_Index, Series, CnectOrder, INDR_Index, RCGrNo) VALUES (4, 'ML', 1, 10, 0), (4, 'ML', 2, 11, 2),
+  (4, 'ML', 3, 12, 2), (4, 'ML', 4, 13, 0);
+-- Branch box of each indoor row of a heat-recovery system (by connection order): RBInfo -1 on the box of a row above,
+-- 0 a single box, 1 a row without a box of its own (independent), 2, 3, 4 the first row of a box of 4, 8, 12 ports;
+-- CurrentDan the branch level of the box (from 1); RbDanInfo the connection order of the box's first row; NozzleNo the port
+-- of a multi-port box (0: none); RbModel the box model (M_WiringPower); RB_Mconnect the connection order of a box it is
+-- joined to (0: none)
+CREATE TABLE D_ConnectRBInfo (Outdr_Index INTEGER, Series TEXT, CnectOrder INTEGER, RBInfo INTEGER, CurrentDan INTEGER,
+  RbDanInfo INTEGER, NozzleNo INTEGER, RbModel INTEGER, RB_Mconnect INTEGER, PRIMARY KEY (Outdr_Index, Series, CnectOrder));
+INSERT INTO D_ConnectRBInfo VALUES (4, 'ML', 1, 0, 1, 1, 0, 2001, 0), (4, 'ML', 2, 2, 1, 2, 1, 2004, 0),
+  (4, 'ML', 3, -1, 1, 2, 2, 2004, 0), (4, 'ML', 4, -1, 1, 2, 3, 2004, 0);

@@ -97,17 +97,25 @@ namespace ClsSTC_GLB
             Execute("DELETE FROM T_PipeLength WHERE Outdr_Index = @p0 AND Series = @p1", STC_GLB.Cnvrt_int(0, ps_Outdr_Index), ps_Series);
         }
 
-        /// <summary>A pipe of the system: kind 1 gas, 2 liquid; its diameter and length (m).</summary>
+        /// <summary>
+        /// A pipe of the system: kind 1 gas, 2 liquid; its diameter (mm or inch as shown, kept with
+        /// the masters' ".") and length (m).
+        /// </summary>
         public void Ins_T_PipeLength(string ps_Outdr_Index, string ps_Series, int pi_PipeKind, string ps_PipeDia, double pd_Length)
         {
             Execute("INSERT INTO T_PipeLength (Outdr_Index, Series, Pipe_Kind, PipeDia, Plength) VALUES (@p0, @p1, @p2, @p3, @p4)",
-                    STC_GLB.Cnvrt_int(0, ps_Outdr_Index), ps_Series, pi_PipeKind, ps_PipeDia, pd_Length);
+                    STC_GLB.Cnvrt_int(0, ps_Outdr_Index), ps_Series, pi_PipeKind,
+                    new UnitConversion().ConvertDecimalSeparator_PPDia((ps_PipeDia ?? "").Trim()), pd_Length);
         }
 
-        /// <summary>Refrigerant to add (kg) for the liquid pipes of T_PipeLength of the system.</summary>
+        /// <summary>
+        /// Refrigerant to add (kg) for the liquid pipes of T_PipeLength of the system: each length
+        /// times the charge per m of its diameter (mm or inch).
+        /// </summary>
         public double get_RefrigerantCharge(string ps_Outdr_Index, string ps_Series)
         {
-            return STC_GLB.Cnvrt_Double(Get_Value(Select("SELECT SUM(t.Plength * c.Charge) FROM T_PipeLength t JOIN M_RefrgCharge c ON c.Series = t.Series AND c.Dia_Liquid = t.PipeDia " +
+            return STC_GLB.Cnvrt_Double(Get_Value(Select("SELECT SUM(t.Plength * c.Charge) FROM T_PipeLength t JOIN M_RefrgCharge c ON c.Series = t.Series " +
+                                                         "AND (c.Dia_Liquid = t.PipeDia OR c.Dia_Liquid_ft = t.PipeDia) " +
                                                          "WHERE t.Outdr_Index = @p0 AND t.Series = @p1 AND t.Pipe_Kind = 2", STC_GLB.Cnvrt_int(0, ps_Outdr_Index), ps_Series)));
         }
         #endregion

@@ -89,9 +89,13 @@ namespace NewVRF.CustomTool
         public int HeaderDan { get; set; }
         /// <summary>Where the header of the unit's group is drawn.</summary>
         public PointF HeaderPosInfo { get; set; }
-        /// <summary>Branch part at each dan (SP_INFO).</summary>
+        /// <summary>Branch part at each dan (SP_INFO): NORMAL where a branch pipe of its own reaches the unit's branch.</summary>
         public List<int> SPInfo { get; set; }
-        /// <summary>Pipe diameters at each dan: [0] the pipe that reaches the unit's branch, [1] the pipe on along the row, [2] the pipe down the branch line.</summary>
+        /// <summary>
+        /// Pipe diameters at each dan: [0] the pipe on along the row to the unit (at its last dan
+        /// the pipe into it), [1] the pipe on down the branch line, [2] the pipe that reaches the
+        /// unit's branch. [0].X/Y: where the text of that reaching pipe stands (0, 0: no pipe).
+        /// </summary>
         public List<_PipeDia[]> PipeDiameter { get; set; }
         /// <summary>Summed model codes at each dan's branch.</summary>
         public List<_TtlIndrModelCD> TtlModelCD { get; set; }

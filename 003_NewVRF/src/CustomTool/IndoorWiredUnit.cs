@@ -7,7 +7,7 @@ namespace NewVRF.CustomTool
     /// <summary>
     /// Indoor unit of the wiring screen: its picture, name, model and comment in a box, with the
     /// data that the wiring drawing reads (remote-controller group, controller types, power).
-    /// A click marks the unit for the grouping buttons when clicks are on.
+    /// In control wiring, a click marks the unit for the grouping buttons when clicks are on.
     /// </summary>
     public class IndoorWiredUnit : UserControl
     {
@@ -240,10 +240,16 @@ namespace NewVRF.CustomTool
         }
         #endregion
 
-        protected override void OnClick(EventArgs e)
+        /// <summary>
+        /// Each press of the left button marks or unmarks the unit for the grouping buttons,
+        /// which work on the control wiring only. The press is taken rather than the click, so
+        /// that a quick second click (on this unit or the next one), which counts as a double
+        /// click and raises no Click, marks as well.
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs e)
         {
-            base.OnClick(e);
-            if (this.gb_ClickAvailable) this.IsClicked = !this.gb_IsClicked;
+            base.OnMouseDown(e);
+            if (e.Button == MouseButtons.Left && this.gb_ClickAvailable && this.gi_LineMode == 2) this.IsClicked = !this.gb_IsClicked;
         }
 
         protected override void OnPaint(PaintEventArgs e)

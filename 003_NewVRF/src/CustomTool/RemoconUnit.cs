@@ -63,10 +63,10 @@ namespace NewVRF.CustomTool
             set { base.Text = value; this.Invalidate(); }
         }
 
-        /// <summary>Transmission lines of the controller type (0: wireless).</summary>
+        /// <summary>Transmission lines of the controller type (0: wireless, and an empty slot).</summary>
         public int LineNos
         {
-            get { return this.gi_LineNos; }
+            get { return (this.gi_RCType == 0) ? 0 : this.gi_LineNos; }
             set { this.gi_LineNos = value; }
         }
 

@@ -363,12 +363,14 @@ namespace NewVRF.Forms
         }
         /// <summary>
         /// The tag is the one-character protect flag followed by the status. The flag is kept, so
-        /// "0" with a new status gives "0" plus that status.
+        /// "0" with a new status gives "0" plus that status. The item's image shows the status, as
+        /// setOutdoor2ListView sets it.
         /// </summary>
         private void changeWorning2ListView(int pi_Status)
         {
             string s = g_SelectItem.Tag.ToString();
             g_SelectItem.Tag = s.Substring(0, 1)+pi_Status.ToString();
+            g_SelectItem.ImageIndex = pi_Status;
             macs_ListView1.ModifyListviewItem(g_SelectItem.Index, g_SelectItem);
         }
 
@@ -2179,6 +2181,8 @@ namespace NewVRF.Forms
                 g_IndrUnit[i].PipeCLength = gCF_Piping.get_PipeClength((i + 1), g_dtViwIndrPP);
             }
             _drawP.OutdrPLength = gCF_Piping.get_OutdoorPipeLength(g_dtViwOutdrPP);
+            // The cleared lengths are stored at once, in the rows the capacity simulation reads.
+            gCF_Piping.MakePipeLengthInfo(_drawP, g_dtViwIndr, g_IndrUnit);
 
             DrawPipingForm();
             gb_PLngthChange = true;
@@ -2368,7 +2372,8 @@ namespace NewVRF.Forms
 
         /// <summary>
         /// The tooltips set here are replaced by MenuStrip_Image from the language table.
-        /// groupBox3, button1 and button2 start hidden until checkBox3 is checked.
+        /// groupBox3, button1 and button2 start hidden until checkBox3 is checked. Its value
+        /// labels are 14 high: Mono draws no text in a label lower than its font's line.
         /// </summary>
         private void InitializeComponent()
         {
@@ -2636,7 +2641,7 @@ namespace NewVRF.Forms
             this.lbl_RefrigirantMass.ForeColor = System.Drawing.Color.FromArgb(30, 105, 69);
             this.lbl_RefrigirantMass.Location = new System.Drawing.Point(8, 171);
             this.lbl_RefrigirantMass.Name = "lbl_RefrigirantMass";
-            this.lbl_RefrigirantMass.Size = new System.Drawing.Size(130, 13);
+            this.lbl_RefrigirantMass.Size = new System.Drawing.Size(130, 14);
             this.lbl_RefrigirantMass.TabIndex = 20;
             this.lbl_RefrigirantMass.Text = "home";
             this.lbl_RefrigirantMass.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -2647,7 +2652,7 @@ namespace NewVRF.Forms
             this.lbl_ActPLengthAct.ForeColor = System.Drawing.Color.Blue;
             this.lbl_ActPLengthAct.Location = new System.Drawing.Point(30, 80);
             this.lbl_ActPLengthAct.Name = "lbl_ActPLengthAct";
-            this.lbl_ActPLengthAct.Size = new System.Drawing.Size(108, 13);
+            this.lbl_ActPLengthAct.Size = new System.Drawing.Size(108, 14);
             this.lbl_ActPLengthAct.TabIndex = 19;
             this.lbl_ActPLengthAct.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
@@ -2657,7 +2662,7 @@ namespace NewVRF.Forms
             this.lbl_Refrigirant.ForeColor = System.Drawing.Color.FromArgb(30, 105, 69);
             this.lbl_Refrigirant.Location = new System.Drawing.Point(9, 156);
             this.lbl_Refrigirant.Name = "lbl_Refrigirant";
-            this.lbl_Refrigirant.Size = new System.Drawing.Size(130, 13);
+            this.lbl_Refrigirant.Size = new System.Drawing.Size(130, 14);
             this.lbl_Refrigirant.TabIndex = 18;
             this.lbl_Refrigirant.Text = "home";
             this.lbl_Refrigirant.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -2678,7 +2683,7 @@ namespace NewVRF.Forms
             this.lbl_TtalPLength.ForeColor = System.Drawing.Color.FromArgb(30, 105, 69);
             this.lbl_TtalPLength.Location = new System.Drawing.Point(29, 126);
             this.lbl_TtalPLength.Name = "lbl_TtalPLength";
-            this.lbl_TtalPLength.Size = new System.Drawing.Size(108, 13);
+            this.lbl_TtalPLength.Size = new System.Drawing.Size(108, 14);
             this.lbl_TtalPLength.TabIndex = 16;
             this.lbl_TtalPLength.Text = "home";
             this.lbl_TtalPLength.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -2699,7 +2704,7 @@ namespace NewVRF.Forms
             this.lbl_ActPLength.ForeColor = System.Drawing.Color.FromArgb(30, 105, 69);
             this.lbl_ActPLength.Location = new System.Drawing.Point(29, 66);
             this.lbl_ActPLength.Name = "lbl_ActPLength";
-            this.lbl_ActPLength.Size = new System.Drawing.Size(108, 13);
+            this.lbl_ActPLength.Size = new System.Drawing.Size(108, 14);
             this.lbl_ActPLength.TabIndex = 14;
             this.lbl_ActPLength.Text = "home";
             this.lbl_ActPLength.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -2721,7 +2726,7 @@ namespace NewVRF.Forms
             this.lbl_HeightDiff.ForeColor = System.Drawing.Color.FromArgb(30, 105, 69);
             this.lbl_HeightDiff.Location = new System.Drawing.Point(29, 51);
             this.lbl_HeightDiff.Name = "lbl_HeightDiff";
-            this.lbl_HeightDiff.Size = new System.Drawing.Size(108, 13);
+            this.lbl_HeightDiff.Size = new System.Drawing.Size(108, 14);
             this.lbl_HeightDiff.TabIndex = 12;
             this.lbl_HeightDiff.Text = "home";
             this.lbl_HeightDiff.TextAlign = System.Drawing.ContentAlignment.MiddleRight;

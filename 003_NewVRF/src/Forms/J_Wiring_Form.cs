@@ -28,6 +28,7 @@ namespace NewVRF.Forms
         private RemoconUnit[,] g_RCUnit;
         private CF_Wiring gCF_Wiring = new CF_Wiring();
         private DataTable gdt_Indoor;
+        private int gi_HrFlag = 0;
         private System.Windows.Forms.ToolStrip tsBtn2;
         private System.Windows.Forms.ToolStripButton tsBtn_Undo;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
@@ -168,10 +169,10 @@ namespace NewVRF.Forms
                 this.tsBtn_Undo.Enabled = false;
                 this.WiringFormObjectEnable();
                 Cursor.Current = Utils.WaitCursol(false);
-
-                // Loading and drawing a unit is not an edit, so leaving right away saves nothing.
-                this._ModifyFlg = false;
             }
+            // Loading a unit, drawn or not, is not an edit, so leaving right away saves nothing
+            // (a unit that is not drawn keeps the previous unit's controls, which are not its own).
+            this._ModifyFlg = false;
         }
 
         private void macs_ListView1_ListViewItemChecked(object sender, ItemCheckedEventArgs e)
@@ -283,6 +284,23 @@ namespace NewVRF.Forms
             _drawW.IndoorUnits = g_IndrUnit;
             _drawW.RemoConUnit = g_RCUnit;
             this.gdt_Indoor = g_dtViwIndr.ToTable();
+
+            // A heat-recovery system hangs its indoor units on branch boxes: the drawing gets its
+            // layout and its boxes.
+            this.gi_HrFlag = (dacc.get_HrFlag_M_OutdrType(Utils._dtRowOutdoor["Outdr_Type"].ToString()) == 1) ? 1 : 0;
+            _drawW.HtrcvyFlag = this.gi_HrFlag;
+            if (this.gi_HrFlag == 1)
+            {
+                int[] li_RbCnnctIdx;
+                _drawW.initialize_GraphicBias_Hr();
+                _drawW.RbUnit = gCF_Wiring.Make_RbUnits(ps_OtdrIdx, out li_RbCnnctIdx);
+                _drawW.RbCnnctIdx = li_RbCnnctIdx;
+            }
+            else
+            {
+                _drawW.initialize_GraphicBias();
+                _drawW.RbUnit = null;
+            }
         }
 
         /// <summary>
@@ -412,7 +430,16 @@ namespace NewVRF.Forms
                 //n配線図
                 _drawW.LineMode = 2;
                 this.Remocon_visible_Controll(true);
-                _drawW.draw_Wiring();
+                if (this.gi_HrFlag == 1)
+                {
+                    // The branch boxes, then the transmission through them.
+                    _drawW.draw_Wiring_Rb();
+                    _drawW.draw_Wiring_transmission();
+                }
+                else
+                {
+                    _drawW.draw_Wiring();
+                }
                 this.Change_LineMode(2);
 
                 tsBtn.Enabled = true;

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using ClsSTC_GLB;
+using NewVRF.CustomTool;
 
 namespace NewVRF.Forms
 {
@@ -9,12 +10,13 @@ namespace NewVRF.Forms
 
     /// <summary>
     /// Tool window of the pipe-length input: the length typed here goes to each pipe clicked on
-    /// the diagram. Closing it only hides it and raises AfterFormHide.
+    /// the diagram. The box marks a text that is no length (the diagram refuses it). Closing the
+    /// window only hides it and raises AfterFormHide.
     /// </summary>
     public class PipeLength_Form : Form
     {
         private Label lbl_Length;
-        private TextBox txtLength;
+        private NmTextBox txtLength;
         private Label lbl_Unit;
 
         /// <summary>Raised when the window is closed (hidden).</summary>
@@ -23,7 +25,7 @@ namespace NewVRF.Forms
         public PipeLength_Form()
         {
             this.lbl_Length = new Label();
-            this.txtLength = new TextBox();
+            this.txtLength = new NmTextBox();
             this.lbl_Unit = new Label();
             this.lbl_Length.AutoSize = true;
             this.lbl_Length.Location = new Point(8, 12);
@@ -32,6 +34,7 @@ namespace NewVRF.Forms
             this.txtLength.Name = "txtLength";
             this.txtLength.Size = new Size(90, 20);
             this.txtLength.TextAlign = HorizontalAlignment.Right;
+            this.txtLength.CheckedTiming = NmTextBox.InputCheckedTiming.TextChanged;
             this.lbl_Unit.AutoSize = true;
             this.lbl_Unit.Location = new Point(102, 35);
             this.lbl_Unit.Name = "lbl_Unit";
@@ -53,6 +56,7 @@ namespace NewVRF.Forms
         public string txt_Length
         {
             get { return this.txtLength.Text; }
+            set { this.txtLength.Text = value; }
         }
 
         /// <summary>Screen position {left, top} of the screen's work area; the window opens at its top right.</summary>
@@ -65,10 +69,17 @@ namespace NewVRF.Forms
             }
         }
 
-        /// <summary>Texts of the window and the longest input (pi_MaxLength characters).</summary>
+        /// <summary>
+        /// Texts of the window, the longest input (pi_MaxLength characters) and what the box takes:
+        /// m with one decimal, or ft (12.5 or 12'6").
+        /// </summary>
         public void init_others(int pi_MaxLength)
         {
+            bool lb_ft = STC_GLB.Cnvrt_int(0, Utils._dtPrefernce.Rows[0]["Length"].ToString()) == 1;
             this.txtLength.MaxLength = pi_MaxLength;
+            this.txtLength.CheckedKind = lb_ft ? NmTextBox.InputCheckedKind.ftfraction : NmTextBox.InputCheckedKind.Decimal;
+            this.txtLength.DecimalPlace = 1;
+            this.txtLength.set_errorProvider = "";
             this.Text = STC_GLB.mgo_Dba.Get_Language(1513);
             this.lbl_Length.Text = STC_GLB.mgo_Dba.Get_Language(1514);
             this.lbl_Unit.Text = Utils.getUnitDescription(3, STC_GLB.Cnvrt_int(0, Utils._dtPrefernce.Rows[0]["Length"].ToString()));

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using ClsSTC_GLB;
 using NewVRF.CustomTool;
@@ -22,9 +24,44 @@ namespace NewVRF.Modure
         private int gi_Outdr_Index = 0;
         private UnitConversion uc = new UnitConversion();
 
+        /// <summary>The list of the outdoor systems; an item's ImageIndex is its status (CalcErrorPriority).</summary>
         public Macs_ListView Macs_ListView
         {
-            set { g_ListView = value; }
+            set
+            {
+                g_ListView = value;
+                if (g_ListView != null) g_ListView.SmallImageList = Make_StatusImages();
+            }
+        }
+
+        /// <summary>
+        /// The status marks of the list by CalcErrorPriority: a dot of green (no error), blue
+        /// (mass production), purple (catalog data error), red with "!" (design error) and gray
+        /// (no longer sold).
+        /// </summary>
+        private static ImageList Make_StatusImages()
+        {
+            Color[] lc = new Color[] { Color.SeaGreen, Color.RoyalBlue, Color.Purple, Color.Red, Color.Gray };
+            ImageList lo_List = new ImageList();
+            lo_List.ImageSize = new Size(16, 16);
+            lo_List.ColorDepth = ColorDepth.Depth32Bit;
+            for (int i = 0; i < lc.Length; i++)
+            {
+                Bitmap lo_Bmp = new Bitmap(16, 16);
+                using (Graphics lo_g = Graphics.FromImage(lo_Bmp))
+                using (Brush lo_Brush = new SolidBrush(lc[i]))
+                {
+                    lo_g.SmoothingMode = SmoothingMode.AntiAlias;
+                    lo_g.FillEllipse(lo_Brush, 2, 2, 11, 11);
+                    if (i == (int)CalcErrorPriority.DesignError)
+                    {
+                        lo_g.FillRectangle(Brushes.White, 7, 4, 2, 5);
+                        lo_g.FillRectangle(Brushes.White, 7, 10, 2, 2);
+                    }
+                }
+                lo_List.Images.Add(lo_Bmp);
+            }
+            return lo_List;
         }
 
         public DataGridViewEx Dg_Error
@@ -84,16 +121,25 @@ namespace NewVRF.Modure
             g_Panel4.Height = Math.Max(50, li_Bottom - g_Panel4.Top);
         }
 
-        /// <summary>Fills the unit names and the messages (with their limits) of the broken rules.</summary>
+        /// <summary>
+        /// Fills the unit names and the messages (with their limits) of the broken rules: an
+        /// indoor unit's own rule names the unit, an outdoor pipe its number, the total length and
+        /// the refrigerant the system.
+        /// </summary>
         public void Set_PPErrorGrid(DataTable pdt_Error, IndoorPipeUnit[] po_Units)
         {
             if (!pdt_Error.Columns.Contains("UnitName")) pdt_Error.Columns.Add("UnitName", typeof(string));
+            string ls_Length = Utils.getUnitDescription((int)UnitSelect.Length, STC_GLB.Cnvrt_int(0, Utils._dtPrefernce.Rows[0]["Length"].ToString()));
+            string ls_Weight = Utils.getUnitDescription((int)UnitSelect.Weight, STC_GLB.Cnvrt_int(0, Utils._dtPrefernce.Rows[0]["Weight"].ToString()));
             foreach (DataRow ldr in pdt_Error.Rows)
             {
                 int li_Kind = STC_GLB.Cnvrt_int(0, ldr["UnitKind"].ToString());
                 int li_Idx = STC_GLB.Cnvrt_int(-1, ldr["UnitIndex"].ToString());
-                string ls_Name = "";
-                if (li_Kind == (int)PipeLengthErrKind.IndoorPipeLengthError && po_Units != null && li_Idx >= 0 && li_Idx < po_Units.Length)
+                int li_Err = STC_GLB.Cnvrt_int(0, ldr["ErrKind"].ToString());
+                string ls_Name = Utils._dtRowOutdoor["Outdr_UName"].ToString();
+                // The total length is the system's rule, though written on the first unit.
+                if (li_Kind == (int)PipeLengthErrKind.IndoorPipeLengthError && li_Err != (int)PipeLengthErrSpec.TotalPipeLengthOver
+                    && po_Units != null && li_Idx >= 0 && li_Idx < po_Units.Length)
                 {
                     ls_Name = po_Units[li_Idx].IndoorName;
                 }
@@ -103,10 +149,11 @@ namespace NewVRF.Modure
                 }
                 ldr["UnitName"] = ls_Name;
                 string ls_Limit = ldr["LimitVal"].ToString();
-                if (ls_Limit != "")
-                {
-                    ldr["Message"] = ldr["Message"].ToString() + " (" + uc.CnvertActLemgth(STC_GLB.Cnvrt_Double(ls_Limit)) + ")";
-                }
+                if (ls_Limit == "") continue;
+                double ld_Limit = STC_GLB.Cnvrt_Double(ls_Limit);
+                ls_Limit = (li_Err == (int)PipeLengthErrSpec.RefrigerantCheckValueBelow) ? uc.CnvertActWeight(ld_Limit) + ls_Weight
+                                                                                        : uc.CnvertActLemgth(ld_Limit) + ls_Length;
+                ldr["Message"] = ldr["Message"].ToString() + " (" + ls_Limit + ")";
             }
         }
         #endregion
@@ -186,23 +233,27 @@ namespace NewVRF.Modure
             }
             for (int i = 0; i < po_Units.Length; i++)
             {
-                if (po_Units[i].PipeDLngth.Trim() != "") AddIndoorPipe(ldt_Indr, i + 1, 0, ToMeter(pi_LengthUnit, po_Units[i].PipeDLngth));
-                for (int j = 0; j < po_Units[i].PipeCLength.Count; j++)
+                // SubNo 0 and -1 stand for every unit, as the capacity simulation reads them; a
+                // length not entered is null.
+                AddIndoorPipe(ldt_Indr, i + 1, 0, pi_LengthUnit, po_Units[i].PipeDLngth);
+                for (int j = 0; j < Math.Max(1, po_Units[i].PipeCLength.Count); j++)
                 {
-                    if (po_Units[i].PipeCLength[j].Trim() == "") continue;
-                    AddIndoorPipe(ldt_Indr, i + 1, (j == 0) ? -1 : j, ToMeter(pi_LengthUnit, po_Units[i].PipeCLength[j]));
+                    string ls_Length = (j < po_Units[i].PipeCLength.Count) ? po_Units[i].PipeCLength[j] : "";
+                    if (j > 0 && ls_Length.Trim() == "") continue;
+                    AddIndoorPipe(ldt_Indr, i + 1, (j == 0) ? -1 : j, pi_LengthUnit, ls_Length);
                 }
             }
         }
 
-        private void AddIndoorPipe(DataTable pdt, int pi_CnectOrder, int pi_SubNo, double pd_Length)
+        private void AddIndoorPipe(DataTable pdt, int pi_CnectOrder, int pi_SubNo, int pi_LengthUnit, string ps_Length)
         {
             DataRow ldr = pdt.NewRow();
             ldr["Outdr_Index"] = gi_Outdr_Index;
             ldr["Series"] = Utils._Series;
             ldr["CnectOrder"] = pi_CnectOrder;
             ldr["SubNo"] = pi_SubNo;
-            ldr["Plength"] = pd_Length;
+            if ((ps_Length ?? "").Trim() == "") ldr["Plength"] = DBNull.Value;
+            else ldr["Plength"] = ToMeter(pi_LengthUnit, ps_Length);
             pdt.Rows.Add(ldr);
         }
 

@@ -193,6 +193,35 @@ namespace NewVRF.Modure
             Renumber_RCGr(g_IndrUnit);
         }
 
+        /// <summary>
+        /// Branch boxes of the rows of DtViewIndr in a heat-recovery system, from its stored box
+        /// rows (by connection order, the row's 1-based position); pi_RbCnnctIdx gets the row of
+        /// the box that each row hangs on (-1: none). A row without a stored box keeps
+        /// RB_PIPE_INFO.NONE.
+        /// </summary>
+        public RBPipeUnit[] Make_RbUnits(string ps_Outdr_Index, out int[] pi_RbCnnctIdx)
+        {
+            DataView ldv = new CommonModule().MakeDtView_RbConnect(ps_Outdr_Index);
+            RBPipeUnit[] lo_Rb = new RBPipeUnit[g_dtViwIndr.Count];
+            pi_RbCnnctIdx = new int[g_dtViwIndr.Count];
+            for (int i = 0; i < lo_Rb.Length; i++)
+            {
+                lo_Rb[i] = new RBPipeUnit();
+                lo_Rb[i].index = i;
+                pi_RbCnnctIdx[i] = -1;
+                ldv.RowFilter = "CnectOrder = " + (i + 1);
+                if (ldv.Count == 0) continue;
+                lo_Rb[i].RBinfo = STC_GLB.Cnvrt_int((int)RB_PIPE_INFO.NONE, ldv[0]["RBInfo"].ToString());
+                lo_Rb[i].CurrentDan = STC_GLB.Cnvrt_int(0, ldv[0]["CurrentDan"].ToString());
+                lo_Rb[i].RbDanInfo = STC_GLB.Cnvrt_int(0, ldv[0]["RbDanInfo"].ToString());
+                lo_Rb[i].NozzleNo = STC_GLB.Cnvrt_int(0, ldv[0]["NozzleNo"].ToString());
+                lo_Rb[i].RbModel = STC_GLB.Cnvrt_int(0, ldv[0]["RbModel"].ToString());
+                lo_Rb[i].RB_Mconnect = STC_GLB.Cnvrt_int(0, ldv[0]["RB_Mconnect"].ToString());
+                pi_RbCnnctIdx[i] = lo_Rb[i].RbDanInfo - 1;
+            }
+            return lo_Rb;
+        }
+
         /// <summary>Stored group of the unit on row pi_Idx; a unit without one is the group of its own row.</summary>
         private int Get_StoredRCGr(int pi_Idx)
         {
@@ -224,12 +253,15 @@ namespace NewVRF.Modure
             }
         }
 
-        /// <summary>Type, name (by brand), model and lines of a remote-controller slot; type 0 empties it.</summary>
+        /// <summary>
+        /// Type, name (by brand), model and lines of a remote-controller slot; type 0 empties it.
+        /// An emptied slot keeps the lines of its last type (they count only while it has a
+        /// type), so an undo that gives the type back finds them.
+        /// </summary>
         public static void Set_RemoconType(RemoconUnit po_RC, int pi_RCType)
         {
             po_RC.RCTypeName = "";
             po_RC.Text = "";
-            po_RC.LineNos = 0;
             DataTable ldt = (pi_RCType > 0) ? STC_GLB.mgo_Dba.Get_M_RCType(pi_RCType) : null;
             if (ldt != null && ldt.Rows.Count > 0)
             {
@@ -253,8 +285,9 @@ namespace NewVRF.Modure
         }
 
         /// <summary>
-        /// Stores the wiring of the shown system in the project: each unit's remote-controller
-        /// group (0 for a unit that is a group of its own) and its controller types.
+        /// Stores the wiring of the shown system in the project's data set and in the database:
+        /// each unit's remote-controller group (0 for a unit that is a group of its own) and its
+        /// controller types.
         /// </summary>
         public void MakeWiringInfo(string ps_Outdr_Index)
         {
@@ -263,18 +296,24 @@ namespace NewVRF.Modure
             DataTable ldt = Utils._dstOutdoor.Tables[(int)enm_OutdrDS.IndoorGr];
             int li_Outdr = STC_GLB.Cnvrt_int(0, ps_Outdr_Index);
             foreach (DataRow ldr in ldt.Select("Outdr_Index = " + li_Outdr)) ldr.Delete();
+            STC_GLB.mgo_Dba.Execute("DELETE FROM D_Wiring WHERE Outdr_Index = @p0 AND Series = @p1", li_Outdr, Utils._Series);
             for (int i = 0; i < g_IndrUnit.Length && i < g_dtViwIndr.Count; i++)
             {
                 int li_Gr = g_IndrUnit[i].RCGr;
                 int li_Nos = 0;
                 foreach (IndoorWiredUnit lo_Unit in g_IndrUnit) if (lo_Unit.RCGr == li_Gr) li_Nos++;
                 if (li_Gr == i + 1 && li_Nos <= 1) li_Gr = 0;
-                ldt.Rows.Add(li_Outdr, Utils._Series, i + 1, STC_GLB.Cnvrt_int(0, g_IndrUnit[i].INDR_Index), li_Gr);
+                DataRow ldr_Gr = ldt.Rows.Add(li_Outdr, Utils._Series, i + 1, STC_GLB.Cnvrt_int(0, g_IndrUnit[i].INDR_Index), li_Gr);
+                STC_GLB.mgo_Dba.Insert(ldt.TableName, ldr_Gr);
 
+                string ls_RC1 = STC_GLB.mgo_Dba.Get_RCTypeCode(g_IndrUnit[i].RcType[0]);
+                string ls_RC2 = STC_GLB.mgo_Dba.Get_RCTypeCode(g_IndrUnit[i].RcType[1]);
+                STC_GLB.mgo_Dba.Execute("UPDATE D_Indoor SET RC1_Type = @p0, RC2_Type = @p1 WHERE INDR_Index = @p2 AND Series = @p3",
+                                        ls_RC1, ls_RC2, STC_GLB.Cnvrt_int(0, g_IndrUnit[i].INDR_Index), Utils._Series);
                 DataRow ldr_Indr = Utils._dstIndoor.Tables[0].Rows.Find(new object[] { g_IndrUnit[i].INDR_Index, Utils._Series });
                 if (ldr_Indr == null) continue;
-                ldr_Indr["RC1_Type"] = STC_GLB.mgo_Dba.Get_RCTypeCode(g_IndrUnit[i].RcType[0]);
-                ldr_Indr["RC2_Type"] = STC_GLB.mgo_Dba.Get_RCTypeCode(g_IndrUnit[i].RcType[1]);
+                ldr_Indr["RC1_Type"] = ls_RC1;
+                ldr_Indr["RC2_Type"] = ls_RC2;
             }
         }
 

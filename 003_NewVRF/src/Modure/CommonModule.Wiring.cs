@@ -25,6 +25,17 @@ namespace NewVRF.Modure
         }
 
         /// <summary>
+        /// Branch boxes of the indoor rows of a heat-recovery system (D_ConnectRBInfo: RBInfo,
+        /// CurrentDan, RbDanInfo, NozzleNo, RbModel, RB_Mconnect), in connection order.
+        /// </summary>
+        public DataView MakeDtView_RbConnect(string ps_Outdr_Index)
+        {
+            DataTable ldt = STC_GLB.mgo_Dba.Select("SELECT * FROM D_ConnectRBInfo WHERE Outdr_Index = @p0 AND Series = @p1 ORDER BY CnectOrder",
+                                                   STC_GLB.Cnvrt_int(0, ps_Outdr_Index), Utils._Series);
+            return new DataView(ldt);
+        }
+
+        /// <summary>
         /// Number of Wi-Fi adapters among the options of the indoor unit whose kind has the
         /// single-use setting pi_OnlyOne; pi_WifiOptn gets the adapter's option kind.
         /// </summary>

@@ -217,10 +217,15 @@ namespace NewVRF.Modure
             set { g_Bitmap = value; }
         }
 
-        /// <summary>Pipe-length input: the entered lengths are shown on the pipes.</summary>
+        /// <summary>Pipe-length input: the entered lengths are shown on the pipes (drawn again at once).</summary>
         public bool PlngthMode
         {
-            set { gb_PlngthMode = value; }
+            set
+            {
+                if (gb_PlngthMode == value) return;
+                gb_PlngthMode = value;
+                Redraw();
+            }
         }
 
         /// <summary>Real actual pipe length of the system (m), shown at the outdoor unit while lengths are entered.</summary>
@@ -266,10 +271,13 @@ namespace NewVRF.Modure
         /// </summary>
         public void initialize_GraphicBias()
         {
+            // The outdoor picture is square: the form takes its width as the height of a click
+            // band. Combined units stand so far apart that the gap between the first two, where
+            // the shared run's length is shown, is a band of its own.
             gi_OutdrWidth = 85;
-            gi_Outdrheight = 65;
+            gi_Outdrheight = 85;
             gi_OutDrBiasX = 20;
-            gi_OutrBitwn = 80;
+            gi_OutrBitwn = 110;
             switch (g_DrawMode)
             {
                 case (int)IndrUnitKind.Wide:
@@ -413,36 +421,54 @@ namespace NewVRF.Modure
         }
 
         /// <summary>
-        /// The length of an outdoor pipe under its diameter text (slots 0-2: the units' pipes, 3-5:
-        /// the shared runs), while lengths are entered.
+        /// The length of an outdoor pipe of combined units at its diameter text, while lengths are
+        /// entered: above it for the units' own pipes (slots 0-2, where the joint texts lie under
+        /// them), under it for the shared runs (slots 3-5, in the gap between the units).
         /// </summary>
         private void disp_OudrPPLength(int pi_Idx)
         {
             if (!gb_PlngthMode || pi_Idx < 0 || pi_Idx >= g_OutrPPos.Length) return;
             Point lo_Pos = g_OutrPPos[pi_Idx];
             if (lo_Pos.X == 0 && lo_Pos.Y == 0) return;
-            string ls_Len = gs_OutdrPLength[Math.Min(pi_Idx, gs_OutdrPLength.Length - 1)];
-            if (ls_Len == "") ls_Len = "--";
+            string ls_Len = LengthLabel(gs_OutdrPLength[Math.Min(pi_Idx, gs_OutdrPLength.Length - 1)]);
             SizeF lo_Size = _g.MeasureString(ls_Len, g_fntX);
-            _g.DrawString(ls_Len, g_fntX, g_GreenBrush, lo_Pos.X - lo_Size.Width, lo_Pos.Y + lo_Size.Height);
-            DXF_MLTEXT(ls_Len, g_fntX, g_GreenBrush, lo_Pos.X - lo_Size.Width, lo_Pos.Y + lo_Size.Height, 7);
+            float lf_y = (pi_Idx <= 2) ? lo_Pos.Y - lo_Size.Height + 2 : lo_Pos.Y + lo_Size.Height;
+            _g.DrawString(ls_Len, g_fntX, g_GreenBrush, lo_Pos.X - lo_Size.Width, lf_y);
+            DXF_MLTEXT(ls_Len, g_fntX, g_GreenBrush, lo_Pos.X - lo_Size.Width, lf_y, 7);
         }
 
         /// <summary>
-        /// Draws one outdoor pipe again with the pen (the highlight of a length error): segment 0 is
-        /// the main pipe, 1-3 the combination runs.
+        /// Draws the pipes of an outdoor length again with the pen (the highlight of a length
+        /// error). Segment 0 (the actual distance): the main pipe to the first branch, with the
+        /// first outdoor unit's own pipe of a combination (OutdrPLength[0]). Segments 1 and 2: the
+        /// way of the second and third combined unit to the first joint (their own pipes
+        /// OutdrPLength[1], [2], with the shared run). Segment 3: the shared run of the second
+        /// and third unit (OutdrPLength[3]). The outdoor position does not move the pipes.
         /// </summary>
         public void Draw_EachOutdoorPiping(Pen p_pen, int pi_Segment, int pi_Position)
         {
             if (_g == null) return;
-            if (pi_Segment == (int)PpHitRectanKind.Idx_ActualDistance)
+            int li_xOut = gi_OutDrBiasX + gi_OutdrWidth;
+            int li_xJoint = (int)(gi_BiasX - 1.2 * gi_OutDrBiasX2);
+            int li_y0 = gi_BiasY;
+            switch (pi_Segment)
             {
-                if (g_CPipe.Length > 0) DrawSegments(p_pen, g_CPipe[0].Count > 0 ? g_CPipe[0][0] : null);
-                return;
+                case (int)PpHitRectanKind.Idx_ActualDistance:
+                    if (g_CPipe.Length > 0) DrawSegments(p_pen, g_CPipe[0].Count > 0 ? g_CPipe[0][0] : null);
+                    if (gi_OutdrNos > 1) _g.DrawLine(p_pen, li_xOut, li_y0, gp_MainPipeStart.X, li_y0);
+                    break;
+                case 1:
+                case 2:
+                    if (gi_OutdrNos <= pi_Segment) return;
+                    int li_y = li_y0 + gi_OutrBitwn * pi_Segment;
+                    _g.DrawLine(p_pen, li_xOut, li_y, li_xJoint, li_y);
+                    _g.DrawLine(p_pen, li_xJoint, li_y, li_xJoint, li_y0);
+                    break;
+                case 3:
+                    if (gi_OutdrNos < 3) return;
+                    _g.DrawLine(p_pen, li_xJoint, li_y0 + gi_OutrBitwn, li_xJoint, li_y0);
+                    break;
             }
-            if (pi_Segment < 0 || pi_Segment >= gi_OutdrNos) return;
-            int li_y = gi_BiasY + gi_OutrBitwn * pi_Segment;
-            _g.DrawLine(p_pen, gi_OutDrBiasX + gi_OutdrWidth, li_y, (int)(gi_BiasX - 1.2 * gi_OutDrBiasX2), li_y);
         }
         #endregion
 
@@ -516,8 +542,8 @@ namespace NewVRF.Modure
 
                 _PipeDia lo_Dia = STC_GLB.mgo_Dba.get_M_PipeDia(gs_Series, 2, lo_Unit.INDR_ModelCD);
                 _PipeDia[] lo_Dias = lo_Unit.PipeDiameter[li_Last];
-                lo_Dias[1].Dia_Gas = lo_Dia.Dia_Gas;
-                lo_Dias[1].Dia_Liquid = lo_Dia.Dia_Liquid;
+                lo_Dias[0].Dia_Gas = lo_Dia.Dia_Gas;
+                lo_Dias[0].Dia_Liquid = lo_Dia.Dia_Liquid;
                 if (g_DrawMode == (int)IndrUnitKind.Normal)
                 {
                     string ls_Dia = DiaText(lo_Dia);
@@ -600,27 +626,31 @@ namespace NewVRF.Modure
                     lo_Dia = EmptyDia();
                 }
 
+                // [2] the pipe that reaches the branch, [0] the pipe on to the unit (at its last
+                // dan the pipe into it), [1] the pipe on down the branch line.
                 _PipeDia[] lo_Dias = lo_Unit.PipeDiameter[pi_Dan];
-                lo_Dias[0].Dia_Gas = lo_Dia.Dia_Gas;
-                lo_Dias[0].Dia_Liquid = lo_Dia.Dia_Liquid;
-                lo_Dias[0].Dia_Discharge = lo_Dia.Dia_Discharge;
+                lo_Dias[2].Dia_Gas = lo_Dia.Dia_Gas;
+                lo_Dias[2].Dia_Liquid = lo_Dia.Dia_Liquid;
+                lo_Dias[2].Dia_Discharge = lo_Dia.Dia_Discharge;
                 if (lo_Ttl.Hol > 0)
                 {
                     _PipeDia lo_Hol = (li_End == li_Idx && lo_Unit.DanGrNo.Count - 1 == pi_Dan)
                                       ? STC_GLB.mgo_Dba.get_M_PipeDia(gs_Series, 2, lo_Ttl.Hol)
                                       : STC_GLB.mgo_Dba.get_M_PipeDia(gs_Series, 1, lo_Ttl.Hol);
-                    lo_Dias[1].Dia_Gas = lo_Hol.Dia_Gas;
-                    lo_Dias[1].Dia_Liquid = lo_Hol.Dia_Liquid;
+                    lo_Dias[0].Dia_Gas = lo_Hol.Dia_Gas;
+                    lo_Dias[0].Dia_Liquid = lo_Hol.Dia_Liquid;
                 }
                 if (lo_Ttl.Ver > 0)
                 {
                     _PipeDia lo_Ver = STC_GLB.mgo_Dba.get_M_PipeDia(gs_Series, 1, lo_Ttl.Ver);
-                    lo_Dias[2].Dia_Gas = lo_Ver.Dia_Gas;
-                    lo_Dias[2].Dia_Liquid = lo_Ver.Dia_Liquid;
+                    lo_Dias[1].Dia_Gas = lo_Ver.Dia_Gas;
+                    lo_Dias[1].Dia_Liquid = lo_Ver.Dia_Liquid;
                 }
 
                 if (lo_Seg != null)
                 {
+                    // A branch pipe of its own (the pipe into a header goes with the header).
+                    if (!lb_Header) lo_Unit.SPInfo[pi_Dan] = (int)SP_INFO.NORMAL;
                     g_CPipe[li_Idx][pi_Dan] = lo_Seg;
                     _g.DrawLine(p_Pen, lo_Seg[0], lo_Seg[1]);
                     DXF_Pipe(lo_Seg[0].X, lo_Seg[0].Y, lo_Seg[1].X, lo_Seg[1].Y, false, "5");
@@ -694,10 +724,17 @@ namespace NewVRF.Modure
             return lo_Pos;
         }
 
+        /// <summary>An entered pipe length with its unit ("--" when none).</summary>
+        private static string LengthLabel(string ps_Length)
+        {
+            if (ps_Length == null || ps_Length.Trim() == "") return "--";
+            return ps_Length + Utils.getUnitDescription((int)UnitSelect.Length, STC_GLB.Cnvrt_int(0, Utils._dtPrefernce.Rows[0]["Length"].ToString()));
+        }
+
         /// <summary>An entered pipe length ("--" when none) in green.</summary>
         private void Draw_LengthText(string ps_Length, float pf_x, float pf_y)
         {
-            string ls = (ps_Length == null || ps_Length.Trim() == "") ? "--" : ps_Length + Utils.getUnitDescription((int)UnitSelect.Length, STC_GLB.Cnvrt_int(0, Utils._dtPrefernce.Rows[0]["Length"].ToString()));
+            string ls = LengthLabel(ps_Length);
             _g.DrawString(ls, g_fntX, g_GreenBrush, pf_x, pf_y);
             DXF_MLTEXT(ls, g_fntX, g_GreenBrush, pf_x, pf_y, 7);
         }
@@ -799,23 +836,42 @@ namespace NewVRF.Modure
         }
 
         /// <summary>
-        /// Gives the clicked pipe the typed length: pi_Kind 0 an outdoor pipe (pi_Idx the segment:
-        /// the actual distance is the main pipe of a single outdoor unit), 1 the pipe of indoor
-        /// unit pi_Idx on dan pi_Dan (past its last dan: the pipe into the unit).
+        /// Gives the clicked pipe the typed length and shows it: pi_Kind 0 an outdoor pipe (pi_Idx,
+        /// pi_Dan: the click band of the form), 1 the pipe of indoor unit pi_Idx on dan pi_Dan (past
+        /// its last dan: the pipe into the unit). A single outdoor unit's band is its main pipe
+        /// (the actual distance). Of combined units the bands are: 0 the first unit's pipe
+        /// (OutdrPLength[0]), 2 on dan 0 the second unit's ([1]), 3 the third unit's ([2]), 2 on
+        /// dan 1 the gap under the first unit, the shared run of the second and third ([3]; of two
+        /// units the second unit's pipe). A text that is no length is refused: false, and the pipe
+        /// keeps its length.
         /// </summary>
-        public void Set_PipeLength(int pi_Kind, int pi_Idx, int pi_Dan, string ps_Length)
+        public bool Set_PipeLength(int pi_Kind, int pi_Idx, int pi_Dan, string ps_Length)
         {
-            string ls_Length = (ps_Length ?? "").Trim();
+            string ls_Length;
+            if (!uc.Check_PipeLength(ps_Length, out ls_Length)) return false;
+            bool lb_Set = false;
             if (pi_Kind == (int)PpHitRectanKind.OutDoor)
             {
-                if (pi_Idx == (int)PpHitRectanKind.Idx_ActualDistance && gi_OutdrNos == 1)
+                if (gi_OutdrNos == 1)
                 {
-                    if (g_IndrUnit.Length > 0 && g_IndrUnit[0].PipeCLength.Count > 0) g_IndrUnit[0].PipeCLength[0] = ls_Length;
+                    if (pi_Idx == (int)PpHitRectanKind.Idx_ActualDistance && g_IndrUnit.Length > 0 && g_IndrUnit[0].PipeCLength.Count > 0)
+                    {
+                        g_IndrUnit[0].PipeCLength[0] = ls_Length;
+                        lb_Set = true;
+                    }
                 }
                 else
                 {
-                    int li_Seg = (pi_Idx == 2 && pi_Dan == 1) ? 1 : pi_Idx;
-                    if (li_Seg >= 0 && li_Seg < gs_OutdrPLength.Length) gs_OutdrPLength[li_Seg] = ls_Length;
+                    int li_Seg = -1;
+                    if (pi_Idx == (int)PpHitRectanKind.Idx_ActualDistance) li_Seg = 0;
+                    else if (pi_Idx == 2 && pi_Dan == 0) li_Seg = 1;
+                    else if (pi_Idx == 2 && pi_Dan == 1) li_Seg = (gi_OutdrNos > 2) ? 3 : 1;
+                    else if (pi_Idx == 3 && gi_OutdrNos > 2) li_Seg = 2;
+                    if (li_Seg >= 0)
+                    {
+                        gs_OutdrPLength[li_Seg] = ls_Length;
+                        lb_Set = true;
+                    }
                 }
             }
             else if (pi_Idx >= 0 && pi_Idx < g_IndrUnit.Length)
@@ -824,21 +880,39 @@ namespace NewVRF.Modure
                 if (pi_Dan >= lo_Unit.DanGrNo.Count)
                 {
                     lo_Unit.PipeDLngth = ls_Length;
-                    return;
+                    lb_Set = true;
                 }
-                // A click beside a unit that has no pipe of its own on that dan sets the pipe of
-                // the branch below it on the same line.
-                for (int r = pi_Idx; r < g_IndrUnit.Length; r++)
+                else
                 {
-                    if (g_IndrUnit[r].DanGrNo.Count <= pi_Dan || g_IndrUnit[r].DanGrNo[pi_Dan] != lo_Unit.DanGrNo[pi_Dan]) break;
-                    if (g_CPipe.Length > r && g_CPipe[r].Count > pi_Dan && g_CPipe[r][pi_Dan] != null)
+                    // A click beside a unit that has no pipe of its own on that dan sets the pipe
+                    // of the branch below it on the same line.
+                    for (int r = pi_Idx; r < g_IndrUnit.Length; r++)
                     {
-                        while (g_IndrUnit[r].PipeCLength.Count <= pi_Dan) g_IndrUnit[r].PipeCLength.Add("");
-                        g_IndrUnit[r].PipeCLength[pi_Dan] = ls_Length;
-                        return;
+                        if (g_IndrUnit[r].DanGrNo.Count <= pi_Dan || g_IndrUnit[r].DanGrNo[pi_Dan] != lo_Unit.DanGrNo[pi_Dan]) break;
+                        if (g_CPipe.Length > r && g_CPipe[r].Count > pi_Dan && g_CPipe[r][pi_Dan] != null)
+                        {
+                            while (g_IndrUnit[r].PipeCLength.Count <= pi_Dan) g_IndrUnit[r].PipeCLength.Add("");
+                            g_IndrUnit[r].PipeCLength[pi_Dan] = ls_Length;
+                            lb_Set = true;
+                            break;
+                        }
                     }
                 }
             }
+            if (lb_Set) Redraw();
+            return lb_Set;
+        }
+
+        /// <summary>
+        /// Draws the diagram again on its bitmap (the lengths shown follow the units), unless the
+        /// form is on its way to another system: then its own drawing follows.
+        /// </summary>
+        private void Redraw()
+        {
+            if (_g == null || g_Bitmap == null || gb_DXFMode || g_IndrUnit.Length == 0 || gdtRow_Outdoor == null) return;
+            if (gs_OutdrIdx != Utils._dtRowOutdoor["Outdr_Index"].ToString()) return;
+            draw_Outdoor();
+            Draw_Piping_J();
         }
         #endregion
 

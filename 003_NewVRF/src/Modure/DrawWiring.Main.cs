@@ -346,54 +346,86 @@ namespace NewVRF.Modure
 
         /// <summary>
         /// Puts the marked indoor units (two or more) into one remote-controller group; false
-        /// when fewer are marked.
+        /// when fewer are marked or they are a whole group already. The marks are cleared.
         /// </summary>
         public bool Engine_Groupine()
         {
-            if (AplIndrUnitNos < 2) return false;
-            // A number no group has; End_Grouping numbers the new group by its first row.
-            foreach (CustomTool.IndoorWiredUnit lo_Unit in g_IndrUnit)
+            bool lb_Rtn = AplIndrUnitNos >= 2 && !Is_MarkedWholeGroup();
+            if (lb_Rtn)
             {
-                if (lo_Unit.IsClicked) lo_Unit.RCGr = ci_NewGroup;
+                // A number no group has; End_Grouping numbers the new group by its first row.
+                foreach (CustomTool.IndoorWiredUnit lo_Unit in g_IndrUnit)
+                {
+                    if (lo_Unit.IsClicked) lo_Unit.RCGr = ci_NewGroup;
+                }
+                End_Grouping();
             }
-            return End_Grouping();
+            Reset_Applicable_Indoor();
+            return lb_Rtn;
         }
 
-        /// <summary>Takes each marked indoor unit out of its group (it becomes a group of its own); false when none is marked.</summary>
+        /// <summary>
+        /// Takes each marked indoor unit out of its group (it becomes a group of its own); false
+        /// when no marked unit shares a group. The marks are cleared.
+        /// </summary>
         public bool Engine_GroupingRelease()
         {
-            if (AplIndrUnitNos == 0) return false;
-            for (int i = 0; i < g_IndrUnit.Length; i++)
+            List<int> lst_Out = new List<int>();
+            for (int i = 0; g_IndrUnit != null && i < g_IndrUnit.Length; i++)
             {
-                if (g_IndrUnit[i].IsClicked) g_IndrUnit[i].RCGr = ci_NewGroup + 1 + i;
+                if (g_IndrUnit[i].IsClicked && getSameRcGrNos(g_IndrUnit[i].RCGr) > 1) lst_Out.Add(i);
             }
-            return End_Grouping();
+            foreach (int i in lst_Out)
+            {
+                g_IndrUnit[i].RCGr = ci_NewGroup + 1 + i;
+            }
+            if (lst_Out.Count > 0) End_Grouping();
+            Reset_Applicable_Indoor();
+            return lst_Out.Count > 0;
         }
 
-        /// <summary>Removes the remote controllers of the marked indoor units; false when none is marked.</summary>
+        /// <summary>
+        /// Removes the remote controllers of the marked indoor units; false when none of them has
+        /// one. The marks are cleared.
+        /// </summary>
         public bool Engine_DeleteRC()
         {
-            if (AplIndrUnitNos == 0) return false;
-            for (int i = 0; i < g_IndrUnit.Length; i++)
+            bool lb_Rtn = false;
+            for (int i = 0; g_IndrUnit != null && i < g_IndrUnit.Length; i++)
             {
                 if (!g_IndrUnit[i].IsClicked) continue;
                 for (int j = 0; j < 2; j++)
                 {
+                    if (g_IndrUnit[i].RcType[j] == 0) continue;
                     g_IndrUnit[i].RcType[j] = 0;
                     CF_Wiring.Set_RemoconType(g_RCUnit[j, i], 0);
+                    lb_Rtn = true;
                 }
             }
-            return End_Grouping();
+            if (lb_Rtn) End_Grouping();
+            Reset_Applicable_Indoor();
+            return lb_Rtn;
         }
 
-        /// <summary>Numbers the groups by their first rows again, lays out their levels, stores the step and clears the marks.</summary>
-        private bool End_Grouping()
+        /// <summary>True when the marked indoor units are all the units of one group.</summary>
+        private bool Is_MarkedWholeGroup()
+        {
+            int li_Gr = -1;
+            foreach (CustomTool.IndoorWiredUnit lo_Unit in g_IndrUnit)
+            {
+                if (!lo_Unit.IsClicked) continue;
+                if (li_Gr >= 0 && lo_Unit.RCGr != li_Gr) return false;
+                li_Gr = lo_Unit.RCGr;
+            }
+            return getSameRcGrNos(li_Gr) == AplIndrUnitNos;
+        }
+
+        /// <summary>Numbers the groups by their first rows again, lays out their levels and stores the step for undo.</summary>
+        private void End_Grouping()
         {
             CF_Wiring.Renumber_RCGr(g_IndrUnit);
             makeRCGrInfo();
             BackUp2Prv(false);
-            Reset_Applicable_Indoor();
-            return true;
         }
         #endregion
     }

@@ -23,11 +23,14 @@ namespace NewVRF.Modure
         Discontinuance = 4
     }
 
-    /// <summary>Kind of unit an entered pipe length belongs to (UnitKind of T_PpLengthErr).</summary>
+    /// <summary>
+    /// Kind of unit an entered pipe length belongs to (UnitKind of T_PpLengthErr). An indoor row
+    /// has the value of PpHitRectanKind.IndoorUnit, which the height-difference check writes.
+    /// </summary>
     public enum PipeLengthErrKind
     {
-        OutdoorPipeLengthError = 1,
-        IndoorPipeLengthError = 2
+        IndoorPipeLengthError = 1,
+        OutdoorPipeLengthError = 2
     }
 
     /// <summary>Pipe-length rules; each value is the language id of its message.</summary>

@@ -41,6 +41,25 @@ namespace NewVRF.Modure
             return Math.Ceiling(Math.Round(pd_Value * ld_Pow, 6)) / ld_Pow;
         }
 
+        /// <summary>
+        /// An entered pipe length as the diagram keeps it: a number of 0 or more in the preference's
+        /// unit (m with the decimals shown; ft also as feet and inches, 12'6"), trimmed. False when
+        /// the text is no length.
+        /// </summary>
+        public bool Check_PipeLength(string ps_Length, out string ps_Text)
+        {
+            ps_Text = (ps_Length ?? "").Trim();
+            double ld_Value;
+            bool lb_Number = double.TryParse(ps_Text, NumberStyles.AllowDecimalPoint, CultureInfo.CurrentCulture, out ld_Value);
+            if (Pref("Length") == 1)
+            {
+                return lb_Number || System.Text.RegularExpressions.Regex.IsMatch(ps_Text, "^\\d+\\s*'\\s*(\\d+([.,]\\d+)?\\s*\"?)?$");
+            }
+            if (!lb_Number) return false;
+            ps_Text = formatstdDegitDouble(enm_Preference.enm_Length, ld_Value).ToString(formatDegit(enm_Preference.enm_Length, 0));
+            return true;
+        }
+
         /// <summary>A pipe diameter text in the local decimal separator as the masters hold it (".").</summary>
         public string ConvertDecimalSeparator_PPDia(string ps_Dia)
         {
