@@ -418,7 +418,14 @@ namespace NewVRF.Forms
                 //電源配線図
                 _drawW.LineMode = 1;
                 this.Remocon_visible_Controll(false);
-                _drawW.draw_Wiring_PowerLine_ExcptHR();
+                if (this.gi_HrFlag == 1)
+                {
+                    _drawW.draw_Wiring_PowerLine();
+                }
+                else
+                {
+                    _drawW.draw_Wiring_PowerLine_ExcptHR();
+                }
                 this.Change_LineMode(1);
 
                 tsBtn.Enabled = false;
