@@ -113,6 +113,47 @@ namespace DesignSimulator.Tests
             get { return Ctrl<DataGridViewEx>("dg_Error"); }
         }
 
+        /// <summary>The branch box entry of the row at the position (heat recovery).</summary>
+        private RBPipeUnit Rb(int pi_Row)
+        {
+            DrawPiping lo_Draw = Field<DrawPiping>("_drawP");
+            return ((RBPipeUnit[])typeof(DrawPiping).GetField("g_RbUnit", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lo_Draw))[pi_Row];
+        }
+
+        /// <summary>Kinds (RB_PIPE_INFO) and ports of the rows' boxes.</summary>
+        private string Boxes
+        {
+            get { return string.Join(" ", Units.Select(u => Rb(u.index).RBinfo + ":" + Rb(u.index).NozzleNo)); }
+        }
+
+        /// <summary>The box labels on the diagram (a press selects a box).</summary>
+        private RBPipeUnit[] BoxLabels
+        {
+            get { return Ctrl<PictureBox>("pictureBox1").Controls.OfType<RBPipeUnit>().Where(b => b.Visible).OrderBy(b => b.index).ToArray(); }
+        }
+
+        /// <summary>Acts on the dialog of the type once its modal loop runs (as ML_Outdoor_FormTests).</summary>
+        private static void WhenDialogOpens<T>(Action<T> pa_Act) where T : Form
+        {
+            Timer lo_Timer = new Timer();
+            lo_Timer.Interval = 100;
+            int li_Seen = 0;
+            lo_Timer.Tick += (s, e) =>
+            {
+                T lo_Dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (lo_Dialog == null || ++li_Seen < 2) return;
+                lo_Timer.Stop();
+                pa_Act(lo_Dialog);
+            };
+            lo_Timer.Start();
+        }
+
+        private static void SetPorts(Form po_Dialog, params int[] pi_Ports)
+        {
+            for (int k = 0; k < pi_Ports.Length; k++) ((NumericUpDown)po_Dialog.Controls.Find("nud_Port" + k, true)[0]).Value = pi_Ports[k];
+            ((Button)po_Dialog.Controls.Find("btn_OK", true)[0]).PerformClick();
+        }
+
         [Fact]
         public void Opening_lists_the_systems_and_draws_the_first_one()
         {
@@ -384,6 +425,118 @@ namespace DesignSimulator.Tests
 
             Assert.Equal("Room 102", Grid.Rows[0].Cells["UnitName"].Value);
             Assert.Equal("The longest pipe is shorter than the height difference.", Grid.Rows[0].Cells["Message"].Value);
+        }
+    
+        // ----- Heat recovery (OU-4): 401 on a single box, 402-404 on ports 1-3 of a 4-port box -----
+        // Kinds: 1 a single box, 2 the first row of a 4-port box, 0 a row on the box above.
+
+        [Fact]
+        public void Combine_puts_two_units_on_a_single_box_and_the_check_marks_the_box_left_too_small()
+        {
+            SelectSystem(3);
+            Assert.Equal(new[] { "BB-1", "BB-4" }, BoxLabels.Select(b => b.Text).ToArray());
+
+            Press("tsBtn_Combine", 0, 1);
+
+            Assert.Equal("1:0 0:0 2:2 0:3", Boxes);
+            Assert.Equal(new[] { "1,1,1", "1,1,1", "1,3,3", "1,3,4" }, Units.Select(u => string.Join(",", u.DanGrNo)).ToArray());
+            // 403 and 404 are left on the 4-port box: fewer than three units
+            DataRow lo_Err = STC_GLB.mgo_Dba.get_UnitErr().Rows[0];
+            Assert.Equal(new[] { 1116, 3, 2 }, new[] { "ErrCode", "ErrKind", "UnitIndex" }.Select(c => STC_GLB.Cnvrt_int(0, lo_Err[c].ToString())).ToArray());
+            Assert.True(BoxLabels[1].IsError);
+            // the wiring screen reads the stored boxes: 0 single, -1 on the box above
+            Assert.Equal("0 -1 2 -1", string.Join(" ", STC_GLB.mgo_Dba.Select("SELECT RBInfo FROM D_ConnectRBInfo WHERE Outdr_Index = 4 ORDER BY CnectOrder").Rows.Cast<DataRow>().Select(r => r[0])));
+        }
+
+        [Fact]
+        public void Combine_puts_four_units_on_a_4_port_box_with_the_reducer_at_its_inlet()
+        {
+            SelectSystem(3);
+
+            Press("tsBtn_Combine", 0, 1, 2, 3);
+
+            Assert.Equal("2:1 0:2 0:3 0:4", Boxes);
+            Assert.Equal(new[] { "BB-4" }, BoxLabels.Select(b => b.Text).ToArray());
+            Assert.All(Units, u => Assert.Equal(1, Rb(u.index).CurrentDan));
+            // 108 on a box of 19.05 takes a 15.88 pipe: reducer B
+            DataTable lo_Reducer = (DataTable)typeof(DrawPiping).GetField("gdt_Reducer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Field<DrawPiping>("_drawP"));
+            Assert.Equal(1, STC_GLB.Cnvrt_int(0, lo_Reducer.Select("Disp_Char = 'B'")[0]["Nos"].ToString()));
+            Assert.Empty(STC_GLB.mgo_Dba.get_UnitErr().Rows);
+        }
+
+        [Fact]
+        public void Combine_on_the_units_of_a_multi_port_box_opens_its_port_dialog_and_orders_them_by_port()
+        {
+            SelectSystem(3);
+            WhenDialogOpens<RB_PipingSetting_Form>(d => SetPorts(d, 3, 1, 2));
+
+            Press("tsBtn_Combine", 1, 2, 3);
+
+            Assert.Equal(new[] { "Room 401", "Room 403", "Room 404", "Room 402" }, Names);
+            Assert.Equal("1:0 2:1 0:2 0:3", Boxes);
+        }
+
+        [Fact]
+        public void Release_of_a_box_puts_each_unit_on_a_single_box_again()
+        {
+            SelectSystem(3);
+            Press("tsBtn_Combine", 0, 1, 2, 3);
+
+            BoxLabels[0].IsClicked = true;
+            Press("tsBtn_Release");
+
+            Assert.Equal("1:0 1:0 1:0 1:0", Boxes);
+            Assert.Equal(4, BoxLabels.Length);
+        }
+
+        [Fact]
+        public void Boxes_picked_on_the_diagram_go_on_a_branch_line_and_then_on_a_header()
+        {
+            SelectSystem(3);
+            BoxLabels[1].IsClicked = true;
+            Press("tsBtn_Release");
+
+            BoxLabels[0].IsClicked = true;
+            BoxLabels[1].IsClicked = true;
+            Press("tsBtn_Combine");
+            Assert.Equal(new[] { "1,1,1,1", "1,1,2,2", "1,3,3", "1,4,4" }, Units.Select(u => string.Join(",", u.DanGrNo)).ToArray());
+            Assert.Equal(2, Rb(0).CurrentDan);
+
+            Press("tsBtn_Header", 2, 3);
+            Assert.Equal(new[] { 0, 0, 1, 1 }, Units.Select(u => u.HdrInfo).ToArray());
+            Assert.Equal(1, Units[3].HeaderDan);
+        }
+
+        [Fact]
+        public void A_single_box_over_its_capacity_is_refused_with_its_message()
+        {
+            SelectSystem(3);
+            BoxLabels[1].IsClicked = true;
+            Press("tsBtn_Release");
+
+            Press("tsBtn_Combine", 2, 3);                                            // 22 + 36 over 56
+
+            Assert.Equal(588, Utils._errorIndex);
+            Assert.Equal("The indoor units are over the capacity of the header or the branch box.", Ctrl<StatusStrip>("stsStrip").Items[0].Text);
+            Assert.Equal("1:0 1:0 1:0 1:0", Boxes);
+        }
+
+        [Fact]
+        public void A_port_over_its_capacity_is_refused_in_the_dialog_until_cancelled()
+        {
+            SelectSystem(3);
+            string ls_Message = null;
+            WhenDialogOpens<RB_PipingSetting_Form>(d =>
+            {
+                SetPorts(d, 1, 2, 2);                                                // 22 + 36 on port 2
+                ls_Message = ((Label)d.Controls.Find("lbl_Message", true)[0]).Text;
+                ((Button)d.Controls.Find("btn_Cancel", true)[0]).PerformClick();
+            });
+
+            Press("tsBtn_Combine", 1, 2, 3);
+
+            Assert.Equal("The indoor units are over the capacity of the header or the branch box.", ls_Message);
+            Assert.Equal("1:0 2:1 0:2 0:3", Boxes);
         }
     }
 }

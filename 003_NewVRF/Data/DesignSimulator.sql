@@ -268,6 +268,12 @@ CREATE TABLE M_OutdrReducer (Outdr_Model INTEGER, Cond INTEGER, position INTEGER
 CREATE TABLE M_RbLimit (Series TEXT, Outdr_Type INTEGER, Ports INTEGER, MaxIndoor INTEGER, Ttl_Capa REAL, Tree_Capa REAL, P2_Capa REAL, P4_Capa REAL,
   Nzl_Capa REAL, VcntPort INTEGER, SP_Model2 TEXT, SP_Model4 TEXT);
 CREATE TABLE M_IndoorOptionKind (Optn_Kind INTEGER, R32Safe INTEGER);
+-- Reducers of the series (Kind 1 on the main pipe, 2 on low-capacity branches): a pipe of Dia_PP on a part of Dia_Unit;
+-- a header of a size (its summed model codes) takes a pipe of PipeDia on its ports through reducer xIndex
+INSERT INTO M_Reducer VALUES ('ML', 11, 2, 'A', '12.70', '15.88', '1/2', '5/8'), ('ML', 12, 2, 'B', '15.88', '19.05', '5/8', '3/4'),
+  ('ML', 13, 2, 'C', '15.88', '12.70', '5/8', '1/2'), ('ML', 14, 2, 'D', '12.70', '9.52', '1/2', '3/8'),
+  ('ML', 15, 2, 'E', '12.70', '19.05', '1/2', '3/4');
+INSERT INTO M_HeaderReducer VALUES ('ML', 112, 1, 1, '12.70', '1/2', 14), ('ML', 224, 1, 1, '12.70', '1/2', 14), ('ML', 224, 2, 1, '12.70', '1/2', 14);
 CREATE TABLE IF NOT EXISTS D_IndoorOption (INDR_Index INTEGER, Series TEXT, Optn_Kind INTEGER, Nos INTEGER);
 -- Work tables: the pipes of a system with their lengths, the broken pipe-length and layout rules, the CAD rows
 CREATE TABLE T_PipeLength (Outdr_Index INTEGER, Series TEXT, Pipe_Kind INTEGER, PipeDia TEXT, Plength REAL);
@@ -282,7 +288,8 @@ INSERT INTO M_Language VALUES (123, 'limit'), (137, 'Outdoor unit above'), (138,
   (159, 'Move indoor unit down'), (160, 'Undo'), (161, 'Redo'), (162, 'Reset the order'),
   (209, 'The actual pipe length differs from the one of the outdoor system.'),
   (584, 'Select indoor units next to each other on one branch line.'), (585, 'Release the header first.'),
-  (586, 'Select at least two indoor units, but not the whole branch line.'), (588, 'No header fits these indoor units.'),
+  (586, 'Select at least two indoor units, but not the whole branch line.'),
+  (588, 'The indoor units are over the capacity of the header or the branch box.'),
   (1011, 'Reset all pipe lengths of this outdoor system?'),
   (1501, 'Enter the pipe length.'), (1502, 'The pipe from the first branch to the indoor unit is too long.'),
   (1503, 'The total pipe length is too long.'), (1504, 'The pipe from the outdoor unit to the indoor unit is too long.'),
@@ -295,6 +302,33 @@ INSERT INTO M_LanguageCtrl VALUES (3, 1, 2, 1, 'Unit size'), (3, 1, 2, 2, 'Direc
   (3, 1, 2, 4, 'Actual pipe length'), (3, 1, 2, 5, 'Total pipe length'), (3, 1, 2, 6, 'Refrigerant charge'),
   (3, 5, 2, 1, 'Small'), (3, 5, 2, 2, 'Horizontal'), (3, 5, 2, 3, 'Enter pipe lengths'),
   (3, 3, 2, 1, 'Lengths'), (3, 3, 2, 2, 'Reset lengths');
+
+-- Branch boxes of heat-recovery types (M_RbLimit by ports: 1 single, 4, 8, 12): the box model of the row and its name;
+-- the outdoor system's summed required capacity (the reducers behind a box)
+ALTER TABLE M_RbLimit ADD COLUMN RbModel INTEGER DEFAULT 0;
+ALTER TABLE M_RbLimit ADD COLUMN RbName TEXT DEFAULT '';
+ALTER TABLE D_Outdoor ADD COLUMN Rer_TC REAL DEFAULT 0;
+-- The first pipe's length (m) from which the joints of combined outdoor units take the reducers of condition 1
+-- (M_OutdrReducer.Cond; 0: one condition)
+ALTER TABLE M_OutdrType ADD COLUMN SP_Length REAL DEFAULT 0;
+-- Texts of the branch-box engines, their checks, the diagram's notes and the port dialog
+INSERT INTO M_Language VALUES (587, 'Select branch boxes on one branch line and one level.'),
+  (591, 'An indoor unit is over the capacity of one port of the box.'), (592, 'This outdoor type has no single branch box.'),
+  (593, 'The indoor units cannot be spread over the ports of the box.'),
+  (594, 'Too many ports of the multi-port branch boxes stay vacant.'),
+  (615, 'A header cannot serve cooling-only units together with other units.'),
+  (619, 'Too many indoor units for one single branch box.'), (620, 'Too many indoor units for one multi-port branch box.'),
+  (810, 'A heat-recovery system needs at least two branch boxes or a multi-port box.'),
+  (1087, 'A header cannot serve cooling-only units together with other units.'), (1088, 'A header cannot serve a large DX kit.'),
+  (1089, 'A branch box cannot serve cooling-only units together with other units.'),
+  (1090, 'Assign the ports of the multi-port branch box again.'), (1107, 'A header needs an installed indoor unit.'),
+  (1110, 'A future unit cannot be the last unit of a header.'),
+  (1116, 'Connect at least three indoor units to a multi-port branch box.'), (1122, 'Future indoor units are not drawn.'),
+  (1168, 'The future indoor units need ports of their own: assign them in the port dialog.'),
+  (1387, '[Main pipe]'), (1388, '[Branches of low capacity]'), (2447, 'Reducers to apply:'),
+  (2480, 'Two indoor units take the same port of the box.'),
+  (2471, 'Ports of the branch box'), (2472, 'Indoor unit'), (2473, 'Port'), (2474, 'Vacant ports of the other boxes: {0} (limit {1})'),
+  (2475, 'Port {0}: {1} (limit {2})'), (2476, 'Port {0}: vacant'), (2478, 'Too many indoor units on port {0}.');
 
 -- ===== Wiring =====
 -- Outdoor systems: direction of the automatic address line (1: down, 2: sideways), units without a
@@ -487,3 +521,26 @@ CREATE TABLE D_ConnectRBInfo (Outdr_Index INTEGER, Series TEXT, CnectOrder INTEG
   RbDanInfo INTEGER, NozzleNo INTEGER, RbModel INTEGER, RB_Mconnect INTEGER, PRIMARY KEY (Outdr_Index, Series, CnectOrder));
 INSERT INTO D_ConnectRBInfo VALUES (4, 'ML', 1, 0, 1, 1, 0, 2001, 0), (4, 'ML', 2, 2, 1, 2, 1, 2004, 0),
   (4, 'ML', 3, -1, 1, 2, 2, 2004, 0), (4, 'ML', 4, -1, 1, 2, 3, 2004, 0);
+-- Branch boxes of type 3 by ports (1: single): most indoor units (a single box: on it, a multi-port box: on one port),
+-- capacity limits (summed model codes: the box, one tree, a unit taking 2 ports above P2_Capa and 4 above P4_Capa, one
+-- port), most vacant ports of a system, the joint kits of a unit on 2 or 4 ports, the box model and its name; their power
+INSERT INTO M_RbLimit (Series, Outdr_Type, Ports, MaxIndoor, Ttl_Capa, Tree_Capa, P2_Capa, P4_Capa, Nzl_Capa, VcntPort, SP_Model2,
+  SP_Model4, RbModel, RbName) VALUES ('ML', 3, 1, 3, 56, 56, 0, 0, 56, 4, '', '', 2001, 'BB-1'),
+  ('ML', 3, 4, 2, 112, 56, 0, 0, 56, 4, '', '', 2004, 'BB-4'), ('ML', 3, 8, 2, 224, 56, 40, 80, 112, 4, 'JK-2', 'JK-4', 2008, 'BB-8'),
+  ('ML', 3, 12, 2, 336, 56, 40, 80, 112, 4, 'JK-2', 'JK-4', 2012, 'BB-12');
+INSERT INTO M_WiringPower VALUES ('ML', 1, 8, 2008, 0.20, '15', '3 x 1.5 mm²', '1~ 230V', 0, 'BB-8'),
+  ('ML', 1, 12, 2012, 0.25, '15', '3 x 1.5 mm²', '1~ 230V', 0, 'BB-12');
+-- Reducers at the inlet of a box (SP_Model: its name) for its indoor units (Nos) of summed model codes; at the ports of
+-- an 8- or 12-port box for a unit on four ports
+INSERT INTO M_SPReducer WITH n(Nos) AS (VALUES (1), (2), (3), (4), (5), (6), (7), (8)),
+  b(SP_Model, MaxNos, CD_From, CD_To, Reducer_ID) AS (VALUES ('BB-1', 3, 0, 56, 11), ('BB-4', 8, 0, 56, 15), ('BB-4', 8, 56.1, 112, 12))
+  SELECT 3, SP_Model, Nos, CD_From, CD_To, Reducer_ID FROM n, b WHERE Nos <= MaxNos;
+INSERT INTO M_RbReducer VALUES ('ML', 3, 8, 2008, 1, '15.88', '5/8', 13), ('ML', 3, 12, 2012, 1, '15.88', '5/8', 13);
+-- The layout of OU-4 (dan 0 the main pipe, dan 1 the boxes, dan 2 their ports) and a shut-off valve on Room 404
+INSERT INTO D_ConnectInfo VALUES (4, 'ML', 1, 0, 1, 0, 1, 22, 86), (4, 'ML', 1, 1, 1, 0, 1, 22, 0), (4, 'ML', 1, 2, 1, 0, 1, 22, 0),
+  (4, 'ML', 2, 0, 1, 0, 1, 86, 0), (4, 'ML', 2, 1, 2, 0, 1, 86, 0), (4, 'ML', 2, 2, 2, 0, 1, 28, 0),
+  (4, 'ML', 3, 0, 1, 0, 0, 0, 0), (4, 'ML', 3, 1, 2, 0, 0, 0, 0), (4, 'ML', 3, 2, 3, 0, 1, 22, 0),
+  (4, 'ML', 4, 0, 1, 0, 0, 0, 0), (4, 'ML', 4, 1, 2, 0, 0, 0, 0), (4, 'ML', 4, 2, 4, 0, 1, 36, 0);
+INSERT INTO M_IndoorOptionKind (Optn_Kind, R32Safe, OptnName_F, OptnName_G, Model, LineNos, Only_One, WiFiADP, PressSensor) VALUES
+  (5, 2, 'Shut-off valve', 'Shut-off valve', 'SV-1', 0, 1, 0, 0);
+INSERT INTO D_IndoorOption (INDR_Index, Series, Optn_Kind, Nos) VALUES (13, 'ML', 5, 1);

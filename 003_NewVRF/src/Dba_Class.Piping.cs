@@ -126,6 +126,13 @@ namespace ClsSTC_GLB
             Execute("DELETE FROM T_UnitErr");
         }
 
+        /// <summary>The broken layout rules in the order found, with the rule's text (Message).</summary>
+        public DataTable get_UnitErr()
+        {
+            return Select("SELECT e.ErrCode, e.ErrKind, e.UnitIndex, l.Text AS Message FROM T_UnitErr e " +
+                          "LEFT JOIN M_Language l ON l.LangID = e.ErrCode ORDER BY e.rowid");
+        }
+
         /// <summary>A broken layout rule (language id) of a unit (1 header, 2-6 branch box) at a position.</summary>
         public void Ins_T_UnitErr(int pi_ErrCode, int pi_ErrKind, int pi_Index)
         {
@@ -148,6 +155,25 @@ namespace ClsSTC_GLB
                                    ps_Series, STC_GLB.Cnvrt_int(0, ps_OutdrType), pi_Ports);
             if (ldt.Rows.Count == 0) return new double[] { 0, 0 };
             return new double[] { STC_GLB.Cnvrt_Double(ldt.Rows[0]["Ttl_Capa"].ToString()), STC_GLB.Cnvrt_Double(ldt.Rows[0]["Nzl_Capa"].ToString()) };
+        }
+
+        /// <summary>The branch boxes stored for the rows of an outdoor system (D_ConnectRBInfo) go.</summary>
+        public void Delete_D_ConnectRBInfo(string ps_Series, string ps_Outdr_Index)
+        {
+            Execute("DELETE FROM D_ConnectRBInfo WHERE Outdr_Index = @p0 AND Series = @p1", STC_GLB.Cnvrt_int(0, ps_Outdr_Index), ps_Series);
+        }
+
+        /// <summary>
+        /// The branch box of one indoor row (connection order) of an outdoor system: its kind in the
+        /// stored numbering, its dan, the connection order of its first row, the port, the box model
+        /// and the connection order of the box it is joined to.
+        /// </summary>
+        public void Ins_D_ConnectRBInfo(string ps_Outdr_Index, string ps_Series, int pi_CnectOrder, int pi_RBInfo, int pi_CurrentDan,
+                                        int pi_RbDanInfo, int pi_NozzleNo, int pi_RbModel, int pi_RB_Mconnect)
+        {
+            Execute("INSERT INTO D_ConnectRBInfo (Outdr_Index, Series, CnectOrder, RBInfo, CurrentDan, RbDanInfo, NozzleNo, RbModel, RB_Mconnect) " +
+                    "VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8)",
+                    STC_GLB.Cnvrt_int(0, ps_Outdr_Index), ps_Series, pi_CnectOrder, pi_RBInfo, pi_CurrentDan, pi_RbDanInfo, pi_NozzleNo, pi_RbModel, pi_RB_Mconnect);
         }
         #endregion
 

@@ -1750,6 +1750,8 @@ namespace NewVRF.Forms
         private void tsBtn_Click(object sender, EventArgs e)
         {
             bool up_flg = false;
+            // A refused combine, header or release says why in the status bar.
+            Utils._errorIndex = 0;
 
             ToolStripButton tsb = (ToolStripButton)sender;
             if (tsb.Name == "tsBtn_Combine")
@@ -1808,6 +1810,7 @@ namespace NewVRF.Forms
                 Inform.ShowDialog(this);
                 Inform.Dispose();
             }
+            set_stsMessage = (Utils._errorIndex > 0) ? ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(Utils._errorIndex) : "";
             // Is there an effect on the pipe length?
 	        if(checkBox3.Checked && up_flg)
             {
@@ -1910,8 +1913,9 @@ namespace NewVRF.Forms
                     r["CnectOrder"] = g_IndrUnit[i].index + 1;
                     r["Dan"] = j;
                     r["DanInfo"] = g_IndrUnit[i].DanGrNo[j];
-                    // The header is stored only on the unit's current dan row.
-                    if (g_IndrUnit[i].CurrentDan == j) {
+                    // The header is stored only on the row of its dan (the unit's current dan,
+                    // or on a heat-recovery system the branch line in front of its box).
+                    if ((g_IndrUnit[i].HeaderDan >= 0 ? g_IndrUnit[i].HeaderDan : g_IndrUnit[i].CurrentDan) == j) {
                         r["HdrInfo"] = g_IndrUnit[i].HdrInfo;
                     }
                     else 
@@ -1924,6 +1928,8 @@ namespace NewVRF.Forms
                     Utils._dstOutdoor.Tables[1].Rows.Add(r);
                 }
             }
+            // The branch boxes of a heat-recovery system, which the wiring screen reads.
+            _drawP.Save_RbConnectInfo();
         }
 
         /// <summary>

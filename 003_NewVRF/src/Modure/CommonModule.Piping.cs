@@ -162,10 +162,17 @@ namespace NewVRF.Modure
             return lb;
         }
 
-        /// <summary>Special reducer condition of the outdoor unit's pipes (0: the base table).</summary>
+        /// <summary>
+        /// Reducer condition of the joints of the outdoor unit's pipes (M_OutdrReducer.Cond): 1 when
+        /// the first pipe (pd_FirstLength, m) reaches the length from which the outdoor type's
+        /// joints take the other reducers (M_OutdrType.SP_Length, 0: one condition), else 0.
+        /// </summary>
         public int What_OutdoorSP_Condition(DataRow pdr_Outdoor, double pd_FirstLength)
         {
-            return 0;
+            DataTable ldt = STC_GLB.mgo_Dba.Select("SELECT SP_Length FROM M_OutdrType WHERE Series = @p0 AND Outdr_Type = @p1",
+                                                   Utils._Series, STC_GLB.Cnvrt_int(0, pdr_Outdoor["Outdr_Type"].ToString()));
+            double ld_Length = (ldt.Rows.Count == 0) ? 0 : STC_GLB.Cnvrt_Double(ldt.Rows[0][0].ToString());
+            return (ld_Length > 0 && pd_FirstLength >= ld_Length) ? 1 : 0;
         }
         #endregion
 
@@ -202,16 +209,21 @@ namespace NewVRF.Modure
             }
         }
 
-        /// <summary>Ports an indoor model takes on a box of pi_Ports ports (model code over 56: two, over 112: four).</summary>
+        /// <summary>
+        /// Ports an indoor model takes on a box of pi_Ports ports: four above the box's 4-port code
+        /// (M_RbLimit.P4_Capa), two above its 2-port code (P2_Capa), else one (0: no such band).
+        /// </summary>
         public int Get_Occupacy_Port(int pi_Ports, double pd_ModelCD, string ps_OutdrType)
         {
-            if (pi_Ports < 4) return 1;
-            if (pd_ModelCD > 112) return Math.Min(4, pi_Ports);
-            if (pd_ModelCD > 56) return 2;
-            return 1;
+            if (pi_Ports < 2) return 1;
+            double[] ld_Limit = new DataAccess_Class().Get_RBMulti_Limit(Utils._Series, ps_OutdrType, pi_Ports);
+            int li_Nos = 1;
+            if (ld_Limit[3] > 0 && pd_ModelCD > ld_Limit[3]) li_Nos = 4;
+            else if (ld_Limit[2] > 0 && pd_ModelCD > ld_Limit[2]) li_Nos = 2;
+            return Math.Min(li_Nos, pi_Ports);
         }
 
-        /// <summary>First and last port an indoor model takes when it is put on port pi_NozzleIdx.</summary>
+        /// <summary>First and last port (from 0) an indoor model takes when it is put on port pi_NozzleIdx.</summary>
         public int[] Get_Occupacy_Ports(int pi_Ports, int pi_NozzleIdx, double pd_ModelCD, string ps_OutdrType)
         {
             int li_Nos = Get_Occupacy_Port(pi_Ports, pd_ModelCD, ps_OutdrType);
@@ -219,34 +231,67 @@ namespace NewVRF.Modure
         }
 
         /// <summary>
-        /// True when the model codes can be spread over the ports of a multi-port box: the largest
-        /// first, each port up to the port limit of the series and outdoor type.
+        /// True when the model codes can be spread over the four ports of a multi-port box: the
+        /// largest first on the port with the least, each port up to the port limit and the most
+        /// units on a port of the series and outdoor type (M_RbLimit).
         /// </summary>
         public bool Can_Allocate_Indoors2MultiRb(string ps_Series, string ps_OutdrType, List<double> pl_ModelCD, DataTable pdt_Indoor)
         {
+            return Allocate_Ports(ps_Series, ps_OutdrType, 4, pl_ModelCD, null);
+        }
+
+        /// <summary>
+        /// As Can_Allocate_Indoors2MultiRb for installed and future units: the installed units on
+        /// pi_Ports of the four ports, the future units on the ports left (all four when none is left).
+        /// </summary>
+        public bool Can_Allocate_FutureUnit2MultiRb(string ps_Series, string ps_OutdrType, DataTable pdt_Real, DataTable pdt_Future, int pi_Ports)
+        {
+            List<double> lst_Real = new List<double>();
+            List<double> lst_Future = new List<double>();
+            foreach (DataRow ldr in pdt_Real.Rows) lst_Real.Add(STC_GLB.Cnvrt_Double(ldr["INDR_ModelCD"].ToString()));
+            foreach (DataRow ldr in pdt_Future.Rows) lst_Future.Add(STC_GLB.Cnvrt_Double(ldr["INDR_ModelCD"].ToString()));
+            int li_Real = Math.Max(1, Math.Min(4, pi_Ports));
+            double[] ld_Used = new double[4];
+            int[] li_Nos = new int[4];
+            if (!Allocate_Ports(ps_Series, ps_OutdrType, li_Real, lst_Real, new double[][] { ld_Used }, li_Nos)) return false;
+            if (li_Real < 4)
+            {
+                // The future units take the ports the installed ones left.
+                double[] ld_Rest = new double[4 - li_Real];
+                int[] li_Rest = new int[4 - li_Real];
+                return Allocate_Ports(ps_Series, ps_OutdrType, 4 - li_Real, lst_Future, new double[][] { ld_Rest }, li_Rest);
+            }
+            return Allocate_Ports(ps_Series, ps_OutdrType, 4, lst_Future, new double[][] { ld_Used }, li_Nos);
+        }
+
+        /// <summary>
+        /// Spreads the model codes over pi_Ports ports of a 4-port box (the largest first, on the
+        /// port with the least); pd_Used / pi_Nos carry the ports' codes and units in and out.
+        /// </summary>
+        private bool Allocate_Ports(string ps_Series, string ps_OutdrType, int pi_Ports, List<double> pl_ModelCD, double[][] pd_Used, int[] pi_Nos = null)
+        {
             double[] ld_Max = STC_GLB.mgo_Dba.get_RbMaxCapa(ps_Series, ps_OutdrType, 4);
             double ld_Port = (ld_Max.Length > 1 && ld_Max[1] > 0) ? ld_Max[1] : double.MaxValue;
-            double[] ld_Used = new double[4];
+            int li_MaxNos = STC_GLB.mgo_Dba.get_RbMaxIndoor(ps_Series, ps_OutdrType, 4);
+            if (li_MaxNos <= 0) li_MaxNos = int.MaxValue;
+            double[] ld_Used = (pd_Used == null) ? new double[pi_Ports] : pd_Used[0];
+            int[] li_Nos = pi_Nos ?? new int[ld_Used.Length];
             List<double> lst = new List<double>(pl_ModelCD);
             lst.Sort();
             lst.Reverse();
             foreach (double ld_CD in lst)
             {
-                int li_Best = 0;
-                for (int i = 0; i < ld_Used.Length; i++) if (ld_Used[i] < ld_Used[li_Best]) li_Best = i;
-                if (ld_Used[li_Best] + ld_CD > ld_Port) return false;
+                int li_Best = -1;
+                for (int i = 0; i < pi_Ports && i < ld_Used.Length; i++)
+                {
+                    if (li_Nos[i] >= li_MaxNos || ld_Used[i] + ld_CD > ld_Port) continue;
+                    if (li_Best < 0 || ld_Used[i] < ld_Used[li_Best]) li_Best = i;
+                }
+                if (li_Best < 0) return false;
                 ld_Used[li_Best] += ld_CD;
+                li_Nos[li_Best]++;
             }
             return true;
-        }
-
-        /// <summary>As Can_Allocate_Indoors2MultiRb for the installed units, the future units on the ports left (pi_Ports of them).</summary>
-        public bool Can_Allocate_FutureUnit2MultiRb(string ps_Series, string ps_OutdrType, DataTable pdt_Real, DataTable pdt_Future, int pi_Ports)
-        {
-            List<double> lst = new List<double>();
-            foreach (DataRow ldr in pdt_Real.Rows) lst.Add(STC_GLB.Cnvrt_Double(ldr["INDR_ModelCD"].ToString()));
-            foreach (DataRow ldr in pdt_Future.Rows) lst.Add(STC_GLB.Cnvrt_Double(ldr["INDR_ModelCD"].ToString()));
-            return lst.Count <= pi_Ports * 4 && Can_Allocate_Indoors2MultiRb(ps_Series, ps_OutdrType, lst, pdt_Real);
         }
         #endregion
     }

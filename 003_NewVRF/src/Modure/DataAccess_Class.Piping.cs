@@ -33,6 +33,17 @@ namespace NewVRF.Modure
             return ld;
         }
 
+        /// <summary>Model of the branch box of pi_Ports ports (1: single) of the outdoor type (0: none) and its name.</summary>
+        public int Get_RbModel(string ps_Series, string ps_OutdrType, int pi_Ports, out string ps_Name)
+        {
+            DataTable ldt = STC_GLB.mgo_Dba.Select("SELECT RbModel, RbName FROM M_RbLimit WHERE Series = @p0 AND Outdr_Type = @p1 AND Ports = @p2",
+                                                   ps_Series, STC_GLB.Cnvrt_int(0, ps_OutdrType), pi_Ports);
+            ps_Name = "";
+            if (ldt.Rows.Count == 0) return 0;
+            ps_Name = ldt.Rows[0]["RbName"].ToString();
+            return STC_GLB.Cnvrt_int(0, ldt.Rows[0]["RbModel"].ToString());
+        }
+
         /// <summary>Most vacant ports of the multi-port boxes of a system of the outdoor type.</summary>
         public int get_Rb_VcntPort_Nos_MaxLimit(string ps_OutdrType)
         {

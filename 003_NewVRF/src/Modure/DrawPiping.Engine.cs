@@ -8,7 +8,8 @@ namespace NewVRF.Modure
 {
     /// <summary>
     /// Layout engines of the plain (not heat-recovery) piping: combine, header, order, the undo
-    /// history and the group (dan) navigation that the engines and the drawing share.
+    /// history and the group (dan) navigation that the engines and the drawing share (combine and
+    /// header of a heat-recovery system go to its branch-box engines, DrawPiping.Rb.cs).
     /// A unit's DanGrNo[j] is its branch group on dan j; a group is a run of units numbered
     /// with the index + 1 of its first unit, and every group lies inside one group of the dan
     /// before. Position-bound data (the layout and the lengths) stay with the position when a
@@ -32,8 +33,9 @@ namespace NewVRF.Modure
 
         private int g_HistPointer;
         private List<structPipeUnit[]> g_IndrHist;
-        /// <summary>The units array and the DX kit units taken out of it by Delete_DXKitUnit.</summary>
+        /// <summary>The units array and the DX kit units taken out of it by Delete_DXKitUnit (with the box entries of their rows).</summary>
         private IndoorPipeUnit[] g_AllIndrUnit = null;
+        private RBPipeUnit[] g_AllRbUnit = null;
         private List<IndoorPipeUnit> g_DXKitUnit = new List<IndoorPipeUnit>();
 
         #region "History"
@@ -83,6 +85,9 @@ namespace NewVRF.Modure
             LimitHistory();
             g_IndrHist.Add(lsWk);
             g_HistPointer = g_IndrHist.Count - 1;
+            // A changed heat-recovery layout stores its boxes at once: the wiring screen reads them
+            // from the database, and it opens before this screen closes.
+            if (gi_HrFlag == 1 && g_IndrHist.Count > 1) Save_RbConnectInfo();
         }
 
         /// <summary>Keeps the history to 50 steps back.</summary>
@@ -137,6 +142,7 @@ namespace NewVRF.Modure
                     g_RbUnit[i].NozzleNo = lsWk[i].NozzleNo;
                 }
             }
+            if (gi_HrFlag == 1) Save_RbConnectInfo();
         }
         #endregion
 
@@ -229,11 +235,14 @@ namespace NewVRF.Modure
         #region "Engines"
         /// <summary>
         /// Puts the selected units (next to each other, on the same branch line, at least two but
-        /// not the whole line, no header) under one new branch. True when the layout changed;
-        /// else Utils._errorIndex says why.
+        /// not the whole line, no header) under one new branch; on a heat-recovery system the
+        /// branch-box engines do (Engine_Combine_Hr). True when the layout changed; else
+        /// Utils._errorIndex says why.
         /// </summary>
         public bool Engine_Combine()
         {
+            // A heat-recovery system combines on its branch boxes (DrawPiping.Rb.cs).
+            if (gi_HrFlag == 1) return Engine_Combine_Hr();
             g_Engine = 0;
             bool lb_Rtn = false;
             Utils._errorIndex = 0;
@@ -271,11 +280,13 @@ namespace NewVRF.Modure
 
         /// <summary>
         /// Puts the selected units (as for combine) on a header of the smallest kind with enough
-        /// ports; a whole branch line (past dan 0) becomes that header. True when the layout
-        /// changed; else Utils._errorIndex says why.
+        /// ports; a whole branch line (past dan 0) becomes that header. On a heat-recovery system
+        /// the header goes in front of boxes (Engine_Header_Hr). True when the layout changed;
+        /// else Utils._errorIndex says why.
         /// </summary>
         public bool Engine_Header()
         {
+            if (gi_HrFlag == 1) return Engine_Header_Hr();
             g_Engine = 2;
             bool lb_Rtn = false;
             Utils._errorIndex = 0;
@@ -524,13 +535,14 @@ namespace NewVRF.Modure
         }
 
         /// <summary>
-        /// Takes the DX kit units (big kit kind) out of the units before an engine works on the
-        /// positions; Add_DXKitUnit puts them back.
+        /// Takes the DX kit units (big kit kind) out of the units, and their rows out of the branch
+        /// boxes, before an engine works on the positions; Add_DXKitUnit puts them back.
         /// </summary>
         private void Delete_DXKitUnit()
         {
             g_DXKitUnit.Clear();
             g_AllIndrUnit = null;
+            g_AllRbUnit = null;
             foreach (IndoorPipeUnit lo_Unit in g_IndrUnit)
             {
                 if (DA.Get_DXKitKind(lo_Unit.INDR_Model) == (int)DXKIT_KIND.KIT_BIG) g_DXKitUnit.Add(lo_Unit);
@@ -541,38 +553,75 @@ namespace NewVRF.Modure
                 return;
             }
             g_AllIndrUnit = g_IndrUnit;
-            List<IndoorPipeUnit> lst = new List<IndoorPipeUnit>(g_IndrUnit);
-            lst.RemoveAll(u => g_DXKitUnit.Contains(u));
+            g_AllRbUnit = g_RbUnit;
+            List<IndoorPipeUnit> lst = new List<IndoorPipeUnit>();
+            List<RBPipeUnit> lst_Rb = new List<RBPipeUnit>();
+            for (int i = 0; i < g_IndrUnit.Length; i++)
+            {
+                if (g_DXKitUnit.Contains(g_IndrUnit[i])) continue;
+                lst.Add(g_IndrUnit[i]);
+                if (i < g_RbUnit.Length) lst_Rb.Add(g_RbUnit[i]);
+            }
             g_IndrUnit = lst.ToArray();
+            if (g_RbUnit.Length == g_AllIndrUnit.Length) g_RbUnit = lst_Rb.ToArray();
             for (int i = 0; i < g_IndrUnit.Length; i++) g_IndrUnit[i].index = i;
+            for (int i = 0; i < g_RbUnit.Length; i++) g_RbUnit[i].index = i;
         }
 
         /// <summary>
-        /// Puts the DX kit units back at their positions; each takes the branch of the unit before
-        /// it (the first one that of the unit after it).
+        /// Puts the DX kit units back at their positions (the others keep the order the engine
+        /// gave them); each takes the branch of the unit before it (the first one that of the unit
+        /// after it), and on a heat-recovery system a place on that unit's box.
         /// </summary>
         private void Add_DXKitUnit()
         {
             if (g_AllIndrUnit == null) return;
             IndoorPipeUnit[] lo_All = g_AllIndrUnit;
+            RBPipeUnit[] lo_AllRb = g_AllRbUnit;
             g_AllIndrUnit = null;
+            g_AllRbUnit = null;
+            int k = 0;
+            for (int i = 0; i < lo_All.Length; i++)
+            {
+                if (g_DXKitUnit.Contains(lo_All[i])) continue;
+                lo_All[i] = g_IndrUnit[k];
+                if (lo_AllRb != null && lo_AllRb.Length == lo_All.Length && k < g_RbUnit.Length) lo_AllRb[i] = g_RbUnit[k];
+                k++;
+            }
             for (int i = 0; i < lo_All.Length; i++)
             {
                 if (!g_DXKitUnit.Contains(lo_All[i])) continue;
-                IndoorPipeUnit lo_Ref = (i > 0) ? lo_All[i - 1] : null;
-                if (lo_Ref == null || g_DXKitUnit.Contains(lo_Ref))
-                {
-                    lo_Ref = Array.Find(lo_All, u => !g_DXKitUnit.Contains(u));
-                }
+                int li_Ref = (i > 0 && !g_DXKitUnit.Contains(lo_All[i - 1])) ? i - 1 : Array.FindIndex(lo_All, u => !g_DXKitUnit.Contains(u));
+                IndoorPipeUnit lo_Ref = lo_All[li_Ref];
                 lo_All[i].DanGrNo = new List<int>(lo_Ref.DanGrNo);
                 lo_All[i].HdrInfo = lo_Ref.HdrInfo;
                 lo_All[i].HeaderDan = lo_Ref.HeaderDan;
                 lo_All[i].CurrentDan = lo_All[i].DanGrNo.Count - 1;
+                if (lo_AllRb != null && lo_AllRb.Length == lo_All.Length)
+                {
+                    // The kit joins the box of its neighbour (after it: the box's first row moves to the kit).
+                    RBPipeUnit lo_Rb = lo_AllRb[i];
+                    lo_Rb.CurrentDan = lo_AllRb[li_Ref].CurrentDan;
+                    lo_Rb.NozzleNo = lo_AllRb[li_Ref].NozzleNo;
+                    lo_Rb.RB_Mconnect = lo_AllRb[li_Ref].RB_Mconnect;
+                    if (li_Ref < i)
+                    {
+                        lo_Rb.RBinfo = (int)RB_PIPE_INFO.NORMAL;
+                    }
+                    else
+                    {
+                        lo_Rb.RBinfo = lo_AllRb[li_Ref].RBinfo;
+                        lo_AllRb[li_Ref].RBinfo = (int)RB_PIPE_INFO.NORMAL;
+                    }
+                }
             }
             g_IndrUnit = lo_All;
+            if (lo_AllRb != null) g_RbUnit = lo_AllRb;
             for (int i = 0; i < g_IndrUnit.Length; i++) g_IndrUnit[i].index = i;
+            for (int i = 0; i < g_RbUnit.Length; i++) g_RbUnit[i].index = i;
             g_DXKitUnit.Clear();
-            Renumber_DanGr();
+            if (gi_HrFlag == 1) Normalize_Hr();
+            else Renumber_DanGr();
         }
         #endregion
 
@@ -701,22 +750,22 @@ namespace NewVRF.Modure
         }
 
         /// <summary>
-        /// The block of group pi_GrIdx + 1 on dan pi_Dan that is not the run from pi_Idx: its first
-        /// and last position ({-1, -1} when none).
+        /// The block of group pi_GrIdx + 1 on dan pi_Dan outside the selected run from pi_Idx (to
+        /// g_AplLastIndrUnit): its first and last position ({-1, -1} when none; the main pipe, dan
+        /// 0, is no block). On a heat-recovery system only rows whose boxes still hang on it count.
         /// </summary>
         private int[] Serch_OtherIndoorBlock(int pi_GrIdx, int pi_Idx, int pi_Dan)
         {
             int[] li_Rtn = new int[] { -1, -1 };
+            if (pi_Dan <= 0) return li_Rtn;
+            int li_SelLast = (g_AplFstIndrUnit != null && g_AplLastIndrUnit != null && g_AplFstIndrUnit.index == pi_Idx) ? g_AplLastIndrUnit.index : pi_Idx;
             for (int i = 0; i < g_IndrUnit.Length; i++)
             {
-                if (i == pi_Idx) continue;
-                if (g_IndrUnit[i].DanGrNo.Count > pi_Dan && g_IndrUnit[i].DanGrNo[pi_Dan] == pi_GrIdx + 1 &&
-                    (pi_Idx < 0 || pi_Idx >= g_IndrUnit.Length || g_IndrUnit[pi_Idx].DanGrNo.Count <= pi_Dan ||
-                     g_IndrUnit[pi_Idx].DanGrNo[pi_Dan] != pi_GrIdx + 1))
-                {
-                    if (li_Rtn[0] < 0) li_Rtn[0] = i;
-                    li_Rtn[1] = i;
-                }
+                if (i >= pi_Idx && i <= li_SelLast) continue;
+                if (g_IndrUnit[i].DanGrNo.Count <= pi_Dan || g_IndrUnit[i].DanGrNo[pi_Dan] != pi_GrIdx + 1) continue;
+                if (gi_HrFlag == 1 && i < g_RbUnit.Length && g_RbUnit[i].CurrentDan <= pi_Dan) continue;
+                if (li_Rtn[0] < 0) li_Rtn[0] = i;
+                li_Rtn[1] = i;
             }
             return li_Rtn;
         }

@@ -42,7 +42,7 @@ namespace NewVRF.Modure
         private int gi_OutrBitwn;                   // step between combined outdoor units
         private int gi_UpDnBiasX = 0;               // shift of the outdoor riser
         private int gi_SPwidth;                     // branch joint picture size
-        private int gi_Rbwidth = 80;                // branch box width
+        private int gi_Rbwidth = 55;                // branch box width (along the dans)
         private int gi_SOw = 12;                    // shut-off valve width
         private int gi_SOh = 8;                     // shut-off valve height
         private int gi_SLn;                         // widest pipe-length label
@@ -176,19 +176,45 @@ namespace NewVRF.Modure
             set { g_dtViwConnect = value; }
         }
 
-        /// <summary>The indoor units drawn; a branch box stands beside each of them.</summary>
+        /// <summary>
+        /// The indoor units drawn, each with the branch box entry of its row. On a heat-recovery
+        /// system the boxes come from D_ConnectRBInfo, unless the units are the ones they were
+        /// loaded for (the units made again in another size keep their boxes and header dans).
+        /// </summary>
         public IndoorPipeUnit[] IndoorUnits
         {
             get { return g_IndrUnit; }
             set
             {
-                g_IndrUnit = value ?? new IndoorPipeUnit[0];
-                g_RbUnit = new RBPipeUnit[g_IndrUnit.Length];
-                for (int i = 0; i < g_RbUnit.Length; i++)
+                IndoorPipeUnit[] lo_New = value ?? new IndoorPipeUnit[0];
+                Dictionary<string, int> ldc_HeaderDan = new Dictionary<string, int>();
+                foreach (IndoorPipeUnit lo_Old in g_IndrUnit)
                 {
-                    g_RbUnit[i] = new RBPipeUnit();
-                    g_RbUnit[i].index = i;
+                    if (lo_Old.HdrInfo != (int)HEADER_INFO.NORMAL) ldc_HeaderDan[lo_Old.INDR_Index] = lo_Old.HeaderDan;
                 }
+                bool lb_Keep = gi_HrFlag == 1 && IsSame_RbOwner(lo_New);
+                g_IndrUnit = lo_New;
+                if (lb_Keep)
+                {
+                    foreach (IndoorPipeUnit lo_Unit in g_IndrUnit)
+                    {
+                        int li_Dan;
+                        if (lo_Unit.HdrInfo != (int)HEADER_INFO.NORMAL && ldc_HeaderDan.TryGetValue(lo_Unit.INDR_Index, out li_Dan)) lo_Unit.HeaderDan = li_Dan;
+                    }
+                }
+                else
+                {
+                    Dispose_RbControls();
+                    g_RbUnit = new RBPipeUnit[g_IndrUnit.Length];
+                    for (int i = 0; i < g_RbUnit.Length; i++)
+                    {
+                        g_RbUnit[i] = new RBPipeUnit();
+                        g_RbUnit[i].index = i;
+                    }
+                    if (gi_HrFlag == 1) Load_RbUnits();
+                }
+                gs_RbOwner = Array.ConvertAll(g_IndrUnit, u => u.INDR_Index);
+                if (gi_HrFlag == 1) Normalize_Hr();
                 g_AplFstIndrUnit = null;
                 g_AplLastIndrUnit = null;
             }
@@ -310,6 +336,8 @@ namespace NewVRF.Modure
             gi_OutDrBiasX2 = (gi_BiasX - (gi_OutDrBiasX + gi_OutdrWidth)) / 2;
             gi_SPwidth = 9;
             gi_SLn = gi_Pwidth - 10;
+            // A box takes half the step of the dans; the pipes of its ports leave it there.
+            gi_Rbwidth = (IsHorizontal ? gi_PHeight : gi_Pwidth) / 2;
             g_SPImage = Make_SPImage(gi_SPwidth);
             gl_DXFSeqNo = 0;
         }
@@ -475,19 +503,58 @@ namespace NewVRF.Modure
         #region "Indoor piping"
         /// <summary>
         /// Draws the branch lines of every dan, the branch joints, the headers and the pipe into
-        /// each indoor unit, and fills each unit's pipe diameters, branch parts and summed model
-        /// codes. Returns the dan after which the indoor units stand (the deepest dan, one more
-        /// with a header).
+        /// each indoor unit (a heat-recovery system with its branch boxes: Draw_Piping_Hr), and
+        /// fills each unit's pipe diameters, branch parts and summed model codes; then the
+        /// shut-off valves, reducers and notes. Returns the dan after which the indoor units
+        /// stand (the deepest dan, one more with a header).
         /// </summary>
         public int Draw_Piping_J()
         {
             int li_Nos = g_IndrUnit.Length;
             if (li_Nos == 0 || _g == null) return 0;
-            Set_UnitData();
+            gdt_Reducer = new DataTable();
+            gdt_ReducerKit = new DataTable();
+            gs_PortSP = new string[] { "", "" };
+            gd_First_Lngth = (g_IndrUnit[0].PipeCLength.Count > 0) ? uc.CnvertStdLemgth(g_IndrUnit[0].PipeCLength[0]) : 0;
+            int li_UnitDan;
+            if (gi_HrFlag == 1)
+            {
+                li_UnitDan = Draw_Piping_Hr();
+            }
+            else
+            {
+                Set_UnitData();
+                int li_MaxDan = getMaxMinDan(0, g_IndrUnit[0], li_Nos);
+                li_UnitDan = li_MaxDan + (HasHeader(g_IndrUnit[0], li_Nos) ? 1 : 0);
+                Prepare_UnitPiping();
 
-            int li_MaxDan = getMaxMinDan(0, g_IndrUnit[0], li_Nos);
-            int li_UnitDan = li_MaxDan + (HasHeader(g_IndrUnit[0], li_Nos) ? 1 : 0);
+                Pen lo_Pen = Bluepen[2];
+                for (int j = 0; j <= li_MaxDan; j++)
+                {
+                    int i = 0;
+                    while (i < li_Nos)
+                    {
+                        if (g_IndrUnit[i].DanGrNo.Count <= j) { i++; continue; }
+                        int li_GrNo = g_IndrUnit[i].DanGrNo[j];
+                        List<int> lst_Member = new List<int>();
+                        while (i < li_Nos && g_IndrUnit[i].DanGrNo.Count > j && g_IndrUnit[i].DanGrNo[j] == li_GrNo)
+                        {
+                            lst_Member.Add(i);
+                            i++;
+                        }
+                        Draw_DanGroup(lo_Pen, j, lst_Member);
+                    }
+                }
+                Draw_UnitPipes(lo_Pen, li_UnitDan);
+            }
+            Draw_Notes(li_UnitDan);
+            return li_UnitDan;
+        }
 
+        /// <summary>Empty branch parts, diameters, sums and drawn pipes of each unit's dans.</summary>
+        private void Prepare_UnitPiping()
+        {
+            int li_Nos = g_IndrUnit.Length;
             g_CPipe = new List<Point[]>[li_Nos];
             g_DPipe = new Point[li_Nos][];
             for (int i = 0; i < li_Nos; i++)
@@ -506,27 +573,12 @@ namespace NewVRF.Modure
                 }
                 while (lo_Unit.PipeCLength.Count < lo_Unit.DanGrNo.Count) lo_Unit.PipeCLength.Add("");
             }
+        }
 
-            Pen lo_Pen = Bluepen[2];
-            for (int j = 0; j <= li_MaxDan; j++)
-            {
-                int i = 0;
-                while (i < li_Nos)
-                {
-                    if (g_IndrUnit[i].DanGrNo.Count <= j) { i++; continue; }
-                    int li_GrNo = g_IndrUnit[i].DanGrNo[j];
-                    List<int> lst_Member = new List<int>();
-                    while (i < li_Nos && g_IndrUnit[i].DanGrNo.Count > j && g_IndrUnit[i].DanGrNo[j] == li_GrNo)
-                    {
-                        lst_Member.Add(i);
-                        i++;
-                    }
-                    Draw_DanGroup(lo_Pen, j, lst_Member);
-                }
-            }
-
-            // The pipe into each unit: from its last branch (or its header) to the unit.
-            for (int i = 0; i < li_Nos; i++)
+        /// <summary>The pipe into each unit: from its last branch (or its header) to the unit standing after dan pi_UnitDan.</summary>
+        private void Draw_UnitPipes(Pen p_Pen, int pi_UnitDan)
+        {
+            for (int i = 0; i < g_IndrUnit.Length; i++)
             {
                 IndoorPipeUnit lo_Unit = g_IndrUnit[i];
                 int li_Last = lo_Unit.DanGrNo.Count - 1;
@@ -535,9 +587,9 @@ namespace NewVRF.Modure
                 {
                     lo_Start = IsHorizontal ? new Point(lo_Start.X, lo_Start.Y + 4) : new Point(lo_Start.X + 4, lo_Start.Y);
                 }
-                Point lo_End = PtUnit(li_UnitDan, i);
+                Point lo_End = PtUnit(pi_UnitDan, i);
                 g_DPipe[i] = new Point[] { lo_Start, lo_End };
-                _g.DrawLine(lo_Pen, lo_Start, lo_End);
+                _g.DrawLine(p_Pen, lo_Start, lo_End);
                 DXF_Pipe(lo_Start.X, lo_Start.Y, lo_End.X, lo_End.Y, false, "5");
 
                 _PipeDia lo_Dia = STC_GLB.mgo_Dba.get_M_PipeDia(gs_Series, 2, lo_Unit.INDR_ModelCD);
@@ -555,7 +607,51 @@ namespace NewVRF.Modure
                     if (gb_PlngthMode) Draw_LengthText(lo_Unit.PipeDLngth, lf_x, lo_End.Y + 1);
                 }
             }
-            return li_UnitDan;
+        }
+
+        /// <summary>
+        /// What the diagram adds to the pipes: the shut-off valves of the units with one, the
+        /// reducers at the headers and beside the outdoor unit, and the notes under the units.
+        /// </summary>
+        private void Draw_Notes(int pi_UnitDan)
+        {
+            Draw_ShutOffValves(pi_UnitDan);
+            if (g_DrawMode == (int)IndrUnitKind.Normal)
+            {
+                DataTable ldt_Keys = Make_rmHraderKey();
+                for (int i = 0; i < g_IndrUnit.Length; i++)
+                {
+                    IndoorPipeUnit lo_Unit = g_IndrUnit[i];
+                    if (lo_Unit.HdrInfo == (int)HEADER_INFO.NORMAL || lo_Unit.HeaderDan < 0 || getOrderofGroup(lo_Unit, lo_Unit.HeaderDan) != 0) continue;
+                    set_Header_Keys(i, Calc_SumIndoorModelCD(lo_Unit, lo_Unit.HeaderDan), ldt_Keys);
+                }
+                if (ldt_Keys.Rows.Count > 0) Disp_Header_Reducer(gi_HrFlag, ldt_Keys);
+                Draw_PipeDiaDiff_Outdoor();
+            }
+            if (!IsHorizontal) Disp_ReducerComment();
+        }
+
+        /// <summary>
+        /// A shut-off valve with its model on the pipe into each unit that has the shut-off valve
+        /// option (R32 safety kind ShutValve): halfway between its last branch and the unit.
+        /// </summary>
+        private void Draw_ShutOffValves(int pi_UnitDan)
+        {
+            DataTable ldt_Option = DA.Make_IndoorOptionTable();
+            DA.Make_IndoorOptions(g_dtViwIndr.ToTable(), ldt_Option);
+            for (int i = 0; i < g_IndrUnit.Length; i++)
+            {
+                foreach (DataRow ldr in ldt_Option.Select("INDR_Index = " + STC_GLB.Cnvrt_int(0, g_IndrUnit[i].INDR_Index)))
+                {
+                    int li_Kind = STC_GLB.Cnvrt_int(0, ldr["Optn_Kind"].ToString());
+                    if (DA.get_R32OptionKind(li_Kind) != enm_R32Safe.ShutValve) continue;
+                    DataTable ldt_Kind = STC_GLB.mgo_Dba.Get_M_OptionKind(li_Kind.ToString());
+                    string ls_Model = (g_DrawMode == (int)IndrUnitKind.Normal && ldt_Kind.Rows.Count > 0) ? ldt_Kind.Rows[0]["Model"].ToString() : "";
+                    if (IsHorizontal) draw_ShutOff(i, i, pi_UnitDan + 2, ls_Model, string.Empty, false, enm_SODStyle.ver);
+                    else draw_ShutOff(i, pi_UnitDan + 1, i + 1, ls_Model, string.Empty, false, enm_SODStyle.hor);
+                    break;
+                }
+            }
         }
 
         /// <summary>
@@ -610,7 +706,7 @@ namespace NewVRF.Modure
                 _PipeDia lo_Dia;
                 if (k == 0)
                 {
-                    Point lo_From = (pi_Dan == 0) ? gp_MainPipeStart : PtJ(pi_Dan - 1, li_Idx);
+                    Point lo_From = (pi_Dan == 0) ? gp_MainPipeStart : Branch_From(pi_Dan - 1, li_Idx);
                     lo_Seg = new Point[] { lo_From, PtJ(pi_Dan, li_Idx) };
                     if (lb_Header) lo_Dia = Make_Header_PipeDia(lo_First.HdrInfo, ld_Total);
                     else if (pi_Dan == 0 && PipeBText(false) != "") lo_Dia = MainPipeDia();
@@ -961,13 +1057,13 @@ namespace NewVRF.Modure
             _g.DrawPath(pb_Err ? Redepen[0] : Bluepen[0], po_Path);
         }
 
-        /// <summary>The model of a horizontal shut-off valve above it.</summary>
+        /// <summary>The model of a horizontal shut-off valve under it (the pipe's diameter stands above the pipe).</summary>
         private void disp_ModelShutOffH(Point po_Pt, string ps_Model, bool pb_Err)
         {
             if (ps_Model == null || ps_Model == "") return;
             SizeF lo_Size = _g.MeasureString(ps_Model, g_fntX);
             float lf_x = po_Pt.X - lo_Size.Width / 2;
-            float lf_y = po_Pt.Y - gi_SOh / 2 - lo_Size.Height - 1;
+            float lf_y = po_Pt.Y + gi_SOh / 2 + 1;
             _g.DrawString(ps_Model, g_fntX, pb_Err ? g_RedBrush : g_GrayBrush, lf_x, lf_y);
             DXF_MLTEXT(ps_Model, g_fntX, pb_Err ? g_RedBrush : g_GrayBrush, lf_x, lf_y, 7);
         }

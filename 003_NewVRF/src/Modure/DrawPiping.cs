@@ -108,9 +108,9 @@ namespace NewVRF.Modure
                                     if (isSameDanGr_Rb(sAplFstIndrUnit.index, AplRBunitCnt) == true)
                                     {
 
-                                        // CurrentDan is 1-based, while DanGrNo is indexed from 0.
-                                        // So CurrentDan - 1 reads the group number at the branch
-                                        // box's own level.
+                                        // CurrentDan is the dan of the box (from 1), so
+                                        // CurrentDan - 1 reads the group number of the branch
+                                        // line the box hangs on.
                                         int iLifPrvDan = g_AplFstRbUnit.CurrentDan - 1;
                                         int iLifPrvDanNo = g_AplFstIndrUnit.DanGrNo[iLifPrvDan];
 
@@ -307,10 +307,12 @@ namespace NewVRF.Modure
 
         /// <summary>
         /// Removes one grouping level from the selected indoor units, or releases a header when the
-        /// selection is headers. The heat-recovery mode (gi_HrFlag 1) follows separate rules.
+        /// selection is headers. The heat-recovery mode (gi_HrFlag 1) follows separate rules: its
+        /// boxes, and units on them, go to Engine_Release_Rb.
         /// </summary>
         public bool Engine_Release()
         {
+            if (gi_HrFlag == 1 && Select_RbToRelease()) return Engine_Release_Rb();
             g_Engine = 1;
             bool bolRtn = false;
             bool AllHeader = false;
@@ -688,9 +690,10 @@ namespace NewVRF.Modure
                 {
                     if (isSamePrevDan(g_IndrUnit[g_AplFstRbUnit.index], AplRBunitCnt, g_AplFstRbUnit.CurrentDan) == true)
                     {
+                        // Each selected unit gets a single box of its own (stored as 0).
                         for (int iCnt = g_AplFstRbUnit.index; iCnt < g_AplFstRbUnit.index + AplRBunitCnt; iCnt++)
                         {
-                            g_RbUnit[iCnt].RBinfo = 0;
+                            g_RbUnit[iCnt].RBinfo = (int)RB_PIPE_INFO.B_F_INDEPENDENT;
                             bolRtn = true;
                         }
                     }
