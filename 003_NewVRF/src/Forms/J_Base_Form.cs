@@ -102,10 +102,8 @@ namespace NewVRF.Forms
             int li_Index = (int)((Button)sender).Tag;
             if (li_Index == this.DisplayNo) return;
             Form lo_Main = Application.OpenForms[0];
-            Form lo_Next = Make_Screen(li_Index);
-            if (lo_Next == null) lo_Next = lo_Main;
-            lo_Next.Bounds = this.Bounds;
-            lo_Next.Show();
+            Rectangle lo_Bounds = this.Bounds;
+            // This screen stores what it holds before the next one loads it.
             if (this == lo_Main)
             {
                 this.Hide();
@@ -115,6 +113,10 @@ namespace NewVRF.Forms
                 this.gb_Switching = true;
                 this.Close();
             }
+            Form lo_Next = Make_Screen(li_Index);
+            if (lo_Next == null) lo_Next = lo_Main;
+            lo_Next.Bounds = lo_Bounds;
+            lo_Next.Show();
         }
 
         /// <summary>A screen stores what it holds when it closes.</summary>
