@@ -265,17 +265,7 @@ namespace NewVRF.Modure
                     lb_Rtn = true;
                 }
             }
-            if (lb_Rtn)
-            {
-                Engine_AfterTreatment(lo_Fst);
-                Engine_Treatment(true);
-            }
-            else
-            {
-                Add_DXKitUnit();
-            }
-            Reset_Applicable_Indoor();
-            return lb_Rtn;
+            return Engine_Finish(lb_Rtn, lo_Fst);
         }
 
         /// <summary>
@@ -314,17 +304,7 @@ namespace NewVRF.Modure
                     lb_Rtn = true;
                 }
             }
-            if (lb_Rtn)
-            {
-                Engine_AfterTreatment(lo_Fst);
-                Engine_Treatment(true);
-            }
-            else
-            {
-                Add_DXKitUnit();
-            }
-            Reset_Applicable_Indoor();
-            return lb_Rtn;
+            return Engine_Finish(lb_Rtn, lo_Fst);
         }
 
         /// <summary>
@@ -388,6 +368,25 @@ namespace NewVRF.Modure
                 }
             }
             return lb_Rtn;
+        }
+
+        /// <summary>
+        /// End of combine and header: a changed layout is tidied and saved for undo, an unchanged
+        /// one gets its DX kits back; the marks are cleared either way.
+        /// </summary>
+        private bool Engine_Finish(bool pb_Changed, IndoorPipeUnit po_Fst)
+        {
+            if (pb_Changed)
+            {
+                Engine_AfterTreatment(po_Fst);
+                Engine_Treatment(true);
+            }
+            else
+            {
+                Add_DXKitUnit();
+            }
+            Reset_Applicable_Indoor();
+            return pb_Changed;
         }
 
         /// <summary>After an engine: every group is renumbered by its first unit (a group that was cut in two becomes two).</summary>
