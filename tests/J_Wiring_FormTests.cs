@@ -325,6 +325,28 @@ namespace DesignSimulator.Tests
         }
 
         [Fact]
+        public void Options_store_the_numbers_of_the_indoor_units_and_redraw_the_system()
+        {
+            Assert.Equal(1, DrawnTexts().Count(t => t == "EI-10"));
+            EventHandler lo_Idle = null;
+            lo_Idle = (s, e) =>
+            {
+                Options_Form lo_Dialog = Application.OpenForms.OfType<Options_Form>().FirstOrDefault();
+                if (lo_Dialog == null) return;
+                Application.Idle -= lo_Idle;
+                ((DataTable)Ctrl<DataGridView>(lo_Dialog, "dg_Option").DataSource).Rows[0]["Nos"] = 1;   // Room 101, external input
+                Ctrl<Button>(lo_Dialog, "btn_OK").PerformClick();
+            };
+            Application.Idle += lo_Idle;
+
+            Ctrl<Button>(go_Form, "button1").PerformClick();
+            Application.Idle -= lo_Idle;
+
+            Assert.Equal("1", STC_GLB.mgo_Dba.Select("SELECT Nos FROM D_IndoorOption WHERE INDR_Index = 1 AND Optn_Kind = 1").Rows[0][0].ToString());
+            Assert.Equal(2, DrawnTexts().Count(t => t == "EI-10"));
+        }
+
+        [Fact]
         public void Closing_the_screen_stores_the_grouping()
         {
             Mark(0, 1);

@@ -114,6 +114,7 @@ namespace NewVRF.Forms
             this.gCF_Wiring.macs_ListView = macs_ListView1;
             this.gCF_Wiring.pictureBox1 = pictureBox1;
 
+            button1.Click += new EventHandler(button_Click);
             button2.Click += new EventHandler(button_Click);
 
             groupBox2.Visible = true;
