@@ -351,6 +351,25 @@ namespace DesignSimulator.Tests
         }
 
         [Fact]
+        public void A_header_only_layout_takes_one_length_for_the_pipe_into_the_header_and_passes_every_check()
+        {
+            SelectSystem(2);
+            Press("tsBtn_Header", 0, 1, 2);
+            LengthInputOn();
+            DrawPiping lo_Draw = Field<DrawPiping>("_drawP");
+
+            GiveLength("3", lo_Draw.BiasX + 5, lo_Draw.BiasY);                      // outdoor unit to the header
+            CloseLengthWindow();
+            Ctrl<Button>("button1").PerformClick();
+            Application.DoEvents();
+            GiveLength("20", UnitPipe(2).X, UnitPipe(2).Y);
+            CloseLengthWindow();
+
+            Assert.Equal(0, Grid.Rows.Count);
+            Assert.Equal("35.0m", Ctrl<Label>("lbl_TtalPLength").Text);            // 3 + 5 + 7 + 20 m
+        }
+
+        [Fact]
         public void A_path_over_its_limit_is_listed_marks_the_system_and_its_row_paints_the_pipe_orange()
         {
             LengthInputOn();

@@ -743,17 +743,23 @@ namespace NewVRF.Modure
                     lo_Dias[1].Dia_Liquid = lo_Ver.Dia_Liquid;
                 }
 
+                // With all units on one header the main pipe is only the first stretch of the one
+                // pipe into the header, which takes the length: drawn, with no text or length.
+                bool lb_OwnPipe = !(pi_Dan == 0 && IsConnectHeaderOnly());
                 if (lo_Seg != null)
                 {
                     // A branch pipe of its own (the pipe into a header goes with the header).
-                    if (!lb_Header) lo_Unit.SPInfo[pi_Dan] = (int)SP_INFO.NORMAL;
+                    if (!lb_Header && lb_OwnPipe) lo_Unit.SPInfo[pi_Dan] = (int)SP_INFO.NORMAL;
                     g_CPipe[li_Idx][pi_Dan] = lo_Seg;
                     _g.DrawLine(p_Pen, lo_Seg[0], lo_Seg[1]);
                     DXF_Pipe(lo_Seg[0].X, lo_Seg[0].Y, lo_Seg[1].X, lo_Seg[1].Y, false, "5");
-                    PointF lo_Label = Draw_PipeLabel(lo_Seg, DiaText(lo_Dia), lo_Unit.PipeCLength[pi_Dan]);
-                    // A pipe with its text has a place: the length input counts only these.
-                    lo_Dias[0].X = (int)lo_Label.X;
-                    lo_Dias[0].Y = Math.Max(1, (int)lo_Label.Y);
+                    if (lb_OwnPipe)
+                    {
+                        PointF lo_Label = Draw_PipeLabel(lo_Seg, DiaText(lo_Dia), lo_Unit.PipeCLength[pi_Dan]);
+                        // A pipe with its text has a place: the length input counts only these.
+                        lo_Dias[0].X = (int)lo_Label.X;
+                        lo_Dias[0].Y = Math.Max(1, (int)lo_Label.Y);
+                    }
                 }
 
                 // A joint on every branch but the last (the line turns into the last one).
