@@ -664,6 +664,9 @@ namespace NewVRF.Modure
             int li_LastMember = pl_Member[pl_Member.Count - 1];
             IndoorPipeUnit lo_First = g_IndrUnit[li_First];
             bool lb_Header = lo_First.HdrInfo != (int)HEADER_INFO.NORMAL && lo_First.HeaderDan == pi_Dan;
+            // With all units on one header the main pipe is only the first stretch of the one pipe
+            // into the header, which takes the length: drawn, with no text or length.
+            bool lb_OwnPipe = !(pi_Dan == 0 && IsConnectHeaderOnly());
 
             // The branches of the group: a member whose last dan this is, or the first member of
             // a group of the next dan.
@@ -743,9 +746,6 @@ namespace NewVRF.Modure
                     lo_Dias[1].Dia_Liquid = lo_Ver.Dia_Liquid;
                 }
 
-                // With all units on one header the main pipe is only the first stretch of the one
-                // pipe into the header, which takes the length: drawn, with no text or length.
-                bool lb_OwnPipe = !(pi_Dan == 0 && IsConnectHeaderOnly());
                 if (lo_Seg != null)
                 {
                     // A branch pipe of its own (the pipe into a header goes with the header).
