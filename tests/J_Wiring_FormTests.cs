@@ -104,6 +104,22 @@ namespace DesignSimulator.Tests
             ((ToolStripButton)Field(go_Form, ps_Button)).PerformClick();
         }
 
+        /// <summary>Presses the button of the screen and acts on the options dialog once its modal loop runs.</summary>
+        private void PressWithOptions(string ps_Button, Action<Options_Form> pa_Act)
+        {
+            EventHandler lo_Idle = null;
+            lo_Idle = (s, e) =>
+            {
+                Options_Form lo_Dialog = Application.OpenForms.OfType<Options_Form>().FirstOrDefault();
+                if (lo_Dialog == null) return;
+                Application.Idle -= lo_Idle;
+                pa_Act(lo_Dialog);
+            };
+            Application.Idle += lo_Idle;
+            Ctrl<Button>(go_Form, ps_Button).PerformClick();
+            Application.Idle -= lo_Idle;
+        }
+
         private int[] Groups
         {
             get { return Units.Select(u => u.RCGr).ToArray(); }
@@ -307,19 +323,12 @@ namespace DesignSimulator.Tests
         {
             Mark(0, 1);
             Press("tsBtn_Release");
-            EventHandler lo_Idle = null;
-            lo_Idle = (s, e) =>
+            PressWithOptions("button2", lo_Dialog =>
             {
-                Options_Form lo_Dialog = Application.OpenForms.OfType<Options_Form>().FirstOrDefault();
-                if (lo_Dialog == null) return;
-                Application.Idle -= lo_Idle;
                 Assert.Equal("0,0", Stored(1));
                 ((DataTable)Ctrl<DataGridView>(lo_Dialog, "dg_Option").DataSource).Rows[0]["Nos"] = 2;
                 Ctrl<Button>(lo_Dialog, "btn_OK").PerformClick();
-            };
-            Application.Idle += lo_Idle;
-
-            Ctrl<Button>(go_Form, "button2").PerformClick();
+            });
 
             Assert.Equal("2", STC_GLB.mgo_Dba.Select("SELECT Nos FROM D_UserOption WHERE Outdr_Index = 1 AND Optn_Kind = 'Drain pump'").Rows[0][0].ToString());
         }
@@ -328,19 +337,11 @@ namespace DesignSimulator.Tests
         public void Options_store_the_numbers_of_the_indoor_units_and_redraw_the_system()
         {
             Assert.Equal(1, DrawnTexts().Count(t => t == "EI-10"));
-            EventHandler lo_Idle = null;
-            lo_Idle = (s, e) =>
+            PressWithOptions("button1", lo_Dialog =>
             {
-                Options_Form lo_Dialog = Application.OpenForms.OfType<Options_Form>().FirstOrDefault();
-                if (lo_Dialog == null) return;
-                Application.Idle -= lo_Idle;
                 ((DataTable)Ctrl<DataGridView>(lo_Dialog, "dg_Option").DataSource).Rows[0]["Nos"] = 1;   // Room 101, external input
                 Ctrl<Button>(lo_Dialog, "btn_OK").PerformClick();
-            };
-            Application.Idle += lo_Idle;
-
-            Ctrl<Button>(go_Form, "button1").PerformClick();
-            Application.Idle -= lo_Idle;
+            });
 
             Assert.Equal("1", STC_GLB.mgo_Dba.Select("SELECT Nos FROM D_IndoorOption WHERE INDR_Index = 1 AND Optn_Kind = 1").Rows[0][0].ToString());
             Assert.Equal(2, DrawnTexts().Count(t => t == "EI-10"));
