@@ -32,7 +32,13 @@ namespace NewVRF.Forms
             gb_UserOption = pb_UserOption;
             InitializeComponent();
             gdt_Option = gb_UserOption ? Make_UserOptionTable() : Make_IndoorOptionTable();
+            dg_Option.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(dg_Option_DataBindingComplete);
             dg_Option.DataSource = gdt_Option;
+        }
+
+        /// <summary>Once the grid has its columns: only Nos takes input, the keys are hidden.</summary>
+        private void dg_Option_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+        {
             foreach (DataGridViewColumn lo_Col in dg_Option.Columns)
             {
                 lo_Col.ReadOnly = lo_Col.Name != "Nos";
