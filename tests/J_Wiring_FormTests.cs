@@ -342,7 +342,7 @@ namespace DesignSimulator.Tests
                 DataGridView lo_Grid = Ctrl<DataGridView>(lo_Dialog, "dg_Option");
                 Assert.False(lo_Grid.Columns["INDR_Index"].Visible || lo_Grid.Columns["Optn_Kind"].Visible);
                 Assert.Equal(new[] { "Nos" }, lo_Grid.Columns.Cast<DataGridViewColumn>().Where(c => !c.ReadOnly).Select(c => c.Name).ToArray());
-                ((DataTable)Ctrl<DataGridView>(lo_Dialog, "dg_Option").DataSource).Rows[0]["Nos"] = 1;   // Room 101, external input
+                ((DataTable)lo_Grid.DataSource).Rows[0]["Nos"] = 1;   // Room 101, external input
                 Ctrl<Button>(lo_Dialog, "btn_OK").PerformClick();
             });
 
