@@ -285,14 +285,18 @@ namespace VRF_FTP
             try
             {
 
-                // A connection is built and opened only once. Later calls with an existing
-                // connection return 0 without checking whether it is open.
+                // A connection is built only once. Later calls open it again when it is not open
+                // (closed by MDB_Close, or a first open that failed).
                 if (cnnect == null)
                 {
                     // mgs_Access must hold the full path of the database file before the first
                     // open. It is read only when the connection is first created.
                     String ls_strCon = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source =" + mgs_Access + ";Jet OLEDB:Database Password=" + mgs_Password + ";";
                     cnnect = new System.Data.OleDb.OleDbConnection(ls_strCon);
+                    cnnect.Open();
+                }
+                else if (cnnect.State.ToString() != "Open")
+                {
                     cnnect.Open();
                 }
             }
@@ -377,9 +381,6 @@ namespace VRF_FTP
                     // Broken, Connecting) leads to a reopen attempt through MDB_Open.
                     if (cnnect.State.ToString() != "Open")
                     {
-                        // MDB_Open only builds a connection when cnnect is null, so a non-null
-                        // connection that is closed is not reopened here and the query runs
-                        // against it and fails into the catch, giving -1.
                         li_Result = MDB_Open();
                     }
                 }
@@ -439,7 +440,10 @@ namespace VRF_FTP
                 if (li_Result == 0)
                 {
                     //***** SQL Query Execute *****
-                    li_Result = new System.Data.OleDb.OleDbCommand(ps_Sql, cnnect).ExecuteNonQuery();
+                    using (System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand(ps_Sql, cnnect))
+                    {
+                        li_Result = cmd.ExecuteNonQuery();
+                    }
                 }
             }
             catch (Exception)
