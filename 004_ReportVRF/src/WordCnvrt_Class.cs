@@ -264,10 +264,9 @@ namespace ReportVRF
                 if( aFileInfo.Length == 1 )  // rtf파일 한개
                 {
                     string  ls_old = Utils.PathCombine(gs_rtfTmpPathDoc, aFileInfo[0].Name);
-                    // Replace(".rtf", ".doc") is case-sensitive and replaces every occurrence, so
-                    // a name like "A.RTF" keeps its extension and the move overwrites nothing
-                    // expected.
-                    string  ls_new = Utils.PathCombine(gs_rtfPath, gs_rtfName.Replace(".rtf", ".doc"));
+                    // The extension becomes .doc in any case ("A.RTF" gives "A.doc"), so the
+                    // source is never the target.
+                    string  ls_new = Utils.PathCombine(gs_rtfPath, Path.ChangeExtension(gs_rtfName, ".doc"));
                     // File.Move fails when the target exists, so any previous output is deleted
                     // first.
                     if (File.Exists(ls_new)) File.Delete(ls_new);
@@ -279,7 +278,6 @@ namespace ReportVRF
                     //. 끝 파일 열기
                     object finalDivName = Utils.PathCombine(gs_rtfTmpPathDoc, aFileInfo[aFileInfo.Length - 1].Name);
                     aWordApp = new Word.Application();
-                    eDoc = new Word.Document();
                     // The last page is opened as the base document, so the selection starts at its
                     // beginning; each earlier page is inserted ahead of it in ascending order,
                     // which keeps the page sequence.
@@ -299,7 +297,7 @@ namespace ReportVRF
                     }
 
                     //. 최종 파일에 기록
-                    string  ls_new = Utils.PathCombine(gs_rtfPath, gs_rtfName.Replace(".rtf", ".doc"));
+                    string  ls_new = Utils.PathCombine(gs_rtfPath, Path.ChangeExtension(gs_rtfName, ".doc"));
                     if (System.IO.File.Exists(ls_new)) System.IO.File.Delete(ls_new);
                     _Document finalDoc = eDoc;
                     finalDoc.SaveAs(ls_new);
