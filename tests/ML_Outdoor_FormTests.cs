@@ -147,6 +147,20 @@ namespace DesignSimulator.Tests
             Assert.Equal(new[] { "2.4", "2.9", "3.4" }, new[] { Text("lbl_IndrHC101"), Text("lbl_IndrHC102"), Text("lbl_IndrHC103") });
         }
 
+        [Theory]
+        [InlineData(1)]     // standard tables
+        [InlineData(2)]     // the units' own tables
+        public void Simulation_of_a_system_without_indoor_units_shows_nothing(int pi_Outdr)
+        {
+            Tree.OutdoorSelect = pi_Outdr;
+            Tree.Nodes[pi_Outdr].Nodes.Clear();                 // its indoor units moved away
+            string ls_Before = Text("lbl_IndrTC101");
+
+            Ctrl<Button>(go_Form, "button1").PerformClick();
+
+            Assert.Equal(ls_Before, Text("lbl_IndrTC101"));
+        }
+
         /// <summary>Drops the free units of the dialog's list onto its tree, as a drag does.</summary>
         private static void DropFreeUnits(J_Outdoor_New_Form po_Dialog, int pi_Count)
         {

@@ -75,6 +75,7 @@ namespace VRF_ML
 							COut.Copy_OutdoorOption(lstAttachTreeView[0], MaxOutIndex);
 						}
 					}
+					In_F.Dispose();
 				}
 				// The tree is rebuilt and re-expanded even when the dialog is cancelled or nothing
 				// is selected.
@@ -131,7 +132,7 @@ namespace VRF_ML
 			NewVRF.Modure.SimpleSetting_Class cSimple = new NewVRF.Modure.SimpleSetting_Class();
 			List<String> selectedNodes = this.macs_TreeView1.selectedNodes;
 
-			if (selectedNodes.Count > 0)
+			if (selectedNodes.Count > 1)
 			{
 				if (this.macs_TreeView1.selectedNodeParent == null)
 					return;
@@ -265,7 +266,7 @@ namespace VRF_ML
             gd_Act_IndoorHC = new double[gi_MxIndooNos];
 
             List<string> selectedNodes = this.macs_TreeView1.selectedNodes;
-            if (selectedNodes.Count > 0)
+            if (selectedNodes.Count > 1)
 			{
                 if (this.macs_TreeView1.selectedNodeParent == null)
                     return;
@@ -633,10 +634,10 @@ namespace VRF_ML
             Utils._dtRowOutdoor["ActCapa_H"] = OtH;
             Utils._dtRowOutdoor["ActCapa_SC"] = OtSC;
 
-            // The x columns hold display values converted with CnvertActTemperature.
-            Utils._dtRowOutdoor["xActCapa_C"] = uc.CnvertActTemperature(OtC);
-            Utils._dtRowOutdoor["xActCapa_H"] = uc.CnvertActTemperature(OtH);
-            Utils._dtRowOutdoor["xActCapa_SC"] = uc.CnvertActTemperature(OtSC);
+            // The x columns hold the capacities in the display unit.
+            Utils._dtRowOutdoor["xActCapa_C"] = uc.CnvertActCapacity(OtC);
+            Utils._dtRowOutdoor["xActCapa_H"] = uc.CnvertActCapacity(OtH);
+            Utils._dtRowOutdoor["xActCapa_SC"] = uc.CnvertActCapacity(OtSC);
 
             return dblAry;
         }
@@ -707,13 +708,12 @@ namespace VRF_ML
 						chkBox(i + 1).Text = "";
 					}
 				}
-				// The label index here is 100 + i, while the simulation methods use 100 + Cnt with
-				// Cnt starting at 1.
-				if (Label_IndrTC(100 + i) != null)
+				// Slot i has the labels 100 + i + 1, as the simulation methods write them.
+				if (Label_IndrTC(100 + i + 1) != null)
 				{
-					Label_IndrTC(100 + i).Text = "--";
-					Label_IndrSC(100 + i).Text = "--";
-					Label_IndrHC(100 + i).Text = "--";
+					Label_IndrTC(100 + i + 1).Text = "--";
+					Label_IndrSC(100 + i + 1).Text = "--";
+					Label_IndrHC(100 + i + 1).Text = "--";
 				}
 				this.Control_Visible_SimulationLabel_Cooling(i);
 			}
