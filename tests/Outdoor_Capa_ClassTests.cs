@@ -61,18 +61,18 @@ namespace DesignSimulator.Tests
             DataTable ldt = Calc(3, false, "5", "6", "7");
 
             // 8.0 kW x 1.075 (107.5% connection, type limit 110%) x 0.969 (98.4 ft of pipe);
-            // heating 9.0 x 1.075 x 0.960. Both are below the required 8.6 and 9.7 kW.
+            // heating 9.0 x 1.075 x 0.990. Both are below the required 8.6 and 9.7 kW.
             Assert.Equal(8.3334, Num(Utils._dtRowOutdoor["ActCapa_C"]), 3);
-            Assert.Equal(9.288, Num(Utils._dtRowOutdoor["ActCapa_H"]), 3);
+            Assert.Equal(9.578, Num(Utils._dtRowOutdoor["ActCapa_H"]), 3);
             Assert.Equal("8.3", Utils._dtRowOutdoor["xActCapa_C"].ToString());
             Assert.Equal("1", ldt.Rows[0]["CnectOrder"].ToString());
             Assert.Equal("3", ldt.Rows[2]["Outdr_Index"].ToString());
             Assert.Equal(8.3334 * 22 / 86, Num(ldt.Rows[0]["ActCapa_C"]), 3);
             Assert.Equal(8.3334 * 36 / 86, Num(ldt.Rows[2]["ActCapa_C"]), 3);
             Assert.Equal(2.7 * (8.3334 / 8.6), Num(ldt.Rows[2]["ActCapa_SC"]), 3);
-            Assert.Equal(9.288 * 28 / 86, Num(ldt.Rows[1]["ActCapa_H"]), 3);
+            Assert.Equal(9.578 * 28 / 86, Num(ldt.Rows[1]["ActCapa_H"]), 3);
             Assert.Equal("8.3", Utils._dtRowOutdoor["xAct_IndrTC"].ToString());
-            Assert.Equal("9.3", Utils._dtRowOutdoor["xAct_IndrHC"].ToString());
+            Assert.Equal("9.6", Utils._dtRowOutdoor["xAct_IndrHC"].ToString());
         }
 
         [Fact]

@@ -347,7 +347,7 @@ namespace NewVRF.Modure
 			double ld_Coeff = 1.0;
 			if (STC_GLB.Cnvrt_int(0, Utils._dtStdUnit.Rows[0][Utils._strPref[5]].ToString()) == (int)enm_PrefUnit.SI)
 			{
-				ld_Coeff = 1.0019 - 0.0004266991770801584 * pd_Length;
+				ld_Coeff = 1.0019 - 0.000121914050594331 * pd_Length;
 			}
 			else
 			{
