@@ -366,6 +366,10 @@ namespace NewVRF.Forms
             // scroll range. The drawing itself is painted from _bmp in pictureBox1_Paint.
             int li_bmpWidth = this.panel4.Width;
             int li_bmpHeight = this.panel4.Height;
+            // The previous pictures are released when new ones replace them; the old bitmap only
+            // after the drawing has moved to the new one.
+            Bitmap lo_OldBmp = this._bmp;
+            if (this.pictureBox1.Image != null) this.pictureBox1.Image.Dispose();
             //室外でボタンをセット
             if (Utils._dtRowOutdoor["Outdr_Status"].ToString() == "2")
             {
@@ -383,6 +387,7 @@ namespace NewVRF.Forms
             this.pictureBox1.Image = new Bitmap(li_bmpWidth, li_bmpHeight + 10);
 
             this._drawW.bitMap = _bmp;
+            if (lo_OldBmp != null) lo_OldBmp.Dispose();
 
             // Background, then outdoor unit, then wiring, then unit placement. Each later step
             // draws over the earlier one.
@@ -712,6 +717,7 @@ namespace NewVRF.Forms
             oForm.StartPosition = FormStartPosition.CenterParent;
 
             DialogResult dr = oForm.ShowDialog(this);
+            oForm.Dispose();
 
             if (dr == DialogResult.OK)
             {

@@ -200,7 +200,7 @@ namespace NewVRF.Modure
                                     _ny = _y + gi_LnBiasX;
                                     _g.DrawLine(Greenpen[1], _x, _y, _nx, _ny);
                                     _arrcutdxf[1] = 0;
-                                    DXF_SignalLine(_x, _y, _nx, _y, _arrcutdxf);
+                                    DXF_SignalLine(_x, _y, _nx, _ny, _arrcutdxf);
                                 }
                                 else
                                 {
@@ -474,8 +474,8 @@ namespace NewVRF.Modure
                             gi_WrngErr = -782;
                         }
                         // The OAU mixture check runs only when nothing earlier in this group set
-                        // an error.
-                        if (gi_WrngErr == -1)
+                        // an error (its pen is still blue).
+                        if (pen == Bluepen[1])
                         {
                             //DX鍵　OAUとその他の混在は不可
                             if(Is_Mixed_OAU(v.RCGr) == false)

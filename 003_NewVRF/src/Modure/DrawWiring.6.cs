@@ -334,7 +334,7 @@ namespace NewVRF.Modure
                                 }
                             }
                         }
-                        else if (li_HrFlg == 2 && gi_rmFstidx == gi_rmLstItem)
+                        else if (li_HrFlg == 2 && gi_rmFstidx == gi_rmLstidx)
                         {
                             bl_Draw = true;
                             if (li_rmItem == 0)

@@ -63,12 +63,12 @@ namespace NewVRF.Modure
 
                             string s_Ment = STC_GLB.mgo_Dba.Get_Language((int)enm_language.lgUPmotor);
                             RCsize = _g.MeasureString(s_Ment, g_fntX);
-                            pi_bx = pi_ex - (int)RCsize.Width - 20;
-                            pi_by = pi_ey - (int)RCsize.Height - 2;
+                            int pi_tx = pi_ex - (int)RCsize.Width - 20;
+                            int pi_ty = pi_ey - (int)RCsize.Height - 2;
 
-                            _g.DrawString(s_Ment, g_fntX, g_Brush, pi_bx, pi_by);
+                            _g.DrawString(s_Ment, g_fntX, g_Brush, pi_tx, pi_ty);
                             int[] param = { 0, 0, 0, 0 };
-                            DXF_MLTEXT(s_Ment, g_fntX, g_Brush, pi_bx, pi_by, param);
+                            DXF_MLTEXT(s_Ment, g_fntX, g_Brush, pi_tx, pi_ty, param);
                         }
                         else if (g_RCUnit[0, pi_idx].LineNos > 0)
                         {
@@ -100,7 +100,7 @@ namespace NewVRF.Modure
             }
 
             // The second controller reuses pi_bx, pi_by and pi_ey from the first-slot branch, so
-            // for outdoor-type units it starts from the moved point.
+            // for outdoor-type units it continues the line from the outdoor unit.
             if (g_IndrUnit[pi_idx].RcType[1] != 0)
             {
                 pi_ex = gi_BiasX + gi_Pwidth + gi_xRCBtween + i_xBtween;

@@ -293,7 +293,7 @@ namespace NewVRF.Modure
                         // unit is one PHeight lower.
                         li_y = g_BranchBox[i].Location.Y + li_H + li_pwidth * li_kaisu;
                         _g.DrawRectangle(Bluepen[0], RC_x, li_y, g_IndrUnit[li_index].Width, g_IndrUnit[li_index].Height);
-                        int[] int_param_3 = new int[] { 1, ClsSTC_GLB.STC_GLB.Cnvrt_int(0, g_IndrUnit[i].INDR_Index), i, 0 };
+                        int[] int_param_3 = new int[] { 1, ClsSTC_GLB.STC_GLB.Cnvrt_int(0, g_IndrUnit[li_index].INDR_Index), i, 0 };
 
                         DXF_Indoor(RC_x, li_y, g_IndrUnit[li_index].Width, g_IndrUnit[li_index].Height, false, int_param_3);
                         // This Location must be set before the controller loop below, because the
@@ -375,7 +375,7 @@ namespace NewVRF.Modure
                                 _g.DrawRectangle(Bluepen[0], li_siz2, li_siz3,
            g_RCUnit[0, li_index].Width, g_RCUnit[k, li_index].Height);
                                 DXF_Rectangle(li_siz2, li_siz3, g_RCUnit[0, li_index].Width, g_RCUnit[k, li_index].Height, false, int_param_1);
-                                g_RCUnit[0, li_index].Location = new Point(li_siz2, li_siz3);
+                                g_RCUnit[k, li_index].Location = new Point(li_siz2, li_siz3);
                             }
                             // A negative RCType still gets a box from the test above, but no text.
                             // Only positive types are labelled.
@@ -777,7 +777,10 @@ namespace NewVRF.Modure
                 }
 
             }
-            draw_eachWiring_SmlML(new Pen(Color.Blue, 2), true);
+            using (Pen lo_Pen = new Pen(Color.Blue, 2))
+            {
+                draw_eachWiring_SmlML(lo_Pen, true);
+            }
 
         }
         /// <summary>

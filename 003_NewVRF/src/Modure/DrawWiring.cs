@@ -364,6 +364,7 @@ namespace NewVRF.Modure
             set
             {
                 g_Bitmap = value;
+                if (_g != null) _g.Dispose();
                 // Assigning a bitmap redirects all later drawing to it and clears it to white.
                 // Graphics.FromImage rejects indexed pixel formats, so the bitmap must be
                 // non-indexed.

@@ -363,9 +363,8 @@ namespace NewVRF.Modure
 			text = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(1315);
 			sizeF = this._g.MeasureString(text, this.g_fntX);
 			this_IndrBoxWidth = num4 - 20;
-			// The second caption is placed one text height below the box, so it can overlap the
-			// first caption, which is 20 px below.
-			num6 = num5 + num3 + (int)sizeF.Height;
+			// The second caption goes one text height below the first.
+			num6 += (int)sizeF.Height;
 			this._g.DrawString(text, this.g_fntX, this.g_Brush, (float)this_IndrBoxWidth, (float)num6);
 			array[0] = 11;
 			this.DXF_MLTEXT(text, this.g_fntX, this.g_Brush, this_IndrBoxWidth, num6, array);
