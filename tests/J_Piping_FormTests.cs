@@ -183,6 +183,17 @@ namespace DesignSimulator.Tests
         }
 
         [Fact]
+        public void A_system_without_indoor_units_draws_nothing_and_locks_length_input()
+        {
+            foreach (DataRow lo_Row in Utils._dstIndoor.Tables[0].Select("Outdr_Index = 2")) lo_Row["Outdr_Index"] = 0;
+
+            SelectSystem(1);
+
+            Assert.Empty(Units);
+            Assert.False(Ctrl<CheckBox>("checkBox3").Enabled);
+        }
+
+        [Fact]
         public void Combine_puts_two_units_under_one_branch_and_release_takes_them_back()
         {
             SelectSystem(2);
@@ -309,6 +320,20 @@ namespace DesignSimulator.Tests
             go_Form.Close();
 
             Assert.Empty(Utils._dstOutdoor.Tables[1].Select("Outdr_Index = 3 AND HdrInfo > 0"));
+            Assert.Equal(5, Utils._dstOutdoor.Tables[1].Select("Outdr_Index = 3").Length);
+        }
+
+        [Fact]
+        public void Passing_a_system_with_a_catalog_data_error_keeps_its_layout()
+        {
+            Utils._dstOutdoor.Tables[0].Rows.Find(new object[] { 2, "ML" })["Outdr_Status"] = 2;
+            SelectSystem(2);
+            Press("tsBtn_Combine", 1, 2);
+
+            SelectSystem(1);                                      // not drawn; OU-3 is stored
+            SelectSystem(0);
+
+            Assert.Empty(Utils._dstOutdoor.Tables[1].Select("Outdr_Index = 2"));     // OU-2 has no stored layout
             Assert.Equal(5, Utils._dstOutdoor.Tables[1].Select("Outdr_Index = 3").Length);
         }
 
@@ -556,6 +581,59 @@ namespace DesignSimulator.Tests
 
             Assert.Equal("The indoor units are over the capacity of the header or the branch box.", ls_Message);
             Assert.Equal("1:0 2:1 0:2 0:3", Boxes);
+        }
+
+        [Fact]
+        public void A_header_of_a_cooling_only_unit_and_a_heating_unit_is_an_error_of_the_header()
+        {
+            Utils._dstIndoor.Tables[0].Rows.Find(new object[] { 12, "ML" })["CHFlag"] = 1;       // Room 403 cools only
+            SelectSystem(3);
+            BoxLabels[1].IsClicked = true;
+            Press("tsBtn_Release");
+
+            Press("tsBtn_Header", 2, 3);
+
+            DataRow lo_Err = STC_GLB.mgo_Dba.get_UnitErr().Rows[0];
+            Assert.Equal(new[] { 615, 1, 2 }, new[] { "ErrCode", "ErrKind", "UnitIndex" }.Select(c => STC_GLB.Cnvrt_int(0, lo_Err[c].ToString())).ToArray());
+        }
+
+        [Theory]
+        [InlineData(2)]
+        [InlineData(3)]
+        [InlineData(4)]
+        public void A_box_after_a_box_in_error_is_checked_too(int pi_Kind)
+        {
+            // Room 401 alone on port 1 of an 8-port box (its last port empty); 402-404 all on port 1 of a box of the kind
+            STC_GLB.mgo_Dba.Execute("UPDATE D_ConnectRBInfo SET RBInfo = CASE CnectOrder WHEN 1 THEN 3 WHEN 2 THEN @p0 ELSE RBInfo END, NozzleNo = 1 WHERE Outdr_Index = 4", pi_Kind);
+
+            SelectSystem(3);
+
+            Assert.Equal(new[] { 0, 1 }, STC_GLB.mgo_Dba.get_UnitErr().Select("ErrCode <> 594").Select(r => STC_GLB.Cnvrt_int(-1, r["UnitIndex"].ToString())).ToArray());
+        }
+
+        [Fact]
+        public void Units_over_the_total_capacity_of_an_8_port_box_are_refused()
+        {
+            // The screen takes five units or more to an 8-port box; the sample has four (108 over 100).
+            STC_GLB.mgo_Dba.Execute("UPDATE M_RbLimit SET Ttl_Capa = 100 WHERE Ports = 8");
+            SelectSystem(3);
+            foreach (IndoorPipeUnit lo_Unit in Units) Rb(lo_Unit.index).IsClicked = true;
+
+            Assert.False(Field<DrawPiping>("_drawP").Engine_RbMulti8(8));
+            Assert.Equal(588, Utils._errorIndex);
+            Assert.Equal("1:0 2:1 0:2 0:3", Boxes);
+        }
+
+        [Fact]
+        public void The_reducer_kit_note_names_only_the_kits_counted()
+        {
+            // Reducer kits are of another series than the sample's: two kits, the second one counted.
+            STC_GLB.mgo_Dba.Execute("INSERT INTO M_ReducerKit (Optn_ID, Reducer_A, OPnName_F) VALUES (1, 'A', 'Kit 1'), (2, 'B', 'Kit 2')");
+            DrawPiping lo_Draw = Field<DrawPiping>("_drawP");
+            typeof(DrawPiping).GetField("gdt_ReducerKit", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(lo_Draw, new DataAccessIF_Class().Make_ReducerKitData());
+            typeof(DrawPiping).GetMethod("Increment_ReducerKit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lo_Draw, new object[] { 2 });
+
+            Assert.Equal("B : Kit 2", typeof(DrawPiping).GetMethod("Make_ReduserKitComment", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lo_Draw, new object[] { 1 }));
         }
     }
 }

@@ -398,6 +398,7 @@ namespace NewVRF.Forms
                     gi_MaxPlengthIndrIdx = i;
                 }
             }
+            pen.Dispose();
         }
         
         /// <summary>
@@ -538,7 +539,7 @@ namespace NewVRF.Forms
                                     (int)PipeLengthErrKind.IndoorPipeLengthError, i, dl_Orgn.ToString());
                         }
                     }
-                    b_NoError = Check_HighLow_Lngest(dl_OutrPP);
+                    b_NoError = Check_HighLow_Lngest(dl_OutrPP) && b_NoError;
                 }
                 // No.56 Min
                 dl_Orgn = ClsSTC_GLB.STC_GLB.Cnvrt_Double(dt_Outdr.Rows[0]["Lmt_PipeLength_Min"].ToString());
@@ -832,11 +833,13 @@ namespace NewVRF.Forms
                     }
                     else
                     {
+                        dl_Plength = 0;
                         li_Rtrn = i + 1;
                     }
                     gd_TtlPPLength += dl_Plength;
                	}
             }
+            pen.Dispose();
             // Calculate the outdoor pipe length
             dl_Plength = 0;
             string ls_Outdr_Model = Utils._dtRowOutdoor["Outdr_Model"].ToString();
@@ -942,6 +945,7 @@ namespace NewVRF.Forms
         #region event function
         private void macs_ListView1_AfterItemeSelectd(object sender, EventArgs e)
 		{
+            if (pictureBox1.Image != null) pictureBox1.Image.Dispose();
             pictureBox1.Image = null;
 
             init_ActualValue();
@@ -986,6 +990,8 @@ namespace NewVRF.Forms
                 checkBox3.Enabled = false;
                 tsBtn.Enabled = false;
                 tsBtn2.Enabled = false;
+                // Nothing of this outdoor is drawn or edited, so leaving it saves no layout.
+                _ModifyFlg = false;
             }
             else
             {
@@ -1246,6 +1252,10 @@ namespace NewVRF.Forms
             // Panels are never narrower than 820 pixels. Narrow layouts with more than two outdoor
             // units need 900.
             int li_MinPNLWidth = 820;
+            // The previous pictures are released when new ones replace them; the old bitmap only
+            // after the drawing has moved to the new one.
+            Bitmap lo_OldBmp = _bmp;
+            if (pictureBox1.Image != null) pictureBox1.Image.Dispose();
 
             if (Utils._dtRowOutdoor["Outdr_Status"].ToString() == ((int)CalcErrorPriority.CatlogdataError).ToString())
             {
@@ -1257,10 +1267,11 @@ namespace NewVRF.Forms
                 return false;
             }
 
-            // An outdoor with a header gets one more dan column.
-            int	 max = _drawP.getMaxMinDan(0, g_IndrUnit[0], g_dtViwIndr.Count);
+            // An outdoor with a header gets one more dan column. An outdoor without indoor units
+            // has no dan column.
+            int	 max = (g_IndrUnit.Length == 0) ? 0 : _drawP.getMaxMinDan(0, g_IndrUnit[0], g_dtViwIndr.Count);
             // First dan index + 1 dan header
-	          if (_drawP.HasHeader(g_IndrUnit[0], g_dtViwIndr.Count) == true)
+	          if (g_IndrUnit.Length > 0 && _drawP.HasHeader(g_IndrUnit[0], g_dtViwIndr.Count) == true)
             {
                 max++;
             }
@@ -1314,6 +1325,7 @@ namespace NewVRF.Forms
             _drawP.bitMap = _bmp;
 
             _drawP.draw_Outdoor();
+            if (lo_OldBmp != null) lo_OldBmp.Dispose();
             // The depth returned by the drawing places the units.
             max = _drawP.Draw_Piping_J();
             Disp_IndoorUnit(max);
@@ -1689,6 +1701,7 @@ namespace NewVRF.Forms
 			        {
 				          Pen wp_Pen = new Pen(Color.Blue, 3);
 				          drow_ErrPipe(wp_Pen)	;
+				          wp_Pen.Dispose();
 				          gi_UnitKind = 0;
 			        }
 		    
@@ -2216,6 +2229,7 @@ namespace NewVRF.Forms
                 {
                     Pen pen = new Pen(Color.Blue, 3);
                     drow_ErrPipe(pen)    ;
+                    pen.Dispose();
                     gi_UnitKind = 0             ;
                 }
             }
@@ -2232,6 +2246,7 @@ namespace NewVRF.Forms
             {
                 Pen wp_Pen = new Pen(Color.Blue, 3);
                 drow_ErrPipe(wp_Pen);
+                wp_Pen.Dispose();
                 gi_UnitKind = 0;
             }
 
@@ -2243,6 +2258,7 @@ namespace NewVRF.Forms
                 if (gi_UnitIndex < 0) return;
                 Pen wp_Pen = new Pen(Color.Orange, 3);
                 drow_ErrPipe(wp_Pen);
+                wp_Pen.Dispose();
             }
         }
 
@@ -2362,6 +2378,7 @@ namespace NewVRF.Forms
                 if (dl_Plngth < re)
                 {
                     ClsSTC_GLB.STC_GLB.mgo_Dba.Ins_PpLengthErr((int)PipeLengthErrSpec.HighestIndoorAttachPointOver, (int)PpHitRectanKind.IndoorUnit, gi_MaxPlengthIndrIdx, "");
+                    b_Rtn = false;
                 }
             }
             return b_Rtn;
@@ -2373,6 +2390,8 @@ namespace NewVRF.Forms
             {
                 components.Dispose();
             }
+            // The length form is a separate window, hidden or not, and goes with this screen.
+            if (disposing) _PLfrm.Dispose();
             base.Dispose(disposing);
         }
 

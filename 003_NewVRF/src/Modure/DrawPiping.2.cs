@@ -48,7 +48,7 @@ namespace NewVRF.Modure
                     if (_code < 0)
                     {
                         // fut carries the mode of the last member, not a future flag. A value of 1
-                        // reports code 1087 in place of 615.
+                        // reports code 1087 in place of 615; any other value reports 615.
                         if (fut == 1)
                         {
                             i_ErrCode = 1087;
@@ -56,7 +56,7 @@ namespace NewVRF.Modure
                             ClsSTC_GLB.STC_GLB.mgo_Dba.Ins_T_UnitErr(i_ErrCode, i_ErrKind, i);
                             ret = -1;
                         }
-                        else if (notCool < 1)
+                        else
                         {
                             // Produce an Error. Indoor Unit matched a Cooling mode Correct exist (Error Code-615, kind-1).
                             i_ErrCode = 615;
@@ -115,8 +115,13 @@ namespace NewVRF.Modure
             // Branch-unit rules only apply to heat-recovery systems.
             if (gi_HrFlag == 1)
             {
+                // ret holds only the current unit's result inside the loop, so each unit is
+                // checked whatever failed before it; li_Ret keeps the earlier failures.
+                int li_Ret = ret;
                 for (int i = 0; i < g_RbUnit.Length; i++)
                 {
+                    if (ret != 0) li_Ret = ret;
+                    ret = 0;
                     int rbInfo = g_RbUnit[i].RBinfo;
 
                     switch (rbInfo)
@@ -227,9 +232,7 @@ namespace NewVRF.Modure
                                     }
                                 }
 
-                                // ret is shared across all units, so one earlier failure on any
-                                // unit makes every later unjoined D_2 unit skip its capacity
-                                // checks.
+                                // A failure of this unit above skips its capacity checks.
                                 if (ret != 0)
                                 {
                                     continue;
@@ -709,6 +712,8 @@ namespace NewVRF.Modure
                             continue;
                     }
                 }
+                if (ret != 0) li_Ret = ret;
+                ret = li_Ret;
             }
 
             // Vacant ports are counted across all branch units. When the total is over the outdoor

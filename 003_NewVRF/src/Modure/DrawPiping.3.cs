@@ -392,17 +392,17 @@ namespace NewVRF.Modure
         private string Make_ReduserKitComment(int pi_Kind)
         {
             string _strRdcrKitComment = "";
-            // The kit list is built only when at least one kit is counted; without this, every kit
-            // row would be listed regardless of use.
+            // The kit list is built only when at least one kit is counted.
             if (Get_Total_ReducerKitNos() > 0)
             {
                 DataView dtView = new DataView(gdt_ReducerKit);
                 string _strField = "Reducer_A";
                 // Kind 1 lists the Reducer_A column and any other kind lists Reducer_B; rows with
-                // an empty column are skipped.
+                // an empty column or no counted kit are skipped.
                 if (pi_Kind == 2) {
                     _strField = "Reducer_B";
                 }
+                dtView.RowFilter = "Nos > 0";
                 dtView.Sort = _strField;
 
                 for (int i = 0; i < dtView.Count; i++)

@@ -446,6 +446,7 @@ namespace NewVRF.Modure
             Point[] poList = new Point[] { p1, p2, p3, p4 };
             p.AddPolygon(poList);
             drawPath(p, pb_err);
+            p.Dispose();
             DXF_SO(poList);
 
             // _p is the centre before the pi_pos shift, so the model and length labels stay on the
@@ -479,6 +480,7 @@ namespace NewVRF.Modure
             Point[] poList = new Point[] { p1, p2, p3, p4 };
             p.AddPolygon(poList);
             drawPath(p, pb_err);
+            p.Dispose();
             DXF_SO(poList);
             return _p;
         }
@@ -503,6 +505,7 @@ namespace NewVRF.Modure
             Point[] poList = new Point[] { p1, p2, p3, p4 };
             p.AddPolygon(poList);
             drawPath(p, pb_err);
+            p.Dispose();
             DXF_SO(poList);
             return _p;
         }
@@ -521,6 +524,7 @@ namespace NewVRF.Modure
             Point[] poList = new Point[] { p1, p2, p3, p4 };
             p.AddPolygon(poList);
             drawPath(p, pb_err);
+            p.Dispose();
             DXF_SO(poList);
 
             disp_ModelShutOffH(_p, ps_model, pb_err);
@@ -551,6 +555,7 @@ namespace NewVRF.Modure
             Point[] poList = new Point[] { p1, p3, p2, p4 };
             _pn.AddPolygon(poList);
             drawPath(_pn, pb_err);
+            _pn.Dispose();
             DXF_SO(poList);
             return _p;
         }
@@ -570,6 +575,7 @@ namespace NewVRF.Modure
             Point[] poList = new Point[] { p1, p2, p3, p4 };
             _pn.AddPolygon(poList);
             drawPath(_pn, pb_err);
+            _pn.Dispose();
             DXF_SO(poList);
             return _p;
         }
@@ -616,6 +622,7 @@ namespace NewVRF.Modure
             Point[] poList = new Point[] { p1, p3, p2, p4 };
             _pn.AddPolygon(poList);
             drawPath(_pn, pb_err);
+            _pn.Dispose();
             DXF_SO(poList);
 
             disp_ModelShutOffV(_p, ps_model, pb_err);

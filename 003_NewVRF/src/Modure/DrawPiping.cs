@@ -1183,6 +1183,18 @@ namespace NewVRF.Modure
                         double dSelectedCapa = Calc_SumIndoorModelCD(g_AplFstRbUnit.index, AplRBunitCnt);
                         dSelectedCapa = uc.formatstdDegitDouble(enm_Preference.enm_Capacity, dSelectedCapa);
 
+                        // The summed capacity must keep within the box's total limit.
+                        if (dSelectedCapa > Allocated[0])
+                        {
+                            Add_DXKitUnit();
+
+                            Reset_Applicable_Indoor();
+
+                            Utils._errorIndex = 588;
+
+                            return bolRtn;
+                        }
+
                         int isetBlockMustPort = g_AplFstRbUnit.index;
 
                         // If a multi box is clicked, its index replaces the first selected box as

@@ -530,7 +530,7 @@ namespace NewVRF.Modure
         /// Draws reducer notes for one unit position, only in draw mode 0. Rows at positions 0 to 2
         /// and 7 to 10 produce a size text at p_OutrRedPos, but only when the row position equals
         /// pi_argPos and belongs to this unit. Rows at positions 3 to 6 produce a '#' mark at the
-        /// unit's pipe start.
+        /// unit's pipe start, with the unit's first mark only (not with codes 7, 9 and 10).
         /// </summary>
         private void Draw_Outdoor_Reducer(int pi_Outeridx, DataRow pdtRowOutdoor, Point p_OutrRedPos, int pi_argPos)
         {
@@ -659,13 +659,13 @@ namespace NewVRF.Modure
                                 }
                                 break;
                             case 2:
-                                if (li_pos == 5)
+                                if (li_pos == 5 && pi_argPos != 7)
                                 {
                                     bl_passed = true;
                                 }
                                 break;
                             case 3:
-                                if (li_pos == 6)
+                                if (li_pos == 6 && pi_argPos == 8)
                                 {
                                     bl_passed = true;
                                 }
@@ -799,13 +799,13 @@ namespace NewVRF.Modure
                                 }
                                 break;
                             case 2:
-                                if (li_pos == 5)
+                                if (li_pos == 5 && pi_argPos != 7)
                                 {
                                     bl_passed = true;
                                 }
                                 break;
                             case 3:
-                                if (li_pos == 6)
+                                if (li_pos == 6 && pi_argPos == 8)
                                 {
                                     bl_passed = true;
                                 }
