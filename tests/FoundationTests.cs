@@ -19,7 +19,7 @@ namespace DesignSimulator.Tests
         {
             string ls_Xml = File.ReadAllText(TestDb.ShippedFile("JALNEMEX_DSM01.config"))
                 .Replace("<Length>0</Length>", "<Length>1</Length>").Replace("<Weight>0</Weight>", "<Weight>1</Weight>");
-            File.WriteAllText(FTP_Util.getConfigPass(), ls_Xml);
+            File.WriteAllText(FTP_Util.getConfigPath(), ls_Xml);
 
             FTP_Util.ReadConfig();
 

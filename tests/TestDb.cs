@@ -22,8 +22,8 @@ namespace DesignSimulator.Tests
             string ls_Dir = Path.Combine(Path.GetTempPath(), "DesignSimulatorTests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(ls_Dir);
             STC_GLB.mgo_Dba.Open(Path.Combine(ls_Dir, "DesignSimulator.db"), ShippedFile("DesignSimulator.sql"));
-            File.Copy(ShippedFile("JALNEMEX_DSM01.config"), FTP_Util.getConfigPass(), true);
-            File.Copy(ShippedFile("JALNEMEX_Userdefault.config"), FTP_Util.getDefaultPass(), true);
+            File.Copy(ShippedFile("JALNEMEX_DSM01.config"), FTP_Util.getConfigPath(), true);
+            File.Copy(ShippedFile("JALNEMEX_Userdefault.config"), FTP_Util.getDefaultPath(), true);
             FTP_Util.ReadConfig();
             FTP_Util.readUserDefault();
             Utils.Load_ProjectData();

@@ -19,7 +19,7 @@ namespace NewVRF
             Application.SetCompatibleTextRenderingDefault(false);
 
             // The default preferences and user defaults ship beside the program and are copied on the first start.
-            foreach (string ls_Path in new string[] { FTP_Util.getConfigPass(), FTP_Util.getDefaultPass() })
+            foreach (string ls_Path in new string[] { FTP_Util.getConfigPath(), FTP_Util.getDefaultPath() })
             {
                 if (!File.Exists(ls_Path))
                 {

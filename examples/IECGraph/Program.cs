@@ -20,9 +20,9 @@ static class Program
         {
             ld_Val[i] = double.Parse(args[i], CultureInfo.InvariantCulture);
         }
-        if (!File.Exists(FTP_Util.getConfigPass()))
+        if (!File.Exists(FTP_Util.getConfigPath()))
         {
-            File.Copy(Path.Combine(Application.StartupPath, "JALNEMEX_DSM01.config"), FTP_Util.getConfigPass());
+            File.Copy(Path.Combine(Application.StartupPath, "JALNEMEX_DSM01.config"), FTP_Util.getConfigPath());
         }
         FTP_Util.ReadConfig();
         STC_GLB.mgo_Dba.Open(Path.Combine(Application.StartupPath, "DesignSimulator.db"),

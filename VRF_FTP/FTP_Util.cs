@@ -68,7 +68,7 @@ namespace VRF_FTP
             // The result is, for example, "<ApplicationData>\<CompanyName>\<ProductName>", so
             // every path built on UserAppDataPath depends on the assembly's company and product
             // attributes.
-            string text = string.Format("{0}\\{1}\\{2}",
+            string ls_Path = string.Format("{0}\\{1}\\{2}",
             Environment.GetFolderPath(folder),
             Application.CompanyName,
             Application.ProductName);
@@ -76,12 +76,12 @@ namespace VRF_FTP
             // Other code only takes part if it locks the same Type object.
             lock (typeof(System.Windows.Forms.Application))
             {
-                if (!System.IO.Directory.Exists(text))
+                if (!System.IO.Directory.Exists(ls_Path))
                 {
-                    System.IO.Directory.CreateDirectory(text);
+                    System.IO.Directory.CreateDirectory(ls_Path);
                 }
             }
-            return text;
+            return ls_Path;
         }
         #endregion
 
@@ -145,7 +145,7 @@ namespace VRF_FTP
         #region *** FTP XML Read ***
         public static void ReadConfig()
         {
-            string path = getConfigPass();
+            string path = getConfigPath();
             try
             {
                 DataSet df = new DataSet();
@@ -166,7 +166,7 @@ namespace VRF_FTP
 
         public static void readUserDefault()
         {
-            string path = getDefaultPass();
+            string path = getDefaultPath();
             try
             {
                 DataSet df = new DataSet();
@@ -183,17 +183,17 @@ namespace VRF_FTP
             }
         }
 
-        public static string getConfigPass()
+        public static string getConfigPath()
         {
             return System.IO.Path.Combine(UserAppDataPath, "JALNEMEX_DSM01.config");
         }
 
-        public static string getDefaultPass()
+        public static string getDefaultPath()
         {
             return System.IO.Path.Combine(UserAppDataPath, "JALNEMEX_Userdefault.config");
         }
 
-        public static string getUpdatePass()
+        public static string getUpdatePath()
         {
             return System.IO.Path.Combine(UserAppDataPath, "JALNEMEX_Update.config");
         }
