@@ -3,7 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Word;
 using NewVRF;
-using NewVRF.ClsSTC_GLB;
+using ClsSTC_GLB;
 using NewVRF.Modure;
 using Word = Microsoft.Office.Interop.Word;
 
@@ -106,10 +106,10 @@ namespace ReportVRF
                 String[] fPaths = Directory.GetFiles(gs_rtfTmpPathRtf, "*" + ls_eName);
                 foreach (string rtfDevidedPath in fPaths)
                 {
-                    string Get_TargetFileName = Path.GetFileNameWithoutExtension(rtfDevidedPath);
+                    string ls_TargetFileName = Path.GetFileNameWithoutExtension(rtfDevidedPath);
                     // 변환 진행 사항 표시
                     IncreasePGB();
-                    RtfToDoc(rtfDevidedPath, Get_TargetFileName);
+                    RtfToDoc(rtfDevidedPath, ls_TargetFileName);
                     // 2차 변환 진행 사항 표시
                     IncreasePGB();
                 }
@@ -162,7 +162,6 @@ namespace ReportVRF
                 // Doc\aaa_0003 becomes a .doc file.
                 ls_targetPath = Utils.PathCombine(gs_rtfTmpPathDoc , dest);
                 // save to word file.  ex) Doc\aaa_000x
-                _Document anotherDoc = aDoc;
                 filename = ls_targetPath;
                 // Saving as wdFormatDocument writes the binary Word format that the merge step
                 // expects.
@@ -178,7 +177,7 @@ namespace ReportVRF
                 revert = System.Type.Missing;
                 newTemplate = System.Type.Missing;
                 docType = System.Type.Missing;
-                anotherDoc.SaveAs(ref filename, ref format, ref passwordDocument,
+                aDoc.SaveAs(ref filename, ref format, ref passwordDocument,
                                   ref writePasswordDocument, ref visible, ref readOnly,
                                   ref writePasswordTemplate, ref passwordTemplate,
                                   ref addToRecentFiles, ref encoding,
@@ -285,7 +284,6 @@ namespace ReportVRF
                     aWordApp.Visible = false;
 
                     //. 나머지 파일 앞에 삽입
-                    int li_insertPos = 10;
                     for (int i = 0; i < aFileInfo.Length - 1; i++)
                     {
                         ls_targetPath = Utils.PathCombine(gs_rtfTmpPathDoc, aFileInfo[i].Name);
@@ -293,14 +291,12 @@ namespace ReportVRF
                         // A next-page section break after each inserted page keeps every source
                         // page starting on a new page in the merged document.
                         aWordApp.Selection.InsertBreak(ref breakType);
-                        li_insertPos++;
                     }
 
                     //. 최종 파일에 기록
                     string  ls_new = Utils.PathCombine(gs_rtfPath, Path.ChangeExtension(gs_rtfName, ".doc"));
                     if (System.IO.File.Exists(ls_new)) System.IO.File.Delete(ls_new);
-                    _Document finalDoc = eDoc;
-                    finalDoc.SaveAs(ls_new);
+                    eDoc.SaveAs(ls_new);
                     ls_ret = ls_new;
 
                 }
