@@ -8,7 +8,6 @@ using ClsSTC_GLB;
 using System.Data.SqlClient;
 using NewVRF;
 using NewVRF.Forms;
-using ML_Outdoor_New_Form = NewVRF.Forms.J_Outdoor_New_Form;
 namespace VRF_ML
 
 {
@@ -45,17 +44,17 @@ namespace VRF_ML
 						return;
 					}
 
-					int gi_CopyCnt = 0;
+					int li_CopyCnt = 0;
 					Input_Numeric_Form In_F = new Input_Numeric_Form();
 					In_F.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 					In_F.ShowDialog();
 
 					if (In_F.DialogResult == DialogResult.OK)
 					{
-						gi_CopyCnt = In_F.CopyTimes;
+						li_CopyCnt = In_F.CopyTimes;
 
 						// A copy count of zero runs no pass but still rebuilds the tree below.
-						for (int pi_Cnt = 0; pi_Cnt < gi_CopyCnt; pi_Cnt++)
+						for (int li_Cnt = 0; li_Cnt < li_CopyCnt; li_Cnt++)
 						{
 							// The index is read again on every pass, so each copy takes the next
 							// index only if the copy calls raise Utils.MaxOutdrIndex.
@@ -102,7 +101,7 @@ namespace VRF_ML
 					/* マスター系統の場合変更ボタンを押下しても何もしない */
 					return;
 				}
-				ML_Outdoor_New_Form outNew_Form = new ML_Outdoor_New_Form(1);
+				J_Outdoor_New_Form outNew_Form = new J_Outdoor_New_Form(1);
 				outNew_Form.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 				outNew_Form.treeViewNodesList = lstAttachTreeView;
 				outNew_Form.Owner = this;
@@ -141,7 +140,6 @@ namespace VRF_ML
 				// The sort is required because get_whatListOrder turns a model code into its R
 				// column number by its position in this sorted list.
 				lstIndoorModelCD.Sort();
-				String OutdrType = Utils._dtRowOutdoor["Outdr_Type"].ToString();
 				String OutdrModel = Utils._dtRowOutdoor["Outdr_Model"].ToString();
 				// A copy is passed so the sorted list used for the column lookup is kept as it is.
 				// selectedNodes[1] means at least one indoor node must be present.
@@ -152,7 +150,7 @@ namespace VRF_ML
 				if (iCombiNo > 0)
 				{
 					//デフォルトの室外能力
-					double[] dblOtCapa = Get_Outdoor_Capa(0, iCombiNo);
+					Get_Outdoor_Capa(0, iCombiNo);
 					// Get_Outdoor_Capa writes ActCapa_C/H/SC into the outdoor row, so these reads
 					// have to come after that call.
 					double OtC = STC_GLB.Cnvrt_Double(Utils._dtRowOutdoor["ActCapa_C"].ToString());
@@ -275,7 +273,6 @@ namespace VRF_ML
                 List<decimal> lstIndoorModelCD = get_simulating_Indr_ModelCD(selectedNodes, out dtSimu_Indoor);
                 lstIndoorModelCD.Sort();
 
-                string OutdrType = Utils._dtRowOutdoor["Outdr_Type"].ToString();
                 string OutdrModel = Utils._dtRowOutdoor["Outdr_Model"].ToString();
                 
 				int iCombiNo = this.Get_CombinationNo(new List<decimal>(lstIndoorModelCD), selectedNodes[1]);
@@ -508,7 +505,7 @@ namespace VRF_ML
 		}
 
 		/* 標準シュミュレーション */
-		private int Get_CombinationNo(List<Decimal> pd_List, String pd_Indr_Model)
+		private int Get_CombinationNo(List<Decimal> pd_List, String ps_Indr_Index)
 		{
 			/* 不要データセット */
 			Decimal[] dblIndoor = new Decimal[gi_MxIndooNos];
@@ -534,8 +531,7 @@ namespace VRF_ML
 							{
 								continue;
 							}
-							int indrModel = STC_GLB.Cnvrt_int(0, drAry[0]["INDR_Model"].ToString());
-							dblIndoor[i] = indrModel;
+							dblIndoor[i] = STC_GLB.Cnvrt_int(0, drAry[0]["INDR_Model"].ToString());
 							continue;
 						}
 					}
@@ -547,7 +543,6 @@ namespace VRF_ML
 				}
 			}
 
-			String OutdrType = Utils._dtRowOutdoor["Outdr_Type"].ToString();
 			String OutdrModel = Utils._dtRowOutdoor["Outdr_Model"].ToString();
 			int RV = 0;
 
@@ -559,9 +554,9 @@ namespace VRF_ML
 				}
 				else
 				{
-					// With flags 2 or 3 and V3 flag not equal to 10, the indoor model number of
-					// pd_Indr_Model is returned directly as the combination number.
-					string indrModel = Utils._dstIndoor.Tables[0].Rows.Find(new Object[] { pd_Indr_Model, Utils._Series })["INDR_Model"].ToString();
+					// With flags 2 or 3 and V3 flag not equal to 10, the model number of the indoor
+					// unit ps_Indr_Index is returned directly as the combination number.
+					string indrModel = Utils._dstIndoor.Tables[0].Rows.Find(new Object[] { ps_Indr_Index, Utils._Series })["INDR_Model"].ToString();
 					RV = STC_GLB.Cnvrt_int(0, indrModel);
 				}
 			}
@@ -578,14 +573,13 @@ namespace VRF_ML
 		/// </summary>
 		private double[] Get_Outdoor_Capa(int Kind, int pi_combiNo)
         {
-            double dblTemp_C, dblTemp_D, dblTemp_H, dblTemp_W;
+            double dblTemp_C, dblTemp_H, dblTemp_W;
             double[] dblAry = new double[4];
 
             String OutdrModel = Utils._dtRowOutdoor["Outdr_Model"].ToString();
 
             dblTemp_C = STC_GLB.Cnvrt_Double(Utils._dtRowOutdoor["Temp_C"].ToString());
             dblTemp_H = STC_GLB.Cnvrt_Double(Utils._dtRowOutdoor["IndrTemp_C"].ToString());
-            dblTemp_D = STC_GLB.Cnvrt_Double(Utils._dtRowOutdoor["HeightDiff"].ToString());
 
             dblTemp_W = dblTemp_H;
 
