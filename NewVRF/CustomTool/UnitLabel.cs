@@ -41,19 +41,19 @@ namespace NewVRF.CustomTool
                 switch (this.g_Preference)
                 {
                     case enm_Preference.enm_Temperature:
-                        li_Code = 1;
+                        li_Code = (int)UnitSelect.Temperature;
                         ls_Column = "Temperature";
                         break;
                     case enm_Preference.enm_Length:
-                        li_Code = 3;
+                        li_Code = (int)UnitSelect.Length;
                         ls_Column = "Length";
                         break;
                     case enm_Preference.enm_Capacity:
-                        li_Code = 4;
+                        li_Code = (int)UnitSelect.Capacity;
                         ls_Column = "Capacity";
                         break;
                     case enm_Preference.enm_Weight:
-                        li_Code = 8;
+                        li_Code = (int)UnitSelect.Weight;
                         ls_Column = "Weight";
                         break;
                     default:

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ClsSTC_GLB;
 using NewVRF.CustomTool;
+using NewVRF.Modure;
 
 namespace NewVRF.Forms
 {
@@ -82,7 +83,7 @@ namespace NewVRF.Forms
             this.txtLength.set_errorProvider = "";
             this.Text = STC_GLB.mgo_Dba.Get_Language(1513);
             this.lbl_Length.Text = STC_GLB.mgo_Dba.Get_Language(1514);
-            this.lbl_Unit.Text = Utils.getUnitDescription(3, STC_GLB.Cnvrt_int(0, Utils._dtPrefernce.Rows[0]["Length"].ToString()));
+            this.lbl_Unit.Text = Utils.getUnitDescription((int)UnitSelect.Length, STC_GLB.Cnvrt_int(0, Utils._dtPrefernce.Rows[0]["Length"].ToString()));
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)
