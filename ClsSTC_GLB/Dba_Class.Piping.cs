@@ -20,7 +20,7 @@ namespace ClsSTC_GLB
         /// <summary>Model name of an outdoor model in the brand (0: F, 1: G, other: X).</summary>
         public string Get_OutdoorModelName(string ps_OutdrModel, int pi_Brand)
         {
-            string ls_Col = (pi_Brand == 0) ? "OutDR_Name_F" : ((pi_Brand == 1) ? "OutDR_Name_G" : "OutDR_Name_X");
+            string ls_Col = (pi_Brand == (int)enm_CompanyBrand.Fcompany) ? "OutDR_Name_F" : ((pi_Brand == (int)enm_CompanyBrand.Gerneral) ? "OutDR_Name_G" : "OutDR_Name_X");
             return Get_Value(Select("SELECT " + ls_Col + " FROM M_Outdoor WHERE Outdr_Model = @p0", STC_GLB.Cnvrt_int(0, ps_OutdrModel)));
         }
 

@@ -180,7 +180,7 @@ namespace ClsSTC_GLB
         /// <summary>Model name of an indoor model in the brand (0: F, 1: G, other: X).</summary>
         public string Get_IndoorModelName(string ps_Model, int pi_Brand)
         {
-            string ls_Col = (pi_Brand == 0) ? "INDR_Name_F" : ((pi_Brand == 1) ? "INDR_Name_G" : "INDR_Name_X");
+            string ls_Col = (pi_Brand == (int)NewVRF.Modure.enm_CompanyBrand.Fcompany) ? "INDR_Name_F" : ((pi_Brand == (int)NewVRF.Modure.enm_CompanyBrand.Gerneral) ? "INDR_Name_G" : "INDR_Name_X");
             return Get_Value(Select("SELECT " + ls_Col + " FROM M_Indoor WHERE INDR_Model = @p0", ps_Model));
         }
 
