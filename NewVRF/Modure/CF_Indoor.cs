@@ -11,9 +11,9 @@ namespace NewVRF.Modure
         /// <summary>Deletes the pipe lengths of the outdoor system, in the data set and in the database.</summary>
         public void DelPipeLengthInfo(string ps_Outdr_Index)
         {
-            foreach (int li in new int[] { 2, 3 })
+            foreach (int li_Table in new int[] { (int)enm_OutdrDS.OutdoorPipe, (int)enm_OutdrDS.IndoorPipe })
             {
-                DataTable ldt = Utils._dstOutdoor.Tables[li];
+                DataTable ldt = Utils._dstOutdoor.Tables[li_Table];
                 foreach (DataRow ldr in ldt.Select("Outdr_Index = " + STC_GLB.Cnvrt_int(0, ps_Outdr_Index)))
                 {
                     ldr.Delete();

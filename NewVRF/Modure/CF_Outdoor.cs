@@ -41,18 +41,18 @@ namespace NewVRF.Modure
         /// <summary>The connection of the system: branch groups and branch boxes.</summary>
         public void Copy_DanInfo(string ps_Outdr_Index, int pi_NewIndex)
         {
-            Copy_Rows(Utils._dstOutdoor.Tables[1], ps_Outdr_Index, pi_NewIndex);
+            Copy_Rows(Utils._dstOutdoor.Tables[(int)enm_OutdrDS.Connect], ps_Outdr_Index, pi_NewIndex);
             Copy_DbRows(STC_GLB.mgo_Dba.Select("SELECT * FROM D_ConnectRBInfo WHERE Outdr_Index = @p0 AND Series = @p1", ps_Outdr_Index, Utils._Series), "D_ConnectRBInfo", pi_NewIndex);
         }
 
         public void Copy_OutdoorPipeLength(string ps_Outdr_Index, int pi_NewIndex)
         {
-            Copy_Rows(Utils._dstOutdoor.Tables[2], ps_Outdr_Index, pi_NewIndex);
+            Copy_Rows(Utils._dstOutdoor.Tables[(int)enm_OutdrDS.OutdoorPipe], ps_Outdr_Index, pi_NewIndex);
         }
 
         public void Copy_IndoorPipeLength(string ps_Outdr_Index, int pi_NewIndex)
         {
-            Copy_Rows(Utils._dstOutdoor.Tables[3], ps_Outdr_Index, pi_NewIndex);
+            Copy_Rows(Utils._dstOutdoor.Tables[(int)enm_OutdrDS.IndoorPipe], ps_Outdr_Index, pi_NewIndex);
         }
 
         public void Copy_WiringInfo(string ps_Outdr_Index, int pi_NewIndex)

@@ -221,8 +221,8 @@ namespace NewVRF.Modure
         public void MakePipeLengthInfo(int pi_LengthUnit, string[] ps_OutdrLength, DataView pdv_Indoor, IndoorPipeUnit[] po_Units)
         {
             if (po_Units == null) return;
-            DataTable ldt_Outdr = Utils._dstOutdoor.Tables[2];
-            DataTable ldt_Indr = Utils._dstOutdoor.Tables[3];
+            DataTable ldt_Outdr = Utils._dstOutdoor.Tables[(int)enm_OutdrDS.OutdoorPipe];
+            DataTable ldt_Indr = Utils._dstOutdoor.Tables[(int)enm_OutdrDS.IndoorPipe];
             foreach (DataRow ldr in ldt_Outdr.Select("Outdr_Index = " + gi_Outdr_Index)) ldr.Delete();
             foreach (DataRow ldr in ldt_Indr.Select("Outdr_Index = " + gi_Outdr_Index)) ldr.Delete();
 

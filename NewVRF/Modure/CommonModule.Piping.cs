@@ -29,19 +29,19 @@ namespace NewVRF.Modure
         /// <summary>The stored layout of the system, by connection order and dan (D_ConnectInfo).</summary>
         public DataView MakeDtView_Connect(string ps_Outdr_Index)
         {
-            return new DataView(Utils._dstOutdoor.Tables[1], "Outdr_Index = " + STC_GLB.Cnvrt_int(0, ps_Outdr_Index), "CnectOrder, Dan", DataViewRowState.CurrentRows);
+            return new DataView(Utils._dstOutdoor.Tables[(int)enm_OutdrDS.Connect], "Outdr_Index = " + STC_GLB.Cnvrt_int(0, ps_Outdr_Index), "CnectOrder, Dan", DataViewRowState.CurrentRows);
         }
 
         /// <summary>The outdoor pipe lengths of the system (D_OutdoorPipe).</summary>
         public DataView MakeDtView_PPLengthOntr(string ps_Outdr_Index)
         {
-            return new DataView(Utils._dstOutdoor.Tables[2], "Outdr_Index = " + STC_GLB.Cnvrt_int(0, ps_Outdr_Index), "PipeNo", DataViewRowState.CurrentRows);
+            return new DataView(Utils._dstOutdoor.Tables[(int)enm_OutdrDS.OutdoorPipe], "Outdr_Index = " + STC_GLB.Cnvrt_int(0, ps_Outdr_Index), "PipeNo", DataViewRowState.CurrentRows);
         }
 
         /// <summary>The indoor pipe lengths of the system (D_IndoorPipe).</summary>
         public DataView MakeDtView_PPLengthInner(string ps_Outdr_Index)
         {
-            return new DataView(Utils._dstOutdoor.Tables[3], "Outdr_Index = " + STC_GLB.Cnvrt_int(0, ps_Outdr_Index), "CnectOrder, SubNo", DataViewRowState.CurrentRows);
+            return new DataView(Utils._dstOutdoor.Tables[(int)enm_OutdrDS.IndoorPipe], "Outdr_Index = " + STC_GLB.Cnvrt_int(0, ps_Outdr_Index), "CnectOrder, SubNo", DataViewRowState.CurrentRows);
         }
         #endregion
 

@@ -81,7 +81,7 @@ namespace NewVRF.Modure
         /// <summary>Deletes the piping connection (branch groups) of the outdoor system.</summary>
         public void DeleteConnectionInfo(string ps_Outdr_Index)
         {
-            foreach (DataRow ldr in Utils._dstOutdoor.Tables[1].Select("Outdr_Index = " + STC_GLB.Cnvrt_int(0, ps_Outdr_Index)))
+            foreach (DataRow ldr in Utils._dstOutdoor.Tables[(int)enm_OutdrDS.Connect].Select("Outdr_Index = " + STC_GLB.Cnvrt_int(0, ps_Outdr_Index)))
             {
                 ldr.Delete();
             }

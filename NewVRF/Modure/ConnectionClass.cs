@@ -15,7 +15,7 @@ namespace NewVRF.Modure
         public void EachConnectionControl(string ps_Outdr_Index)
         {
             int li_Outdr = STC_GLB.Cnvrt_int(0, ps_Outdr_Index);
-            DataTable ldt = Utils._dstOutdoor.Tables[1];
+            DataTable ldt = Utils._dstOutdoor.Tables[(int)enm_OutdrDS.Connect];
             DataRow[] ldr_Indoor = Utils._dstIndoor.Tables[0].Select("Outdr_Index = " + li_Outdr, "CnectOrder");
             foreach (DataRow ldr in ldt.Select("Outdr_Index = " + li_Outdr))
             {
