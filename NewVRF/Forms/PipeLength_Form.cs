@@ -76,7 +76,7 @@ namespace NewVRF.Forms
         /// </summary>
         public void init_others(int pi_MaxLength)
         {
-            bool lb_ft = STC_GLB.Cnvrt_int(0, Utils._dtPrefernce.Rows[0]["Length"].ToString()) == 1;
+            bool lb_ft = STC_GLB.Cnvrt_int(0, Utils._dtPrefernce.Rows[0]["Length"].ToString()) == (int)enm_LengthUnit.enm_LengthUnit_ft;
             this.txtLength.MaxLength = pi_MaxLength;
             this.txtLength.CheckedKind = lb_ft ? NmTextBox.InputCheckedKind.ftfraction : NmTextBox.InputCheckedKind.Decimal;
             this.txtLength.DecimalPlace = 1;

@@ -259,7 +259,7 @@ namespace NewVRF.Modure
 
         private double ToMeter(int pi_LengthUnit, string ps_Length)
         {
-            if (pi_LengthUnit == 1) return uc.round_Baselength(uc.ft2m(ps_Length));
+            if (pi_LengthUnit == (int)enm_LengthUnit.enm_LengthUnit_ft) return uc.round_Baselength(uc.ft2m(ps_Length));
             return uc.round_Baselength(STC_GLB.Cnvrt_Double(ps_Length));
         }
 
