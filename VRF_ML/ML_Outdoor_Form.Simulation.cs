@@ -480,8 +480,8 @@ namespace VRF_ML
 			// Looks up pipe rows by outdoor index, series and connection order, using sub-key -1
 			// and sub-key 0. The Find results are used without a null check, so both rows must
 			// exist.
-			DataRow drPipe2 = Utils._dstOutdoor.Tables[3].Rows.Find(new Object[] { ps_Outdr_Index, Utils._Series, pi_CnectOrder, -1 });
-			DataRow drPipe1 = Utils._dstOutdoor.Tables[3].Rows.Find(new Object[] { ps_Outdr_Index, Utils._Series, pi_CnectOrder, 0 });
+			DataRow drPipe2 = Utils._dstOutdoor.Tables[(int)enm_OutdrDS.IndoorPipe].Rows.Find(new Object[] { ps_Outdr_Index, Utils._Series, pi_CnectOrder, -1 });
+			DataRow drPipe1 = Utils._dstOutdoor.Tables[(int)enm_OutdrDS.IndoorPipe].Rows.Find(new Object[] { ps_Outdr_Index, Utils._Series, pi_CnectOrder, 0 });
 			// This starts at 0, so if the lookup does not set it, the capacity shown becomes 0.
 			double dblCoeff = 0;
 			double dblPLength1 = STC_GLB.Cnvrt_Double(drPipe1["Plength"].ToString());
