@@ -25,9 +25,9 @@ namespace NewVRF.Modure
 
             Utils._errorIndex = 0;
 
-            int ai_errCode = 0;
+            int li_SelCnt = 0;
 
-            if (!IsContinuasClicked_Rb(out ai_errCode))
+            if (!IsContinuasClicked_Rb(out li_SelCnt))
             {
                 Reset_Applicable_Indoor();
                 return false;
@@ -55,7 +55,7 @@ namespace NewVRF.Modure
                         // than its own (own group number is index + 1) belongs to another joined
                         // box. Combining from it is refused. Kit units are restored before
                         // returning.
-                        if (g_RbUnit[g_AplFstRbUnit.index].RBinfo == 2 && g_RbUnit[g_AplFstRbUnit.index].RB_Mconnect > 0 && g_RbUnit[g_AplFstRbUnit.index].RB_Mconnect != g_AplFstRbUnit.index + 1)
+                        if (g_RbUnit[g_AplFstRbUnit.index].RBinfo == (int)RB_PIPE_INFO.D_2 && g_RbUnit[g_AplFstRbUnit.index].RB_Mconnect > 0 && g_RbUnit[g_AplFstRbUnit.index].RB_Mconnect != g_AplFstRbUnit.index + 1)
                         {
                             Add_DXKitUnit();
 
@@ -69,7 +69,7 @@ namespace NewVRF.Modure
                         // contains a joined master, cannot be combined.
                         if (AplRBunitCnt - LifMxIndoorRBMulti == 2)
                         {
-                            if (g_RbUnit[g_AplFstRbUnit.index].RBinfo == 2 && g_RbUnit[g_AplFstRbUnit.index].RB_Mconnect != 0)
+                            if (g_RbUnit[g_AplFstRbUnit.index].RBinfo == (int)RB_PIPE_INFO.D_2 && g_RbUnit[g_AplFstRbUnit.index].RB_Mconnect != 0)
                             {
                                 Add_DXKitUnit();
 
@@ -159,16 +159,16 @@ namespace NewVRF.Modure
                                         if (sAblLstIndrUnit.index > (g_AplFstIndrUnit.index + AplRBunitCnt - 1))
                                         {
                                             //-> if true then target is not include last indoor unit
-                                            int lIFiDanAddIndex = (g_AplFstIndrUnit.index + AplRBunitCnt);
+                                            int li_TailFstIdx = (g_AplFstIndrUnit.index + AplRBunitCnt);
                                             // Group numbers follow the index + 1 of the group's
-                                            // first unit, the same scheme as at 187. Example:
+                                            // first unit, the same scheme as in the branch below. Example:
                                             // selection starts at index 3 with 4 units, so the
                                             // tail starts at index 7 and gets number 8.
-                                            int iOrBeforeDanNo = lIFiDanAddIndex + 1;
+                                            int li_TailDanNo = li_TailFstIdx + 1;
 
-                                            for (int i = lIFiDanAddIndex; i <= sAblLstIndrUnit.index; i++)
+                                            for (int i = li_TailFstIdx; i <= sAblLstIndrUnit.index; i++)
                                             {
-                                                g_IndrUnit[i].DanGrNo[iDan - 1] = iOrBeforeDanNo;
+                                                g_IndrUnit[i].DanGrNo[iDan - 1] = li_TailDanNo;
                                             }
                                         }
                                         bolRtn = true;
@@ -501,9 +501,7 @@ namespace NewVRF.Modure
 
                             if (AplRBunitCnt == 1)
                             {
-                                int indrIndex = g_AplFstIndrUnit.index;
-
-                                RemoveRbUpper1Dan(indrIndex);
+                                RemoveRbUpper1Dan(g_AplFstIndrUnit.index);
 
                                 bolRtn = true;
                             }
@@ -538,8 +536,7 @@ namespace NewVRF.Modure
                         }
                         else
                         {
-                            int iLnkIndoorLastIndex = g_AplFstIndrUnit.index;
-                            int iDanNo = g_AplFstIndrUnit.DanGrNo[g_RbUnit[iLnkIndoorLastIndex].CurrentDan - 1];
+                            int iDanNo = g_AplFstIndrUnit.DanGrNo[g_RbUnit[g_AplFstIndrUnit.index].CurrentDan - 1];
 
                             // When headers are selected, the header group is released instead of
                             // the box level.
@@ -586,9 +583,9 @@ namespace NewVRF.Modure
 
             Utils._errorIndex = 0;
 
-            int ai_errCode = 0;
+            int li_SelCnt = 0;
 
-            if (!IsContinuasClicked_Rb(out ai_errCode))
+            if (!IsContinuasClicked_Rb(out li_SelCnt))
             {
                 Reset_Applicable_Indoor();
                 return false;
@@ -649,14 +646,14 @@ namespace NewVRF.Modure
 
                             if (dSelectedCapa <= Allocated[0])
                             {
-                                int iLifCnt1, iLifCnt2, iLifCnt3;
+                                int li_SingleCnt, li_MultiCnt, li_NoneCnt;
 
-                                int iReturn = Count_each_RbNos(out iLifCnt1, out iLifCnt2, out iLifCnt3);
+                                int li_BoxCnt = Count_each_RbNos(out li_SingleCnt, out li_MultiCnt, out li_NoneCnt);
 
                                 //if old is multi rb then not single rb.
-                                if (iLifCnt2 == 0 && Is_AllFutureUnit(g_AplFstRbUnit.index, AplRBunitCnt) == false)
+                                if (li_MultiCnt == 0 && Is_AllFutureUnit(g_AplFstRbUnit.index, AplRBunitCnt) == false)
                                 {
-                                    if (iReturn - (AplRBunitCnt - ActualIndrCnt) + 1 < 2)
+                                    if (li_BoxCnt - (AplRBunitCnt - ActualIndrCnt) + 1 < 2)
                                     {
                                         Utils._errorIndex = 810;
                                     }
@@ -748,16 +745,16 @@ namespace NewVRF.Modure
 
             Utils._errorIndex = 0;
 
-            int ai_errCode = 0;
+            int li_SelCnt = 0;
 
-            if (!IsContinuasClicked_Rb(out ai_errCode))
+            if (!IsContinuasClicked_Rb(out li_SelCnt))
             {
                 Reset_Applicable_Indoor();
                 return false;
             }
 
-            // A multi box needs a continuous selection code greater than 1.
-            if (ai_errCode <= 1)
+            // A multi box needs more than one selected row.
+            if (li_SelCnt <= 1)
             {
                 Reset_Applicable_Indoor();
                 return false;
@@ -793,12 +790,12 @@ namespace NewVRF.Modure
                 return false;
             }
 
-            int iLifZeroIndrUnitCnt;
-            int value = Serch_RealIndr_dittoRbNos(out iLifZeroIndrUnitCnt);
+            int li_ClickedCnt;
+            int li_RealCnt = Serch_RealIndr_dittoRbNos(out li_ClickedCnt);
 
             // A value of 0 means only future units are selected, which needs at least 3 box
             // entries. Otherwise at least 3 real units are required.
-            if (value == 0)             //futrureunit만 있으면 0
+            if (li_RealCnt == 0)             //futrureunit만 있으면 0
             {
                 if (AplRBunitCnt < 3)
                 {
@@ -809,7 +806,7 @@ namespace NewVRF.Modure
                     return false;
                 }
             }
-            else if (value < 3)//realUnit이 1대 이상
+            else if (li_RealCnt < 3)//realUnit이 1대 이상
             {
                 Add_DXKitUnit();
 
@@ -874,12 +871,12 @@ namespace NewVRF.Modure
                                     // The system-wide vacant-port limit is checked only when real
                                     // units are present. With only future units, 3 entries and
                                     // more than one vacant port in iVctPorts are refused.
-                                    if (value > 0 && _AplIndoorCntInfo + iFutureUnitNoz > Utils._RbvcntPortLimit)
+                                    if (li_RealCnt > 0 && _AplIndoorCntInfo + iFutureUnitNoz > Utils._RbvcntPortLimit)
                                     {
                                         Utils._errorIndex = 594;
                                         bolRtn = false;
                                     }
-                                    else if (value == 0 && iVctPorts[1] > 1 && AplRBunitCnt == 3)
+                                    else if (li_RealCnt == 0 && iVctPorts[1] > 1 && AplRBunitCnt == 3)
                                     {
                                         Utils._errorIndex = 594;
                                         bolRtn = false;
@@ -895,7 +892,7 @@ namespace NewVRF.Modure
 
                                         // && binds before ||, so this reads as: no spacing
                                         // entries, or only future units with one spacing entry.
-                                        if (iListToSpase == 0 || value == 0 && iListToSpase == 1)
+                                        if (iListToSpase == 0 || li_RealCnt == 0 && iListToSpase == 1)
                                         {
                                             if (CM.Can_Allocate_Indoors2MultiRb(Utils._Series, Utils._dtRowOutdoor["OutDR_Type"].ToString(), ListIndorCD, ListToSpace))
                                             {
@@ -911,9 +908,9 @@ namespace NewVRF.Modure
                                                 // automatically. A result of 1 means the user must
                                                 // assign them in the dialog. A result of -1 is
                                                 // reported as error 591.
-                                                int value2 = Rbsingles2multi(g_AplFstRbUnit.index, AplRBunitCnt, Allocated[1], iMaxIndrCnt);
+                                                int li_AsgResult = Rbsingles2multi(g_AplFstRbUnit.index, AplRBunitCnt, Allocated[1], iMaxIndrCnt);
 
-                                                if (value2 == 0)
+                                                if (li_AsgResult == 0)
                                                 {
 
                                                     Change_RbMulti_SlaveInfo(g_AplFstRbUnit.index, AplRBunitCnt, iTargetChildIdx);
@@ -921,7 +918,7 @@ namespace NewVRF.Modure
                                                     bolRtn = true;
 
                                                 }
-                                                else if (value2 == 1)
+                                                else if (li_AsgResult == 1)
                                                 {
 
                                                     RBPipeUnit aplRBPipeUnit = g_RbUnit[g_AplFstRbUnit.index];
@@ -947,7 +944,7 @@ namespace NewVRF.Modure
                                                     }
 
                                                 }
-                                                else if (value2 == -1)
+                                                else if (li_AsgResult == -1)
                                                 {
                                                     Utils._errorIndex = 591;
 
@@ -1109,15 +1106,15 @@ namespace NewVRF.Modure
 
             Utils._errorIndex = 0;
 
-            int ai_errCode = 0;
+            int li_SelCnt = 0;
 
-            if (!IsContinuasClicked_Rb(out ai_errCode))
+            if (!IsContinuasClicked_Rb(out li_SelCnt))
             {
                 Reset_Applicable_Indoor();
                 return false;
             }
 
-            if (ai_errCode <= 1)
+            if (li_SelCnt <= 1)
             {
                 Reset_Applicable_Indoor();
                 return false;
@@ -1153,10 +1150,10 @@ namespace NewVRF.Modure
                 return false;
             }
 
-            int iLifCnt2;
-            int value = Serch_RealIndr_dittoRbNos(out iLifCnt2);
+            int li_ClickedCnt;
+            int li_RealCnt = Serch_RealIndr_dittoRbNos(out li_ClickedCnt);
 
-            if (value == 0) //future unit만 선택되면 여기가 0이됨.
+            if (li_RealCnt == 0) //future unit만 선택되면 여기가 0이됨.
             {
                 if (AplRBunitCnt < 2)
                 {
@@ -1199,24 +1196,24 @@ namespace NewVRF.Modure
 
                         // If a multi box is clicked, its index replaces the first selected box as
                         // the place where vacant ports are counted.
-                        int ikillcnt2 = Get_RbMulti_Idx_Clicked();
-                        if (ikillcnt2 >= 0)
+                        int li_ClickedMultiIdx = Get_RbMulti_Idx_Clicked();
+                        if (li_ClickedMultiIdx >= 0)
                         {
-                            isetBlockMustPort = ikillcnt2;
+                            isetBlockMustPort = li_ClickedMultiIdx;
                         }
 
                         int[] iVctPorts;
                         int _AplIndoorCntInfo = HowMany_VacantPort_New(isetBlockMustPort, out iVctPorts);
 
-                        // Ports not taken by real units are treated as future-unit ports. Example:
+                        // Ports not taken by the selected rows are treated as future-unit ports. Example:
                         // 8 ports with 5 used gives 3. The count is forced to 0 for a negative
                         // count, for a future-only selection, or for a negative result.
-                        int iFutureUnitNoz = pi_PortNos - iLifCnt2;
-                        if (iLifCnt2 < 0)
+                        int iFutureUnitNoz = pi_PortNos - li_ClickedCnt;
+                        if (li_ClickedCnt < 0)
                         {
                             iFutureUnitNoz = 0;
                         }
-                        if (value == 0)
+                        if (li_RealCnt == 0)
                         {
                             iFutureUnitNoz = 0;
                         }
@@ -1246,13 +1243,13 @@ namespace NewVRF.Modure
 
                         Make_IndoorCapacity_List(g_AplFstRbUnit.index, AplRBunitCnt, out ListToSpace, out iListToSpase);
 
-                        int value2 = Rbsingles2multi8(g_AplFstRbUnit.index, AplRBunitCnt, Allocated[1], iMaxIndrCnt, pi_PortNos, _AplIndoorCntInfo);
+                        int li_AsgResult = Rbsingles2multi8(g_AplFstRbUnit.index, AplRBunitCnt, Allocated[1], iMaxIndrCnt, pi_PortNos, _AplIndoorCntInfo);
 
-                        if (value2 == 0)
+                        if (li_AsgResult == 0)
                         {
                             bolRtn = true;
                         }
-                        else if (value2 == 1)
+                        else if (li_AsgResult == 1)
                         {
                             RBPipeUnit aplRBPipeUnit = g_RbUnit[g_AplFstRbUnit.index];
 
@@ -1337,22 +1334,22 @@ namespace NewVRF.Modure
         /// </summary>
         private void treat_RbConnect(int pi_idx, int pi_Nos)
         {
-            int _info = -1;
+            int li_Connect = -1;
             //try find.....
             for (int i = pi_idx; i < pi_idx + pi_Nos; i++)
             {
                 if (g_RbUnit[i].RB_Mconnect > 0)
                 {
-                    _info = g_RbUnit[i].RB_Mconnect;
+                    li_Connect = g_RbUnit[i].RB_Mconnect;
                     break;
                 }
             }
 
-            if (_info > 0)
+            if (li_Connect > 0)
             {
                 for (int ini = 0; ini < g_RbUnit.Length; ini++)
                 {
-                    if (g_RbUnit[ini].RB_Mconnect == _info)
+                    if (g_RbUnit[ini].RB_Mconnect == li_Connect)
                     {
                         g_RbUnit[ini].RB_Mconnect = 0;
                     }
@@ -1395,9 +1392,9 @@ namespace NewVRF.Modure
             g_Engine = 22;
             bool bolRtn = false;
 
-            int ai_errCode = 0;
+            int li_SelCnt = 0;
 
-            if (!IsContinuasClicked_Rb(out ai_errCode))
+            if (!IsContinuasClicked_Rb(out li_SelCnt))
             {
                 Reset_Applicable_Indoor();
                 return false;
@@ -1415,7 +1412,7 @@ namespace NewVRF.Modure
                 RBPipeUnit rulTarget = g_RbUnit[index[0]];
                 // RBinfo 2 uses the 4-port dialog. Other types derive their port count from RBinfo
                 // and use the 8-port dialog.
-                if (rulTarget.RBinfo == 2)
+                if (rulTarget.RBinfo == (int)RB_PIPE_INFO.D_2)
                 {
                     RB_PipingSetting_Form RbAsg4 = new RB_PipingSetting_Form(0, rulTarget, countNos);
                     RbAsg4.IndoorUnits = g_IndrUnit;
