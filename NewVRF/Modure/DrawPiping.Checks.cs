@@ -37,19 +37,19 @@ namespace NewVRF.Modure
                 if (g_IndrUnit[i].HdrInfo != 0 && g_IndrUnit[i].HeaderDan >= 0 &&
                     getOrderofGroup(g_IndrUnit[i], g_IndrUnit[i].HeaderDan) == 0)
                 {
-                    int notCool, cool, fut, indorCount, fLastFuture;
+                    int notCool, cool, lastMode, indorCount, fLastFuture;
 
                     // A negative result means the group mixes cooling units with heating or
                     // cooling-heating units. The out values give the counts and the future flag of
                     // the last member.
-                    _code = CoolingHeatingIndoor_Headr(i, g_IndrUnit[i].HeaderDan, out notCool, out cool, out fut,
+                    _code = CoolingHeatingIndoor_Headr(i, g_IndrUnit[i].HeaderDan, out notCool, out cool, out lastMode,
                         out indorCount, out fLastFuture);
 
                     if (_code < 0)
                     {
-                        // fut carries the mode of the last member, not a future flag. A value of 1
-                        // reports code 1087 in place of 615; any other value reports 615.
-                        if (fut == 1)
+                        // lastMode is the mode of the last member, not a future flag. Cooling
+                        // reports code 1087 in place of 615; any other mode reports 615.
+                        if (lastMode == (int)COOL_HEAT_MODE.Mode_C)
                         {
                             i_ErrCode = 1087;
                             i_ErrKind = 1;
@@ -122,9 +122,8 @@ namespace NewVRF.Modure
                 {
                     if (ret != 0) li_Ret = ret;
                     ret = 0;
-                    int rbInfo = g_RbUnit[i].RBinfo;
 
-                    switch (rbInfo)
+                    switch (g_RbUnit[i].RBinfo)
                     {
                         case (int)RB_PIPE_INFO.B_F_INDEPENDENT: // independent unit.
                             // A single-port unit that passes the independent check needs no
@@ -320,7 +319,7 @@ namespace NewVRF.Modure
                             {
                                 // Kind 1 counts future units and kind 0 counts real units in this
                                 // group.
-                                int lastRcnt = Count_SameRbConnect_RealIndoorNos(1, i);
+                                int futureCnt = Count_SameRbConnect_RealIndoorNos(1, i);
                                 int cntRcnt = Count_SameRbConnect_RealIndoorNos(0, i);
                                 if (cntRcnt < 3)
                                 {
@@ -370,7 +369,7 @@ namespace NewVRF.Modure
 
                                 // 2. 포트별 총합 용량이 Multi Branch 제한용량 범위 내에 있는지 확인.
                                 int _lastResult = 0;
-                                if (lastRcnt > 0)
+                                if (futureCnt > 0)
                                 {
                                     _lastResult = Check_Rb4NozzleCapa_Future(i, _rbMaxCapa[1]);
                                 }
@@ -415,7 +414,7 @@ namespace NewVRF.Modure
                                 // limit. Its errors are recorded against otherIndex.
                                 int otherIndex = serch_ChildIndexOfRbMulchJoin(i);
 
-                                lastRcnt = Count_SameRbConnect_RealIndoorNos(1, otherIndex);
+                                futureCnt = Count_SameRbConnect_RealIndoorNos(1, otherIndex);
                                 cntRcnt = Count_SameRbConnect_RealIndoorNos(0, otherIndex);
                                 if (cntRcnt < 3)
                                 {
@@ -430,7 +429,7 @@ namespace NewVRF.Modure
                                 else
                                 {
                                     // 1. 포트별 총합 용량이 Multi Branch 제한용량 범위 내에 있는지 확인.
-                                    if (lastRcnt > 0)
+                                    if (futureCnt > 0)
                                     {
                                         _lastResult = Check_Rb4NozzleCapa_Future(otherIndex, _rbMaxCapa[1]);
                                     }
@@ -494,28 +493,27 @@ namespace NewVRF.Modure
 
                             if (ret == 0)
                             {
-                                int checkingCalcResult = 0;
+                                int realRbNos = 0;
                                 double[] _equalNozzleCapa;
                                 int _portNos3 = 8;
-                                // Inside the D_3 case, RBinfo is never 4, so this reads 12 ports
-                                // only if the D_4 enum value is 4. Otherwise 8 ports are used.
-                                if (g_RbUnit[i].RBinfo == 4)
+                                // Inside the D_3 case, RBinfo is never D_4, so 8 ports are used.
+                                if (g_RbUnit[i].RBinfo == (int)RB_PIPE_INFO.D_4)
                                 {
                                     _portNos3 = 12;
                                 }
 
-                                // _capaExist holds the unit count per port. checkingCalcResult
+                                // _portConnectNos holds the unit count per port. realRbNos
                                 // gets the number of non-future units in the group.
                                 // _equalNozzleCapa holds the summed capacity per port, or 0 where
                                 // a unit spans several ports.
-                                int[] _capaExist = Get_EachNozzle_ConnectNos(_portNos3, i,
-                                    out checkingCalcResult, out _equalNozzleCapa);
+                                int[] _portConnectNos = Get_EachNozzle_ConnectNos(_portNos3, i,
+                                    out realRbNos, out _equalNozzleCapa);
 
-                                int[] _capaTable;
+                                int[] _futurePort;
                                 // ret is reused for the port result. O_A_DUPLIATED is treated as
                                 // -1 and available as 0, which also resets ret for the checks
                                 // below.
-                                ret = Check_Occupied_Port(_portNos3, i, _capaExist, out _capaTable);
+                                ret = Check_Occupied_Port(_portNos3, i, _portConnectNos, out _futurePort);
                                 if (ret == -1)
                                 {
                                     // Produce an Error. nozzle port duplicated.
@@ -529,14 +527,14 @@ namespace NewVRF.Modure
                                 }
                                 else if (ret == 0)
                                 {
-                                    if (checkingCalcResult == 0)
+                                    if (realRbNos == 0)
                                     {
                                         // The last port entry holds the future flag of the unit
                                         // occupying it, or -1 when no unit occupies it. With no
                                         // real units, only an empty last port is an error. With
                                         // real units, a last port taken by a future unit (flag 1)
                                         // is also an error.
-                                        if (_capaTable[_portNos3 - 1] == -1)
+                                        if (_futurePort[_portNos3 - 1] == -1)
                                         {
                                             i_ErrCode = 1090;
                                             i_ErrKind = 3;
@@ -547,8 +545,8 @@ namespace NewVRF.Modure
                                     }
                                     else
                                     {
-                                        if (_capaTable[_portNos3 - 1] == -1 ||
-                                            _capaTable[_portNos3 - 1] == 1)
+                                        if (_futurePort[_portNos3 - 1] == -1 ||
+                                            _futurePort[_portNos3 - 1] == 1)
                                         {
                                             i_ErrCode = 1090;
                                             i_ErrKind = 3;
@@ -619,19 +617,19 @@ namespace NewVRF.Modure
 
                             if (ret == 0)
                             {
-                                int checkingCalcResult = 0;
+                                int realRbNos = 0;
                                 double[] _equalNozzleCapa;
                                 int _portNos3 = 8;
-                                if (g_RbUnit[i].RBinfo == 4)
+                                if (g_RbUnit[i].RBinfo == (int)RB_PIPE_INFO.D_4)
                                 {
                                     _portNos3 = 12;
                                 }
 
-                                int[] _capaExist = Get_EachNozzle_ConnectNos(_portNos3, i,
-                                    out checkingCalcResult, out _equalNozzleCapa);
+                                int[] _portConnectNos = Get_EachNozzle_ConnectNos(_portNos3, i,
+                                    out realRbNos, out _equalNozzleCapa);
 
-                                int[] _capaTable;
-                                ret = Check_Occupied_Port(_portNos3, i, _capaExist, out _capaTable);
+                                int[] _futurePort;
+                                ret = Check_Occupied_Port(_portNos3, i, _portConnectNos, out _futurePort);
                                 if (ret == -1)
                                 {
                                     // Produce an Error. nozzle port duplicated.
@@ -645,9 +643,9 @@ namespace NewVRF.Modure
                                 }
                                 else if (ret == 0)
                                 {
-                                    if (checkingCalcResult == 0)
+                                    if (realRbNos == 0)
                                     {
-                                        if (_capaTable[_portNos3 - 1] == -1)
+                                        if (_futurePort[_portNos3 - 1] == -1)
                                         {
                                             i_ErrCode = 1090;
                                             i_ErrKind = 3;
@@ -658,8 +656,8 @@ namespace NewVRF.Modure
                                     }
                                     else
                                     {
-                                        if (_capaTable[_portNos3 - 1] == -1 ||
-                                            _capaTable[_portNos3 - 1] == 1)
+                                        if (_futurePort[_portNos3 - 1] == -1 ||
+                                            _futurePort[_portNos3 - 1] == 1)
                                         {
                                             i_ErrCode = 1090;
                                             i_ErrKind = 3;
@@ -791,15 +789,15 @@ namespace NewVRF.Modure
 
                         if (_exstPort[0] != _exstPort[1])
                         {
-                            int mm = 0;
+                            int allowedNos = 0;
                             // On the unit's own attach port, its own count of 1 is allowed. On the
                             // other ports it spans, any connection at all is a duplicate.
                             if (_nzlIdx == _jj)
                             {
-                                mm = 1;
+                                allowedNos = 1;
                             }
 
-                            if (pi_OccupNos[_jj] > mm)
+                            if (pi_OccupNos[_jj] > allowedNos)
                             {
                                 ret = (int)OCCU_PORT_RET.O_A_DUPLIATED;
                                 // This only leaves the inner loop. The outer scan keeps going, but
@@ -822,7 +820,7 @@ namespace NewVRF.Modure
         private int[] Get_EachNozzle_ConnectNos(int pi_PortNos, int pi_idx, out int pi_realRbNos, out double[] pd_Capa)
         {
             pi_realRbNos = 0;
-            int[] exptResult = new int[pi_PortNos];
+            int[] connectNos = new int[pi_PortNos];
             pd_Capa = new double[pi_PortNos];
             for (int ii = 0; ii < pi_PortNos; ii++)
             {
@@ -847,26 +845,26 @@ namespace NewVRF.Modure
                 if (g_RbUnit[ii].NozzleNo > 0 && g_RbUnit[ii].NozzleNo <= pi_PortNos)
                 {
                     int _nzlIdx = g_RbUnit[ii].NozzleNo - 1;
-                    exptResult[_nzlIdx] = exptResult[_nzlIdx] + 1;
+                    connectNos[_nzlIdx] = connectNos[_nzlIdx] + 1;
                     pd_Capa[_nzlIdx] = pd_Capa[_nzlIdx] + g_IndrUnit[ii].INDR_ModelCD;
-                    int[] _emptyNos = CM.Get_Occupacy_Ports(pi_PortNos, _nzlIdx, g_IndrUnit[ii].INDR_ModelCD,
+                    int[] _exstPort = CM.Get_Occupacy_Ports(pi_PortNos, _nzlIdx, g_IndrUnit[ii].INDR_ModelCD,
                         Utils._dtRowOutdoor["OutDR_Type"].ToString());
                     // A unit that spans several ports zeroes its port's capacity, so the per-port
                     // limit check skips that port.
-                    if (_emptyNos[0] != _emptyNos[1])
+                    if (_exstPort[0] != _exstPort[1])
                     {
                         pd_Capa[_nzlIdx] = 0.0;
                     }
                 }
 
                 // Every scanned group member is counted here, including those with no port.
-                if (g_IndrUnit[ii].FutureFlag != 1)
+                if (g_IndrUnit[ii].FutureFlag != (int)IND_FUTURE.FUTURE)
                 {
                     pi_realRbNos = pi_realRbNos + 1;
                 }
 
             }
-            return exptResult;
+            return connectNos;
         }
 
         /// <summary>
@@ -921,12 +919,12 @@ namespace NewVRF.Modure
 
             if (ret < 0)
             {
-                // The future allocation is tried with a fixed level count of 3.
-                int _dan = 3; // default Port Count.
-                DataTable _dtFutureCapa = Make_SupplyRealIndoor(ref _dtIndoorModelCD, _dan);
+                // The future allocation is tried with a fixed port count of 3.
+                int _portCnt = 3; // default Port Count.
+                DataTable _dtFutureCapa = Make_SupplyRealIndoor(ref _dtIndoorModelCD, _portCnt);
 
                 if (CM.Can_Allocate_FutureUnit2MultiRb(Utils._Series, gi_OutDR_Type.ToString(),
-                    _dtFutureCapa, _dtIndoorModelCD, _dan))
+                    _dtFutureCapa, _dtIndoorModelCD, _portCnt))
                 {
                     ret = 1;
                 }
