@@ -37,15 +37,15 @@ namespace NewVRF.Modure
                 int lastIndrIndex = Get_GrLastIndoor(dan, dan_Gr, g_IndrUnit[indrIndex]).index;
                 // Every mark in this header group starts from one x, 100 units right of the first
                 // unit's header position.
-                int cated1 = (int)g_IndrUnit[indrIndex].HeaderPosInfo.X + HDR_Space;
-                int curDan = 0;
+                int markX = (int)g_IndrUnit[indrIndex].HeaderPosInfo.X + HDR_Space;
+                int useRbDia = 0;
                 // 현재 사용량보다 상위 단에 설치되는 경우는 배관을 조정한다.
                 if (pi_HrFlag == 1)
                 {
                     // With the HR flag set, a header on a lower Dan than the unit's current Dan
                     // takes its diameters from g_RbUnit instead of g_IndrUnit.
                     if (g_IndrUnit[indrIndex].HeaderDan < g_RbUnit[indrIndex].CurrentDan)
-                        curDan = 1;
+                        useRbDia = 1;
                 }
                 // If no header row matches hdrInfo and the summed model code, nothing is drawn for
                 // this key.
@@ -53,7 +53,7 @@ namespace NewVRF.Modure
                 if (drHdr != null)
                 {
                     int hdrCnt = 0;
-                    // cated1 and hdrCnt carry over from one unit to the next, so the offsets below
+                    // markX and hdrCnt carry over from one unit to the next, so the offsets below
                     // add up across the group.
                     for (int j = indrIndex; j <= lastIndrIndex; j++)
                     {
@@ -64,7 +64,7 @@ namespace NewVRF.Modure
                         {
                             string[] pipeInfo = new string[3] { "", "", "" };
                             _PipeDia pipDia = g_IndrUnit[j].PipeDiameter[dan][0];
-                            if (curDan == 1)
+                            if (useRbDia == 1)
                             {
                                 pipDia = g_RbUnit[j].PipeDiameter;
                             }
@@ -118,14 +118,14 @@ namespace NewVRF.Modure
                             // the shifts add up. For example, at hdrCnt 2 it moves 10 left, and at
                             // hdrCnt 3 another 15, so 25 in total.
                             if (hdrCnt > 1)
-                                cated1 -= hdrCnt * 5;
+                                markX -= hdrCnt * 5;
                             string orifice = make_Reducer_Mark(pipeInfo);
                             // An empty mark means no slot matched, so nothing is drawn on screen
                             // or in the CAD export.
                             if (orifice != "")
                             {
-                                _g.DrawString(orifice, g_fntPP, g_RedBrush, cated1, position_y);
-                                DXF_MLTEXT(orifice, g_fntPP, g_RedBrush, cated1, position_y, 1);
+                                _g.DrawString(orifice, g_fntPP, g_RedBrush, markX, position_y);
+                                DXF_MLTEXT(orifice, g_fntPP, g_RedBrush, markX, position_y, 1);
                             }
 
                             // The count only rises for units whose header lookup returned rows.
@@ -156,18 +156,18 @@ namespace NewVRF.Modure
             }
             if (ExistValue)
             {
-                string str = "(";
+                string mark = "(";
                 for (int i = 0; i < ps_RdMark.Length; i++)
                 {
                     if (ps_RdMark[i] != "")
                     {
                         // The separator goes in only after the first value has been added.
-                        if (str != "(")
-                            str += Utils.ConvertLocalGroupSeparator(",");
-                        str += ps_RdMark[i];
+                        if (mark != "(")
+                            mark += Utils.ConvertLocalGroupSeparator(",");
+                        mark += ps_RdMark[i];
                     }
                 }
-                Orfice = str + ")";
+                Orfice = mark + ")";
             }
             return Orfice;
         }
@@ -324,7 +324,7 @@ namespace NewVRF.Modure
             plPipeDia.Dia_Gas = p_PipeDias[pi_To].Dia_Gas;
             plPipeDia.Dia_Liquid = p_PipeDias[pi_To].Dia_Liquid;
             plPipeDia.Dia_Discharge = p_PipeDias[pi_To].Dia_Discharge;
-            _PipeDia[] _pipeDias = set_PipeDias(p_PipeDias as _PipeDia[]);
+            _PipeDia[] _pipeDias = set_PipeDias(p_PipeDias);
 
             for (int i = 0; i < _pipeDias.Length; i++)
             {
@@ -395,14 +395,14 @@ namespace NewVRF.Modure
             string PP = string.Empty;
             for (int i = 0; i < OutPP.Length; i++)
             {
-                string str = string.Empty;
+                string rdcrChar = string.Empty;
                 // An empty outdoor size, or one equal to the indoor size, adds nothing to the
                 // label.
                 if (OutPP[i] != string.Empty && OutPP[i] != IndrPP[i])
-                    str = Set_ReducerData(IndrPP[i], OutPP[i]);
+                    rdcrChar = Set_ReducerData(IndrPP[i], OutPP[i]);
 
-                if (str != string.Empty)
-                    PP += (PP == string.Empty ? string.Empty : ",") + str;
+                if (rdcrChar != string.Empty)
+                    PP += (PP == string.Empty ? string.Empty : ",") + rdcrChar;
             }
             // The label is drawn only when g_DrawMode is 0.
             if (PP == string.Empty || g_DrawMode != 0)
@@ -462,9 +462,8 @@ namespace NewVRF.Modure
         /// </summary>
         public Point draw_ShutOffO(bool pb_err = false)
         {
-            int pi_pos = gi_Position;
             int biasY = 0;
-            switch (pi_pos)
+            switch (gi_Position)
             {
                 case 0: biasY -= gi_PosBias; break;
                 case 2: biasY += gi_PosBias; break;
