@@ -232,9 +232,7 @@ namespace NewVRF.Modure
                 }
                 _posY += 10;
             }
-            poscmtY = _posY;
-
-            return poscmtY;
+            return _posY;
         }
 
         #region -- Disp_Outdoor_ReducerComment (실외기 코멘트)
@@ -596,7 +594,7 @@ namespace NewVRF.Modure
         /// </summary>
         /// <returns></returns>
         public bool diffarent_RbCnect() {
-            bool _bLeg = false;
+            bool _bDiffer = false;
             // The first positive M-connect value becomes the reference; units with 0 or less are
             // ignored, and the result is true at the first mismatch.
             int _MbrConnect = -1;
@@ -606,12 +604,12 @@ namespace NewVRF.Modure
                         _MbrConnect = g_RbUnit[i].RB_Mconnect;
                     }
                     else if (_MbrConnect > 0 && _MbrConnect != g_RbUnit[i].RB_Mconnect) {
-                        _bLeg = true;
+                        _bDiffer = true;
                         break;
                     }
                 }
             }
-            return _bLeg;
+            return _bDiffer;
         }
         #endregion
 
@@ -701,26 +699,26 @@ namespace NewVRF.Modure
            
             int _FlgPoint = -1;
             pi_Nos = 0; // 갯수 0
-            int _iDan = -1; // 단수는 -1로
+            int _iPrvNozzle = -1; // 단수는 -1로
             int _iCurIdx = serch_FstIndxOfRb(pi_idx);       // 현재 트리의 시작 위치가 몇인지
-            if (g_RbUnit[_iCurIdx].RBinfo >= 3 &&
-                    g_RbUnit[_iCurIdx].RBinfo <= 4) {
+            if (g_RbUnit[_iCurIdx].RBinfo >= (int)RB_PIPE_INFO.D_3 &&
+                    g_RbUnit[_iCurIdx].RBinfo <= (int)RB_PIPE_INFO.D_4) {
                 int _iCountSameConnect;
                 _iCountSameConnect = Count_SameRbConnect_IndoorNos(_iCurIdx);
-                int _NicoMax = _iCurIdx + _iCountSameConnect;     // 트리의 시작 + 접속 수 = 트리의 끝값
-                for (int i = _iCurIdx; i < _NicoMax; i++) {       // 실내기 갯수만큼 돌림.
+                int _iEndIdx = _iCurIdx + _iCountSameConnect;     // 트리의 시작 + 접속 수 = 트리의 끝값
+                for (int i = _iCurIdx; i < _iEndIdx; i++) {       // 실내기 갯수만큼 돌림.
                     // 0개 이상이 접속되어 있을 때만 체크
                     if (g_RbUnit[i].NozzleNo > 0) {
                         // Consecutive units with the same nozzle number share one port group, so
                         // only a change of nozzle number starts a new group; for example nozzles
                         // 1,1,2,3 give 3 groups.
-                        if (_iDan != g_RbUnit[i].NozzleNo) {
+                        if (_iPrvNozzle != g_RbUnit[i].NozzleNo) {
                             pi_Nos = pi_Nos + 1;// 현재 실내기 커넥트가 바로 윈의 실내기 커넥트와 같지 않다면 실내기수 +1.
                         }
                         if (i == pi_idx) {
                             _FlgPoint = pi_Nos - 1; // 같다면 Flag = 실내기수 -1
                         }
-                        _iDan = g_RbUnit[i].NozzleNo;   // 다음 루프의 _iDan값 = 이번 루프의 Nozzle No.
+                        _iPrvNozzle = g_RbUnit[i].NozzleNo;   // 다음 루프의 _iPrvNozzle값 = 이번 루프의 Nozzle No.
                     }
                 }
             }
@@ -893,10 +891,10 @@ namespace NewVRF.Modure
                                 string[] _strRdcr = new string[] { "", "" };
                                 _PipeDia _dtPpDia = g_IndrUnit[_i1stIdx].PipeDiameter[_iCurDan][0];
                                 for (int _idx = 0; _idx < 2; _idx++) {
-                                    int _idx2 = 0;
+                                    int _iSlot = 0;
                                     // Gas (pipe kind 1) fills slot 1 and liquid (pipe kind 2)
                                     // fills slot 0, so the mark lists liquid before gas.
-                                    if (_idx == 0) _idx2 = 1;
+                                    if (_idx == 0) _iSlot = 1;
 
                                     int _iPipeKind = _idx + 1;
                                     string _strPipeDia = _dtPpDia.Dia_Gas;
@@ -911,7 +909,7 @@ namespace NewVRF.Modure
                                     }
                                     DataRow[] _dr = _dtRdcr.Select(_filter);
                                     if (_dr.Length > 0) {
-                                        _strRdcr[_idx2] = Set_ReducerData(_dr[0]["xIndex"].ToString());
+                                        _strRdcr[_iSlot] = Set_ReducerData(_dr[0]["xIndex"].ToString());
                                     }
                                 }
                                 string _strMkRdcr = make_Reducer_Mark(_strRdcr);
@@ -919,7 +917,7 @@ namespace NewVRF.Modure
                                     int _Xbias = gi_BiasX + gi_Pwidth * pi_RbMaxDan + gi_Rbwidth;
                                     int _Ybias = gi_BiasY + gi_PHeight * _i1stIdx;
                                     int _RbNos = 0;
-                                    int _idx3 = What_Number_Rbmulti8(_i1stIdx, out _RbNos) + 1;
+                                    int _iMarkNo = What_Number_Rbmulti8(_i1stIdx, out _RbNos) + 1;
                                     int _RbWidth = _Xbias - 35;
                                     // Marks after the first are spaced evenly across the branch
                                     // unit width. For example, with gi_Rbwidth 100, a unit width
@@ -927,8 +925,8 @@ namespace NewVRF.Modure
                                     // = 30 px further left, then 10 px more. Any position other
                                     // than the first implies at least two groups, so the division
                                     // is never by zero.
-                                    if (_idx3 != 1)
-                                        _RbWidth = _Xbias - ((gi_Rbwidth - 20 - g_RbUnit[pi_1stIdx].Size.Width) / (_RbNos - 1)) * (_idx3 - 1) - 10;
+                                    if (_iMarkNo != 1)
+                                        _RbWidth = _Xbias - ((gi_Rbwidth - 20 - g_RbUnit[pi_1stIdx].Size.Width) / (_RbNos - 1)) * (_iMarkNo - 1) - 10;
                                     _RbWidth = _RbWidth + 5;    // View Discharge 표시 위치로 인한 보정값.
                                     int _PosMk = _Ybias + 4;    // 출력 Y 보정값.
                                     _g.DrawString(_strMkRdcr, g_fntPP, g_RedBrush, _RbWidth, _PosMk);
