@@ -57,8 +57,8 @@ namespace NewVRF.Forms
 	    /// </summary>
 	    private int    gi_MaxPlengthIndrIdx    = 0    ;    // Maximum length indoor index
 	    private double gd_TotalRefg = 0;    /* Total refrigerant	*/
-	    private double dg_CheckRefgBase = 0; /* Check value in reference	*/		
-	    private double dg_CheckRefg = 0  ;  /* Check value in calculation	*/
+	    private double gd_CheckRefgBase = 0; /* Check value in reference	*/		
+	    private double gd_CheckRefg = 0  ;  /* Check value in calculation	*/
 	    private double gd_fuctRefg = 0;     // Addition amount of factory charge
 	
 	    private int	gi_UnitKind = 0;
@@ -90,7 +90,7 @@ namespace NewVRF.Forms
         /// Means lengths were edited in the drawing and not yet saved by MakePipeLengthInfo. It is
         /// separate from gb_PLngthChange, which asks for a recheck.
         /// </summary>
-        private bool   gb_Plengthchange = false;
+        private bool   gb_PLengthUnsaved = false;
         /// <summary>
         /// Set by a double click so that the MouseUp which follows it does not also set a length.
         /// </summary>
@@ -232,10 +232,10 @@ namespace NewVRF.Forms
             // then reloaded in the new unit.
             if (checkBox3.Checked == true)
             {
-                if (gb_Plengthchange == true)
+                if (gb_PLengthUnsaved == true)
                 {
                     gCF_Piping.MakePipeLengthInfo(Utils._LngthUnitChange, _drawP.OutdrPLength, g_dtViwIndr, g_IndrUnit);
-                    gb_Plengthchange = false;
+                    gb_PLengthUnsaved = false;
                 }
                 ChangePPLengthUnit();
                 PipeLengthInput();
@@ -302,8 +302,8 @@ namespace NewVRF.Forms
 	private void _PLfrm_AfterFormHide(object sender, EventArgs e)
         {
             // Saves edited lengths before the recheck so the check and the stored table agree.
-            if (checkBox3.Checked == true && gb_Plengthchange == true) gCF_Piping.MakePipeLengthInfo(_drawP, g_dtViwIndr, g_IndrUnit);
-            gb_Plengthchange = false;
+            if (checkBox3.Checked == true && gb_PLengthUnsaved == true) gCF_Piping.MakePipeLengthInfo(_drawP, g_dtViwIndr, g_IndrUnit);
+            gb_PLengthUnsaved = false;
             PipeLengthCheckStream();
             PipeLengthChange();
         }
@@ -631,17 +631,17 @@ namespace NewVRF.Forms
                 gd_TotalRefg = gCF_Piping.Calc_RefrigerantCharge();
                 // gd_TotalRefg is the charge from piping only, and dl_Value also includes the
                 // factory-charge addition. Example: 10.0 piping with 12.5 total gives gd_fuctRefg
-                // 2.5. With a check value of 20, dg_CheckRefg is 17.5, and no error is raised
+                // 2.5. With a check value of 20, gd_CheckRefg is 17.5, and no error is raised
                 // because 12.5 is not above 20.
                 double dl_Value = gCF_Piping.Calc_RefrigerantChargePlusFuct();
                 double dl_CheckRr = gCF_Piping.get_RefrgCheckVal(Utils._dtRowOutdoor["Outdr_Type"].ToString());
-                dg_CheckRefgBase = dl_CheckRr;
+                gd_CheckRefgBase = dl_CheckRr;
                 gd_fuctRefg = dl_Value - gd_TotalRefg;
-                dg_CheckRefg = dl_CheckRr - (dl_Value - gd_TotalRefg);
+                gd_CheckRefg = dl_CheckRr - (dl_Value - gd_TotalRefg);
 
                 // A check value of 0 or less means the type has no check, and dispTotalPipeLength
                 // then shows the plain charge only.
-                if (dg_CheckRefgBase > 0)
+                if (gd_CheckRefgBase > 0)
                 {
                     dl_CheckRr = mdl.formatstdDegitDouble(enm_Preference.enm_Weight, dl_CheckRr);
                     dl_Value = mdl.formatstdDegitDouble(enm_Preference.enm_Weight, dl_Value);
@@ -937,7 +937,7 @@ namespace NewVRF.Forms
                 lbl_Refrigirant.Text      = "";
                 lbl_RefrigirantMass.Text  = "";
 
-            dg_CheckRefg            = 0;
+            gd_CheckRefg            = 0;
             gd_TotalRefg            = 0;
 	          gd_TtlPPLength          = 0   ;		
         }
@@ -957,10 +957,10 @@ namespace NewVRF.Forms
 		
 		    // Save the piping length
 		    MakeConnectInfo();
-            if (checkBox3.Checked == true && gb_Plengthchange == true)
+            if (checkBox3.Checked == true && gb_PLengthUnsaved == true)
             {
                 gCF_Piping.MakePipeLengthInfo(_drawP, g_dtViwIndr, g_IndrUnit);
-                gb_Plengthchange = false;
+                gb_PLengthUnsaved = false;
             }
 
             Application.DoEvents();
@@ -1652,11 +1652,11 @@ namespace NewVRF.Forms
             ls_Labl = Utils.getUnitDescription((int)UnitSelect.Weight, int.Parse(Utils._dtPrefernce.Rows[0]["Weight"].ToString()));
             // The bracketed values are the check value left after the factory addition, and the
             // full check value.
-            if (dg_CheckRefgBase > 0)
+            if (gd_CheckRefgBase > 0)
             {
                 string wrkstr = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(123); //"Excessive charge"
-                lbl_Refrigirant.Text		= mdl.CnvertActWeight(gd_TotalRefg)	+ "  " + ls_Labl + "( " + mdl.CnvertActWeight( dg_CheckRefg ) + " " + wrkstr + " )";
-                lbl_RefrigirantMass.Text	= mdl.CnvertActWeight(gd_TotalRefg + gd_fuctRefg) + "  " + ls_Labl + "( " + mdl.CnvertActWeight(dg_CheckRefgBase) + " " + wrkstr + " )";
+                lbl_Refrigirant.Text		= mdl.CnvertActWeight(gd_TotalRefg)	+ "  " + ls_Labl + "( " + mdl.CnvertActWeight( gd_CheckRefg ) + " " + wrkstr + " )";
+                lbl_RefrigirantMass.Text	= mdl.CnvertActWeight(gd_TotalRefg + gd_fuctRefg) + "  " + ls_Labl + "( " + mdl.CnvertActWeight(gd_CheckRefgBase) + " " + wrkstr + " )";
             }
             else
             {
@@ -2031,7 +2031,7 @@ namespace NewVRF.Forms
                     {
                         // Pipe length of indoor outdoor
                         _drawP.Set_PipeLength(li_Rtrn, li_Idx, li_dan, _PLfrm.txt_Length);
-                        gb_Plengthchange = true;
+                        gb_PLengthUnsaved = true;
                         pictureBox1.Refresh();
                         gb_PLngthChange = true;
                     }
