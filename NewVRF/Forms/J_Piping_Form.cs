@@ -261,8 +261,8 @@ namespace NewVRF.Forms
         {
             if (g_SelectItem != null)
             {
-                ListViewItemEx li = (ListViewItemEx)e.Item;
-                if (g_SelectItem.ItemKey != "" && g_SelectItem.ItemKey == li.ItemKey)
+                ListViewItemEx lo_Item = (ListViewItemEx)e.Item;
+                if (g_SelectItem.ItemKey != "" && g_SelectItem.ItemKey == lo_Item.ItemKey)
                 {
                     PipingFormObjectEnable();
                 }
@@ -313,8 +313,8 @@ namespace NewVRF.Forms
             // The status comes from the error table rows, not from the returned flag.
             bool b_Result = CheckPipeLengthError();
 
-	        int	 dr_Count	  = disp_PPErrorGrid();
-            if(dr_Count > 0)
+	        int	 li_ErrCount	  = disp_PPErrorGrid();
+            if(li_ErrCount > 0)
             {
                 setStatusOfOutdoorInfo((int)CalcErrorPriority.DesignError);
             }
@@ -368,8 +368,8 @@ namespace NewVRF.Forms
         /// </summary>
         private void changeWorning2ListView(int pi_Status)
         {
-            string s = g_SelectItem.Tag.ToString();
-            g_SelectItem.Tag = s.Substring(0, 1)+pi_Status.ToString();
+            string ls_Tag = g_SelectItem.Tag.ToString();
+            g_SelectItem.Tag = ls_Tag.Substring(0, 1)+pi_Status.ToString();
             g_SelectItem.ImageIndex = pi_Status;
             macs_ListView1.ModifyListviewItem(g_SelectItem.Index, g_SelectItem);
         }
@@ -380,7 +380,7 @@ namespace NewVRF.Forms
         //--------------------------------
         private void Calc_EachIndoorPipeLength()
         {
-            double dl_PipeLength = 0    ;
+            double dl_LngtMax = 0    ;
 	          gi_MaxPlengthIndrIdx    = -1;
             UnitConversion us = new UnitConversion();
             g_IndrPipeLength.Clear();
@@ -389,12 +389,12 @@ namespace NewVRF.Forms
 
             for(int i = 0; i < g_dtViwIndr.Count; i++)
             {
-                double dl_plength = _drawP.Draw_EachIndoorPiping(pen, i, false, true);
-                g_IndrPipeLength.Add (dl_plength);
+                double dl_DrawnLength = _drawP.Draw_EachIndoorPiping(pen, i, false, true);
+                g_IndrPipeLength.Add (dl_DrawnLength);
                 
-	              if(dl_PipeLength < dl_plength)
+	              if(dl_LngtMax < dl_DrawnLength)
                 {
-                    dl_PipeLength = dl_plength;
+                    dl_LngtMax = dl_DrawnLength;
                     gi_MaxPlengthIndrIdx = i;
                 }
             }
@@ -701,11 +701,11 @@ namespace NewVRF.Forms
                                 if (g_IndrUnit[i].DanGrNo[j] == i + 1)
                                 {
                                     double  dl_Indrunitcd = _drawP.Calc_SumIndoorModelCD(g_IndrUnit[i], j);
-                                    _PipeDia  PipeHeader1 = _drawP.Make_Header_PipeDia(g_IndrUnit[i].HdrInfo, dl_Indrunitcd);
-                                    ls_Pipe = PipeHeader1.Dia_Gas;
+                                    _PipeDia  lo_HeaderDia = _drawP.Make_Header_PipeDia(g_IndrUnit[i].HdrInfo, dl_Indrunitcd);
+                                    ls_Pipe = lo_HeaderDia.Dia_Gas;
                                     dl_PipeLngth = mdl.CnvertStdLemgth(g_IndrUnit[i].PipeCLength[j]);
                                     ClsSTC_GLB.STC_GLB.mgo_Dba.Ins_T_PipeLength(g_Outdr_Index.ToString(), Utils._Series, 1, ls_Pipe, dl_PipeLngth);
-                                    ls_Pipe = PipeHeader1.Dia_Liquid;
+                                    ls_Pipe = lo_HeaderDia.Dia_Liquid;
                                     ClsSTC_GLB.STC_GLB.mgo_Dba.Ins_T_PipeLength(g_Outdr_Index.ToString(), Utils._Series, 2, ls_Pipe, dl_PipeLngth);
                                 }
                             }
@@ -730,7 +730,7 @@ namespace NewVRF.Forms
 	          }
 	
 	          // Outdoor unit
-            string[] dl_Lngth = _drawP.OutdrPLength;
+            string[] ls_OutdrLngth = _drawP.OutdrPLength;
             string ls_Outdr_Model = Utils._dtRowOutdoor["Outdr_Model"].ToString();
             DataTable tbl_Conb = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_OutdoorCombineName(ls_Outdr_Model);
             int li_Conb = tbl_Conb.Rows.Count;
@@ -741,20 +741,20 @@ namespace NewVRF.Forms
                 {
                     string ls_PipeDia = _drawP.get_OutdrPipeDia(0, i, tbl_Conb);
                     // The diameter text is split on 'x'. Part 0 is stored as liquid and part 1 as
-                    // gas, so the text must contain an 'x' or arr[1] throws.
-                    string[] arr = ls_PipeDia.Split('x');
-                    double dl_Plength = mdl.CnvertStdLemgth(dl_Lngth[i]);
-                    ClsSTC_GLB.STC_GLB.mgo_Dba.Ins_T_PipeLength(g_Outdr_Index.ToString(), Utils._Series, 1, arr[1], dl_Plength);
-                    ClsSTC_GLB.STC_GLB.mgo_Dba.Ins_T_PipeLength(g_Outdr_Index.ToString(), Utils._Series, 2, arr[0], dl_Plength);
+                    // gas, so the text must contain an 'x' or ls_Dia[1] throws.
+                    string[] ls_Dia = ls_PipeDia.Split('x');
+                    double dl_Plength = mdl.CnvertStdLemgth(ls_OutdrLngth[i]);
+                    ClsSTC_GLB.STC_GLB.mgo_Dba.Ins_T_PipeLength(g_Outdr_Index.ToString(), Utils._Series, 1, ls_Dia[1], dl_Plength);
+                    ClsSTC_GLB.STC_GLB.mgo_Dba.Ins_T_PipeLength(g_Outdr_Index.ToString(), Utils._Series, 2, ls_Dia[0], dl_Plength);
                     // The branch line also stores segment 3 with the second diameter kind. For
                     // three units the rows are segments 0 to 2 plus 3.
                     if (i == (int)OutdoorPipeLineType.Branch)
                     {
                         ls_PipeDia = _drawP.get_OutdrPipeDia(1, i, tbl_Conb);
-                        arr = ls_PipeDia.Split('x');
-                        dl_Plength = mdl.CnvertStdLemgth(dl_Lngth[3]);
-                        ClsSTC_GLB.STC_GLB.mgo_Dba.Ins_T_PipeLength(g_Outdr_Index.ToString(), Utils._Series, 1, arr[1], dl_Plength);
-                        ClsSTC_GLB.STC_GLB.mgo_Dba.Ins_T_PipeLength(g_Outdr_Index.ToString(), Utils._Series, 2, arr[0], dl_Plength);
+                        ls_Dia = ls_PipeDia.Split('x');
+                        dl_Plength = mdl.CnvertStdLemgth(ls_OutdrLngth[3]);
+                        ClsSTC_GLB.STC_GLB.mgo_Dba.Ins_T_PipeLength(g_Outdr_Index.ToString(), Utils._Series, 1, ls_Dia[1], dl_Plength);
+                        ClsSTC_GLB.STC_GLB.mgo_Dba.Ins_T_PipeLength(g_Outdr_Index.ToString(), Utils._Series, 2, ls_Dia[0], dl_Plength);
                     }
                 }
             }
@@ -788,12 +788,12 @@ namespace NewVRF.Forms
             for (i = 0; i < g_dtViwIndr.Count; i++)
             {
                 // Draw pipe
-                double dl_plength = _drawP.Draw_EachIndoorPiping(pen, i, false, true);
-                g_IndrPipeLength.Add(dl_plength);
+                double dl_DrawnLength = _drawP.Draw_EachIndoorPiping(pen, i, false, true);
+                g_IndrPipeLength.Add(dl_DrawnLength);
                 // Search the maximum length indoor
-		            if(dl_LngtMax < dl_plength )
+		            if(dl_LngtMax < dl_DrawnLength )
                 {
-                    dl_LngtMax = dl_plength;
+                    dl_LngtMax = dl_DrawnLength;
                     gi_MaxPlengthIndrIdx = i;
                 }
                 // Confirm the validity of the piping length of indoor
@@ -847,7 +847,7 @@ namespace NewVRF.Forms
             int li_Conb = tbl_Conb.Rows.Count;
             double[] OtdrPLength = new double[4];
 
-            string[] dl_Lngth = _drawP.OutdrPLength;
+            string[] ls_OutdrLngth = _drawP.OutdrPLength;
             switch (li_Conb)
             {
                 case 1:
@@ -866,8 +866,8 @@ namespace NewVRF.Forms
                     break;
                 case 2:
                     // Confirm the validity of the piping length of double outdoor
-                    OtdrPLength[0] = mdl.CnvertStdLemgth(dl_Lngth[0]);
-                    OtdrPLength[1] = mdl.CnvertStdLemgth(dl_Lngth[1]);
+                    OtdrPLength[0] = mdl.CnvertStdLemgth(ls_OutdrLngth[0]);
+                    OtdrPLength[1] = mdl.CnvertStdLemgth(ls_OutdrLngth[1]);
                     // else-if means only the first empty segment is reported.
                     if (OtdrPLength[0] == 0)
                     {
@@ -889,10 +889,10 @@ namespace NewVRF.Forms
                     }
                     break;
                 case 3:
-                    OtdrPLength[0] = mdl.CnvertStdLemgth(dl_Lngth[0]);
-                    OtdrPLength[1] = mdl.CnvertStdLemgth(dl_Lngth[1]);
-                    OtdrPLength[2] = mdl.CnvertStdLemgth(dl_Lngth[2]);
-                    OtdrPLength[3] = mdl.CnvertStdLemgth(dl_Lngth[3]);
+                    OtdrPLength[0] = mdl.CnvertStdLemgth(ls_OutdrLngth[0]);
+                    OtdrPLength[1] = mdl.CnvertStdLemgth(ls_OutdrLngth[1]);
+                    OtdrPLength[2] = mdl.CnvertStdLemgth(ls_OutdrLngth[2]);
+                    OtdrPLength[3] = mdl.CnvertStdLemgth(ls_OutdrLngth[3]);
 
                     if (OtdrPLength[0] == 0)
                     {
@@ -912,8 +912,8 @@ namespace NewVRF.Forms
                     // The combination segments are summed from the raw texts whether or not a code
                     // was set above. For a single outdoor dl_Plength stays 0, because the main
                     // pipe was already added in the indoor dan loop.
-                    dl_Plength = mdl.CnvertStdLemgth(dl_Lngth[0]) + mdl.CnvertStdLemgth(dl_Lngth[1]);
-                    dl_Plength += mdl.CnvertStdLemgth(dl_Lngth[2]) + mdl.CnvertStdLemgth(dl_Lngth[3]);
+                    dl_Plength = mdl.CnvertStdLemgth(ls_OutdrLngth[0]) + mdl.CnvertStdLemgth(ls_OutdrLngth[1]);
+                    dl_Plength += mdl.CnvertStdLemgth(ls_OutdrLngth[2]) + mdl.CnvertStdLemgth(ls_OutdrLngth[3]);
                     if (_drawP.IsConnectHeaderOnly() == true)
                     {
                         g_IndrUnit[0].PipeCLength[0] = "0.0";
@@ -1281,8 +1281,8 @@ namespace NewVRF.Forms
             if (g_DrawMode == (int)IndrUnitKind.Narrow || g_DrawMode == (int)IndrUnitKind.HorizontalNarrow)
             {
                 string ls_Outdr_Model = Utils._dtRowOutdoor["Outdr_Model"].ToString();
-                int li_Ws = gCF_Piping.Get_OutdoorNos(ls_Outdr_Model);
-                if (li_Ws > 2 && li_MinPNLWidth < 900) li_MinPNLWidth = 900;
+                int li_OutdrNos = gCF_Piping.Get_OutdoorNos(ls_Outdr_Model);
+                if (li_OutdrNos > 2 && li_MinPNLWidth < 900) li_MinPNLWidth = 900;
             }
             switch (g_DrawMode)
             {
@@ -1367,26 +1367,26 @@ namespace NewVRF.Forms
                 bias_y = _drawP.BiasY,
                 height = _drawP.PHeight,
                 width = _drawP.Pwidth;
-            int ls_x = 0, 
-                ls_y = 0;
+            int li_X = 0, 
+                li_Y = 0;
             switch (g_DrawMode)
             {
                 case (int)IndrUnitKind.Narrow:
                 case (int)IndrUnitKind.HorizontalNarrow:
-                    ls_y = bias_y + height * (pi_Dan + 1);
+                    li_Y = bias_y + height * (pi_Dan + 1);
                     for (int i = 0; i < g_IndrUnit.Length; i++)
                     {
-                        ls_x = bias_x + width * i - g_IndrUnit[i].Width / 2;
-                        g_IndrUnit[i].Location = new Point(ls_x, ls_y);
+                        li_X = bias_x + width * i - g_IndrUnit[i].Width / 2;
+                        g_IndrUnit[i].Location = new Point(li_X, li_Y);
                     }
                     break;
 
                 default:
-                    ls_x = bias_x + width * (pi_Dan + 1);
+                    li_X = bias_x + width * (pi_Dan + 1);
                     for (int i = 0; i < g_IndrUnit.Length; i++)
                     {
-                        ls_y = bias_y + height * i - g_IndrUnit[i].Height / 2;
-                        g_IndrUnit[i].Location = new Point(ls_x, ls_y);
+                        li_Y = bias_y + height * i - g_IndrUnit[i].Height / 2;
+                        g_IndrUnit[i].Location = new Point(li_X, li_Y);
                     }
                     break;
             }
@@ -1453,10 +1453,10 @@ namespace NewVRF.Forms
                 itm.ItemKey = row["Outdr_Index"].ToString();
 
                 macs_ListView1.AddItem(itm);
-                string s = Utils._dtRowOutdoor["Outdr_Index"].ToString();
+                string ls_WorkOutdrIdx = Utils._dtRowOutdoor["Outdr_Index"].ToString();
                 // The item matching the current working outdoor is preselected, otherwise the
                 // first. Piping_Form_Load applies this after the list is filled.
-                if (s == row["Outdr_Index"].ToString()) li_Selct = li_idx;
+                if (ls_WorkOutdrIdx == row["Outdr_Index"].ToString()) li_Selct = li_idx;
                 li_idx++;
             }
             macs_ListView1.AddcheckBox = true;
@@ -1559,21 +1559,21 @@ namespace NewVRF.Forms
                     gs_ActPLength_ft = Utils._dtRowOutdoor["ActPLength_ft"	 ].ToString();
                     gs_HeightDiff_ft = Utils._dtRowOutdoor["HeightDiff_ft"].ToString();
 
-                    string s = "";
+                    string ls_ActPLength = "";
                     string lable_name = Utils.getUnitDescription((int)UnitSelect.Length, int.Parse(Utils._dtPrefernce.Rows[0]["Length"].ToString()));
                     if (Utils._dtPrefernce.Rows[0]["Length"].ToString() == ( (int)enm_LengthUnit.enm_LengthUnit_m ).ToString() )
                     {
-                        s = Utils._dtRowOutdoor["ActPLength"].ToString();
+                        ls_ActPLength = Utils._dtRowOutdoor["ActPLength"].ToString();
                         lbl_HeightDiff.Text = mdl.CnvertActLemgth(ClsSTC_GLB.STC_GLB.Cnvrt_Double(Utils._dtRowOutdoor["HeightDiff"].ToString())) + lable_name;
                     }
                     else
                     {
-                        s = Utils._dtRowOutdoor["ActPLength_ft"].ToString();
+                        ls_ActPLength = Utils._dtRowOutdoor["ActPLength_ft"].ToString();
                         lbl_HeightDiff.Text = Utils._dtRowOutdoor["HeightDiff_ft"].ToString() + lable_name;
                     }
 
                     lbl_ActPLength.ForeColor = Color.Blue;
-                    lbl_ActPLength.Text = s + lable_name;
+                    lbl_ActPLength.Text = ls_ActPLength + lable_name;
                     lbl_ActPLengthAct.Text = "";
             }
         }
@@ -1588,7 +1588,7 @@ namespace NewVRF.Forms
             string ls_Labl = Utils.getUnitDescription((int)UnitSelect.Length, int.Parse(Utils._dtPrefernce.Rows[0]["Length"].ToString()));
             lbl_TtalPLength.Text = mdl.CnvertActLemgth(gd_TtlPPLength) + ls_Labl;	
             
-            Color lb_color = Color.FromArgb(30, 105, 69);
+            Color lo_Color = Color.FromArgb(30, 105, 69);
             // Actual pipe length
             set_stsMessage = "";
             // Both lists must already hold the longest unit and the main pipe, so this is skipped
@@ -1625,7 +1625,7 @@ namespace NewVRF.Forms
                 // Examine an error
                 if( mdl.formatstdDegitDouble(enm_Preference.enm_Length, ClsSTC_GLB.STC_GLB.Cnvrt_Double(gs_ActPLength )) != dl_PipeLngth)
                 {
-        		    lb_color = Color.Red;
+        		    lo_Color = Color.Red;
                     string str = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(209);
                     set_stsMessage = str ;
                 }
@@ -1635,9 +1635,9 @@ namespace NewVRF.Forms
                 lbl_ActPLengthAct.Text	= "";
             }
 	
-            lbl_ActPLength.ForeColor 	   = lb_color;
+            lbl_ActPLength.ForeColor 	   = lo_Color;
             lbl_ActPLength.TextAlign 	   = ContentAlignment.MiddleRight;
-            lbl_ActPLengthAct.ForeColor   = lb_color;
+            lbl_ActPLengthAct.ForeColor   = lo_Color;
             lbl_ActPLengthAct.TextAlign   = ContentAlignment.MiddleRight;
             if (Utils._dtPrefernce.Rows[0]["Length"].ToString() == ((int)enm_LengthUnit.enm_LengthUnit_m).ToString())
             {
@@ -1654,9 +1654,9 @@ namespace NewVRF.Forms
             // full check value.
             if (gd_CheckRefgBase > 0)
             {
-                string wrkstr = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(123); //"Excessive charge"
-                lbl_Refrigirant.Text		= mdl.CnvertActWeight(gd_TotalRefg)	+ "  " + ls_Labl + "( " + mdl.CnvertActWeight( gd_CheckRefg ) + " " + wrkstr + " )";
-                lbl_RefrigirantMass.Text	= mdl.CnvertActWeight(gd_TotalRefg + gd_fuctRefg) + "  " + ls_Labl + "( " + mdl.CnvertActWeight(gd_CheckRefgBase) + " " + wrkstr + " )";
+                string ls_Excess = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(123); //"Excessive charge"
+                lbl_Refrigirant.Text		= mdl.CnvertActWeight(gd_TotalRefg)	+ "  " + ls_Labl + "( " + mdl.CnvertActWeight( gd_CheckRefg ) + " " + ls_Excess + " )";
+                lbl_RefrigirantMass.Text	= mdl.CnvertActWeight(gd_TotalRefg + gd_fuctRefg) + "  " + ls_Labl + "( " + mdl.CnvertActWeight(gd_CheckRefgBase) + " " + ls_Excess + " )";
             }
             else
             {
@@ -1882,9 +1882,9 @@ namespace NewVRF.Forms
 	            // rows are dropped.
 	            foreach(DataRow row in gdt_Indoor.Rows)
 	            {
-                DataRow rowr =  Utils._dstIndoor.Tables[0].Rows.Find( new Object[]{row["INDR_Index"].ToString(), Utils._Series} );
+                DataRow lo_IndrRow =  Utils._dstIndoor.Tables[0].Rows.Find( new Object[]{row["INDR_Index"].ToString(), Utils._Series} );
                 // Overwrite desired row
-                rowr["CnectOrder"]     = ClsSTC_GLB.STC_GLB.Cnvrt_int(0, row["CnectOrder"].ToString());
+                lo_IndrRow["CnectOrder"]     = ClsSTC_GLB.STC_GLB.Cnvrt_int(0, row["CnectOrder"].ToString());
             }
 
             // Restore initial value of pipe connection order
@@ -2026,11 +2026,11 @@ namespace NewVRF.Forms
                 {
                     int li_Idx = 0;
                     int li_dan = 0;
-                    int li_Rtrn = CalcClickArea(e, out li_Idx, out li_dan);
-                    if (li_Rtrn >= 0)
+                    int li_HitKind = CalcClickArea(e, out li_Idx, out li_dan);
+                    if (li_HitKind >= 0)
                     {
                         // Pipe length of indoor outdoor
-                        _drawP.Set_PipeLength(li_Rtrn, li_Idx, li_dan, _PLfrm.txt_Length);
+                        _drawP.Set_PipeLength(li_HitKind, li_Idx, li_dan, _PLfrm.txt_Length);
                         gb_PLengthUnsaved = true;
                         pictureBox1.Refresh();
                         gb_PLngthChange = true;
@@ -2264,7 +2264,7 @@ namespace NewVRF.Forms
 
         private void drow_ErrPipe(Pen p_pen)
         {
-            int Pos = ClsSTC_GLB.STC_GLB.Cnvrt_int(0,Utils._dtRowOutdoor["Position"].ToString());
+            int li_Pos = ClsSTC_GLB.STC_GLB.Cnvrt_int(0,Utils._dtRowOutdoor["Position"].ToString());
             if ( gi_UnitKind == (int)PipeLengthErrKind.OutdoorPipeLengthError)
             {
                 // Exist first comelite
@@ -2272,22 +2272,22 @@ namespace NewVRF.Forms
                 {
                     // Index 1 is one outdoor segment. 2 adds the actual distance, and 3 marks the
                     // combination, separator and second run.
-                    if (gi_UnitIndex == 1) _drawP.Draw_EachOutdoorPiping(p_pen, gi_UnitIndex - 1, Pos);
+                    if (gi_UnitIndex == 1) _drawP.Draw_EachOutdoorPiping(p_pen, gi_UnitIndex - 1, li_Pos);
                     else if (gi_UnitIndex == 2)
                     {
-                        _drawP.Draw_EachOutdoorPiping(p_pen, (int)PpHitRectanKind.Idx_Combinelite, Pos);
-                        _drawP.Draw_EachOutdoorPiping(p_pen, (int)PpHitRectanKind.Idx_ActualDistance, Pos);
+                        _drawP.Draw_EachOutdoorPiping(p_pen, (int)PpHitRectanKind.Idx_Combinelite, li_Pos);
+                        _drawP.Draw_EachOutdoorPiping(p_pen, (int)PpHitRectanKind.Idx_ActualDistance, li_Pos);
                     }
                     else
                     {
-                        _drawP.Draw_EachOutdoorPiping(p_pen, (int)PpHitRectanKind.Idx_Combinelite, Pos);
-                        _drawP.Draw_EachOutdoorPiping(p_pen, (int)PpHitRectanKind.Idx_HyderaulicSeparator, Pos);
-		                _drawP.Draw_EachOutdoorPiping(p_pen, (int)PpHitRectanKind.Idx_SecondCombinelite, Pos);
+                        _drawP.Draw_EachOutdoorPiping(p_pen, (int)PpHitRectanKind.Idx_Combinelite, li_Pos);
+                        _drawP.Draw_EachOutdoorPiping(p_pen, (int)PpHitRectanKind.Idx_HyderaulicSeparator, li_Pos);
+		                _drawP.Draw_EachOutdoorPiping(p_pen, (int)PpHitRectanKind.Idx_SecondCombinelite, li_Pos);
                     }
                 }//-------------
                 else
                 {
-                    _drawP.Draw_EachOutdoorPiping(p_pen, gi_UnitIndex - 1, Pos);
+                    _drawP.Draw_EachOutdoorPiping(p_pen, gi_UnitIndex - 1, li_Pos);
                 }
             }
             else
@@ -2297,7 +2297,7 @@ namespace NewVRF.Forms
                 if (gi_ErrKind == (int)PipeLengthErrSpec.MinimumIndoorPipeLengthOver
                     || gi_ErrKind == (int)PipeLengthErrSpec.MaximumIndoorPipeLengthOver)
                 {
-                    _drawP.Draw_EachOutdoorPiping(p_pen, 0, Pos);
+                    _drawP.Draw_EachOutdoorPiping(p_pen, 0, li_Pos);
                 }
             }
             pictureBox1.Refresh();
@@ -2310,8 +2310,8 @@ namespace NewVRF.Forms
         {
             for (int i = 0; i < g_dtViwIndr.Count; i++)
             {
-                int li_Plen = g_IndrUnit[i].DanGrNo.Count;
-                for (int j = 0; j < li_Plen; j++)
+                int li_DanCount = g_IndrUnit[i].DanGrNo.Count;
+                for (int j = 0; j < li_DanCount; j++)
                 {
                     System.Console.Write("{0}, ", g_IndrUnit[i].DanGrNo[j]);
                 }
@@ -2373,9 +2373,9 @@ namespace NewVRF.Forms
             // height difference is recorded against that unit.
             if (liPos != (int)OutdrPositionKind.Horizontal)
             {
-                double re = ClsSTC_GLB.STC_GLB.Cnvrt_Double(Utils._dtRowOutdoor["HeightDiff"].ToString());
+                double dl_HeightDiff = ClsSTC_GLB.STC_GLB.Cnvrt_Double(Utils._dtRowOutdoor["HeightDiff"].ToString());
                 double dl_Plngth = pd_OutrPP + g_IndrPipeLength[gi_MaxPlengthIndrIdx];
-                if (dl_Plngth < re)
+                if (dl_Plngth < dl_HeightDiff)
                 {
                     ClsSTC_GLB.STC_GLB.mgo_Dba.Ins_PpLengthErr((int)PipeLengthErrSpec.HighestIndoorAttachPointOver, (int)PpHitRectanKind.IndoorUnit, gi_MaxPlengthIndrIdx, "");
                     b_Rtn = false;
