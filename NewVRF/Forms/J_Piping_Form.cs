@@ -248,9 +248,8 @@ namespace NewVRF.Forms
             // highlight of the selected row.
             if (checkBox3.Checked == true && panel5.Visible == true)
             {
-                int	q_ErrCount = disp_PPErrorGrid();
-                EventArgs ee = null;
-                dg_Error_SelectionChanged(dg_Error, ee);
+                disp_PPErrorGrid();
+                dg_Error_SelectionChanged(dg_Error, null);
             }
         }
 
@@ -311,7 +310,7 @@ namespace NewVRF.Forms
         private void PipeLengthCheckStream()
         {
             // The status comes from the error table rows, not from the returned flag.
-            bool b_Result = CheckPipeLengthError();
+            CheckPipeLengthError();
 
 	        int	 li_ErrCount	  = disp_PPErrorGrid();
             if(li_ErrCount > 0)
@@ -416,7 +415,6 @@ namespace NewVRF.Forms
 		          bool	b_NoError	= true;
 		          int     li_Count    = 0   ;
             double  dl_OutrPP   = 0   ;
-            int     li_Plength  = 0   ;
 		
 		          // Delete past error
 		          ClsSTC_GLB.STC_GLB.mgo_Dba.Delete_T_PpLengthErr();
@@ -1626,8 +1624,7 @@ namespace NewVRF.Forms
                 if( mdl.formatstdDegitDouble(enm_Preference.enm_Length, ClsSTC_GLB.STC_GLB.Cnvrt_Double(gs_ActPLength )) != dl_PipeLngth)
                 {
         		    lo_Color = Color.Red;
-                    string str = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(209);
-                    set_stsMessage = str ;
+                    set_stsMessage = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(209);
                 }
             }
             else
@@ -2292,7 +2289,7 @@ namespace NewVRF.Forms
             }
             else
             {
-                double dl_Plngth = _drawP.Draw_EachIndoorPiping(p_pen, gi_UnitIndex, true, false);
+                _drawP.Draw_EachIndoorPiping(p_pen, gi_UnitIndex, true, false);
                 // Minimum and maximum path limits include the main pipe, so it is highlighted too.
                 if (gi_ErrKind == (int)PipeLengthErrSpec.MinimumIndoorPipeLengthOver
                     || gi_ErrKind == (int)PipeLengthErrSpec.MaximumIndoorPipeLengthOver)
