@@ -22,7 +22,7 @@ namespace NewVRF.Forms
         /// checkBox3_CheckedChanged sets it back to true after every change.
         /// </summary>
         private bool g_PipeLengthFormFlg = false;
-        private int g_DrawMode = 0;
+        private int g_DrawMode = (int)IndrUnitKind.Normal;
         private int g_Outdr_Index;		// Temporary save Outdoor index
         /// <summary>
         /// Outdoor whose units are currently drawn. It is compared with g_Outdr_Index so that
@@ -1067,7 +1067,7 @@ namespace NewVRF.Forms
             disp_Controls_Caption();
             ChangeMenuBtnBackColor(3);
 
-            g_DrawMode = 0;
+            g_DrawMode = (int)IndrUnitKind.Normal;
             tsBtn_Do.Enabled = false;
             tsBtn_Undo.Enabled = false;
 
@@ -2127,7 +2127,7 @@ namespace NewVRF.Forms
                     // Unit i is hit in the band of one row height ending at its centre line,
                     // (BiasY + height*(i-1), BiasY + height*i]. With BiasY 50 and height 40, y =
                     // 50 gives 0 and y = 51 gives 1.
-                    pi_Idx = (int)Math.Ceiling((e.Y - ((double)bias_y - (double)height)) / height);
+                    pi_Idx = (int)Math.Ceiling((e.Y - ((double)bias_y - height)) / height);
                     pi_Idx = pi_Idx - 1;
                     if (pi_Idx < 0 || pi_Idx >= g_dtViwIndr.Count)
                     {
