@@ -1194,13 +1194,13 @@ namespace NewVRF.Forms
                 cI_ImageControl.Add(g_IndrUnit[i].ImageControl);
                 cI_PipeDLngth.Add(g_IndrUnit[i].PipeDLngth);
 
-                List<int> li = new List<int>();
-                li.AddRange(g_IndrUnit[i].DanGrNo);
-                cI_DanGrNo.Add(li);
+                List<int> lo_DanGrNo = new List<int>();
+                lo_DanGrNo.AddRange(g_IndrUnit[i].DanGrNo);
+                cI_DanGrNo.Add(lo_DanGrNo);
 		
-                List<string> ls = new List<string>();
-                ls.AddRange(g_IndrUnit[i].PipeCLength);
-                cI_PipeCLength.Add(ls);
+                List<string> lo_PipeCLength = new List<string>();
+                lo_PipeCLength.AddRange(g_IndrUnit[i].PipeCLength);
+                cI_PipeCLength.Add(lo_PipeCLength);
                 g_IndrUnit[i].Dispose();
             }
             g_IndrUnit = new IndoorPipeUnit[g_dtViwIndr.Count];
