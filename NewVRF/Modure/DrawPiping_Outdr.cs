@@ -22,10 +22,10 @@ namespace NewVRF.Modure
             Point pt_Mark3 = new Point();
             // This width sizes a typical reducer text and is used to place the unit 3 reducer
             // marks to the left of the second joint column.
-            SizeF stf = _g.MeasureString("(A,B) ", g_fntX);
+            SizeF lo_RdcrSize = _g.MeasureString("(A,B) ", g_fntX);
             // Each slot holds a reducer position code, and -1 means none. Draw_Outdoor_Reducer
             // matches codes only in the range 0 to 10, so -1 never draws a mark.
-            int[] int_Mark = { -1, -1, -1 };
+            int[] li_MarkPos = { -1, -1, -1 };
 
             // Reset to 1 on every call. Slots 1 to 4 are then refilled only by the cases that run,
             // so values left from an earlier call do not carry into this one.
@@ -37,7 +37,7 @@ namespace NewVRF.Modure
             // Multiplier that places the joint column left of unit 0's riser. For example, with
             // gi_BiasX=500, gi_OutDrBiasX2=100 and gi_UpDnBiasX=0, the riser sits at x=400 and the
             // joint column at x=380.
-            double double_Times = 1.2;
+            double ld_Times = 1.2;
 
             Image img_Position = (Image)_rm.GetObject("img_position_same");
             string ls_TxPosition = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(138);
@@ -72,7 +72,7 @@ namespace NewVRF.Modure
                     if (gi_OutdrNos > 3)
                     {
                         gi_SndSpPt.X
-                    = (int)(gi_BiasX - double_Times * gi_OutDrBiasX2 + gi_UpDnBiasX);
+                    = (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2 + gi_UpDnBiasX);
                         gi_SndSpPt.Y
                             = pi_odrLn1Y;
                     }
@@ -106,7 +106,7 @@ namespace NewVRF.Modure
                             ls_BigPP = get_OutdrPipeDia(0, pi_Outeridx, pdtTbl, "");
 
                             gd_Outr_Th_Magnification[1] = gd_Th_Magnification;
-                            li_Xstr = (int)(gi_BiasX - double_Times * gi_OutDrBiasX2);
+                            li_Xstr = (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2);
                             li_Ystr = pi_odrLn1Y;
                             szf = _g.MeasureString(ls_BigPP, g_fntX);
 
@@ -124,7 +124,7 @@ namespace NewVRF.Modure
                             // for unit 0.
                             pt_Mark.X = li_Xstr + 20;
                             pt_Mark.Y = li_Ystr - 20;
-                            int_Mark[0] = 1;
+                            li_MarkPos[0] = 1;
 
 
                             // The stored point marks the label's right end and top.
@@ -136,7 +136,7 @@ namespace NewVRF.Modure
                         {
                             szf = _g.MeasureString("#", g_fntX);
 
-                            li_Xstr = (int)(gi_BiasX - (double_Times + 0.1) * gi_OutDrBiasX2);
+                            li_Xstr = (int)(gi_BiasX - (ld_Times + 0.1) * gi_OutDrBiasX2);
                             li_Ystr = pi_odrLn1Y - System.Convert.ToInt32(szf.Height);
 
                             g_OutrPPos[pi_Outeridx] = new Point(li_Xstr + (int)szf.Width, li_Ystr);
@@ -148,8 +148,8 @@ namespace NewVRF.Modure
                 case 1: //-------------------------------------------------- 
                     // Each unit's line is offset by gi_OutrBitwn times its index below the first
                     // line.
-                    _g.DrawLine(p_pen, gi_OutDrBiasX + gi_OutdrWidth, pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, (int)(gi_BiasX - double_Times * gi_OutDrBiasX2), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx);
-                    DXF_Pipe(gi_OutDrBiasX + gi_OutdrWidth, pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, (int)(gi_BiasX - double_Times * gi_OutDrBiasX2), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, false, "5");
+                    _g.DrawLine(p_pen, gi_OutDrBiasX + gi_OutdrWidth, pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx);
+                    DXF_Pipe(gi_OutDrBiasX + gi_OutdrWidth, pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, false, "5");
 
                     if (bo_DisLiqGasPP[0])
                     {
@@ -157,7 +157,7 @@ namespace NewVRF.Modure
                     }
 
                     // SPANS 0,1,2 
-                    li_Xstr = (int)(gi_BiasX - double_Times * gi_OutDrBiasX2);
+                    li_Xstr = (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2);
                     // The joint lies on the previous unit's line, so unit 1 connects upward into
                     // unit 0's line at the joint column.
                     li_Ystr = pi_odrLn1Y + gi_OutrBitwn * (pi_Outeridx - 1);
@@ -166,8 +166,8 @@ namespace NewVRF.Modure
                     gi_FstSpPt.X = li_Xstr;
                     gi_FstSpPt.Y = li_Ystr;
 
-                    _g.DrawLine(p_pen, (int)(gi_BiasX - double_Times * gi_OutDrBiasX2), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, li_Xstr, li_Ystr);
-                    DXF_Pipe((int)(gi_BiasX - double_Times * gi_OutDrBiasX2), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, li_Xstr, li_Ystr, false, "5");
+                    _g.DrawLine(p_pen, (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, li_Xstr, li_Ystr);
+                    DXF_Pipe((int)(gi_BiasX - ld_Times * gi_OutDrBiasX2), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, li_Xstr, li_Ystr, false, "5");
 
                     // The screen image is lifted 2 extra units. The CAD call omits that offset.
                     _g.DrawImage(g_SPImage, li_Xstr - (g_SPImage.Width / 2), li_Ystr - (g_SPImage.Height / 2) - 2, gi_SPwidth, gi_SPwidth);
@@ -179,7 +179,7 @@ namespace NewVRF.Modure
                         // unit's own pipe label.
                         ls_BigPP = get_OutdrPipeDia(2, pi_Outeridx, pdtTbl, "");
 
-                        li_Xstr = (int)(gi_BiasX - double_Times * gi_OutDrBiasX2);
+                        li_Xstr = (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2);
                         szf = _g.MeasureString(ls_BigPP, g_fntX);
                         li_Xstr -= (int)((szf.Width * 1));
 
@@ -193,7 +193,7 @@ namespace NewVRF.Modure
                         // Magnification 
                         gd_Outr_Th_Magnification[2] = gd_Th_Magnification;
 
-                        li_Xstr = (int)(gi_BiasX - double_Times * gi_OutDrBiasX2);
+                        li_Xstr = (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2);
                         li_Ystr = pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx;
                         szf = _g.MeasureString(ls_BigPP, g_fntX);
 
@@ -206,15 +206,15 @@ namespace NewVRF.Modure
                         pt_Mark.X = li_Xstr + 20;
                         pt_Mark.Y = li_Ystr - 20;
                         // Code 2 is the reducer position accepted for unit 1.
-                        int_Mark[0] = 2;
+                        li_MarkPos[0] = 2;
 
 
                         g_OutrPPos[pi_Outeridx] = new Point(li_Xstr + (int)szf.Width, li_Ystr);
                     }
                     break;
                 case 2: //-------------------------------------------------- 
-                    _g.DrawLine(p_pen, gi_OutDrBiasX + gi_OutdrWidth, pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, (int)(gi_BiasX - double_Times * gi_OutDrBiasX2 + gi_UpDnBiasX), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx);
-                    DXF_Pipe(gi_OutDrBiasX + gi_OutdrWidth, pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, (int)(gi_BiasX - double_Times * gi_OutDrBiasX2 + gi_UpDnBiasX), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, false, "5");
+                    _g.DrawLine(p_pen, gi_OutDrBiasX + gi_OutdrWidth, pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2 + gi_UpDnBiasX), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx);
+                    DXF_Pipe(gi_OutDrBiasX + gi_OutdrWidth, pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2 + gi_UpDnBiasX), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, false, "5");
 
                     if (bo_DisLiqGasPP[0])
                     {
@@ -225,9 +225,9 @@ namespace NewVRF.Modure
                     // its horizontal line instead of its label.
                     if (gi_OutdrNos == 4)
                     {
-                        pt_Mark2.X = (int)((gi_BiasX - double_Times * gi_OutDrBiasX2 + gi_UpDnBiasX) - 50);
+                        pt_Mark2.X = (int)((gi_BiasX - ld_Times * gi_OutDrBiasX2 + gi_UpDnBiasX) - 50);
                         pt_Mark2.Y = (pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx) - 20;
-                        int_Mark[1] = 7;
+                        li_MarkPos[1] = 7;
                     }
 
                     // With 4 units, unit 2 gets no joint of its own, because case 3 draws the
@@ -235,11 +235,11 @@ namespace NewVRF.Modure
                     if (gi_OutdrNos <= 3)
                     {
                         // SPANS 1,2
-                        li_Xstr = (int)(gi_BiasX - double_Times * gi_OutDrBiasX2);
+                        li_Xstr = (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2);
                         li_Ystr = pi_odrLn1Y + gi_OutrBitwn * (pi_Outeridx - 1);
 
-                        _g.DrawLine(p_pen, (int)(gi_BiasX - double_Times * gi_OutDrBiasX2), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, li_Xstr, li_Ystr);
-                        DXF_Pipe((int)(gi_BiasX - double_Times * gi_OutDrBiasX2), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, li_Xstr, li_Ystr, false, "5");
+                        _g.DrawLine(p_pen, (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, li_Xstr, li_Ystr);
+                        DXF_Pipe((int)(gi_BiasX - ld_Times * gi_OutDrBiasX2), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, li_Xstr, li_Ystr, false, "5");
 
                         _g.DrawImage(g_SPImage, li_Xstr - (g_SPImage.Width / 2), li_Ystr - (g_SPImage.Height / 2) - 2, gi_SPwidth, gi_SPwidth);
                         DXF_SP(li_Xstr - (g_SPImage.Width / 2), li_Ystr - (g_SPImage.Height / 2), gi_SPwidth, gi_SPwidth);
@@ -251,7 +251,7 @@ namespace NewVRF.Modure
                         {
                             ls_BigPP = get_OutdrPipeDia(2, pi_Outeridx, pdtTbl, "");
 
-                            li_Xstr = (int)(gi_BiasX - double_Times * gi_OutDrBiasX2);
+                            li_Xstr = (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2);
                             szf = _g.MeasureString(ls_BigPP, g_fntX);
                             li_Xstr -= (int)((szf.Width * 1));
 
@@ -265,7 +265,7 @@ namespace NewVRF.Modure
                         // Magnification 
                         gd_Outr_Th_Magnification[3] = gd_Th_Magnification;
 
-                        li_Xstr = (int)(gi_BiasX - double_Times * gi_OutDrBiasX2);
+                        li_Xstr = (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2);
                         li_Ystr = pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx;
                         szf = _g.MeasureString(ls_BigPP, g_fntX);
 
@@ -280,7 +280,7 @@ namespace NewVRF.Modure
                         {
                             pt_Mark2.X = li_Xstr + 20;
                             pt_Mark2.Y = li_Ystr - 20;
-                            int_Mark[1] = 7;
+                            li_MarkPos[1] = 7;
                         }
 
                         g_OutrPPos[pi_Outeridx] = new Point(li_Xstr + (int)szf.Width, li_Ystr);
@@ -295,7 +295,7 @@ namespace NewVRF.Modure
                             gd_Outr_Th_Magnification[4] = gd_Th_Magnification;
                             szf = _g.MeasureString(ls_BigPP, g_fntX);
 
-                            li_Xstr = (int)(gi_BiasX - double_Times * gi_OutDrBiasX2);
+                            li_Xstr = (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2);
                             pt_Mark.X = li_Xstr + 5;
                             li_Xstr -= (int)((szf.Width * 1));
                             // This label is centred vertically between the first and second unit
@@ -307,7 +307,7 @@ namespace NewVRF.Modure
                             pt_Mark.Y = li_Ystr - 10;
                             // Code 0 is accepted only for unit 2 in Draw_Outdoor_Reducer and
                             // replaces the code 2 mark set earlier.
-                            int_Mark[0] = 0;
+                            li_MarkPos[0] = 0;
 
                             g_OutrPPos[3] = new Point(li_Xstr + (int)szf.Width, li_Ystr);
 
@@ -321,8 +321,8 @@ namespace NewVRF.Modure
                 case 3: //-------------------------------------------------- 
 
                     //Horizontal straigt 
-                    _g.DrawLine(p_pen, gi_OutDrBiasX + gi_OutdrWidth, pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, (int)(gi_BiasX - double_Times * gi_OutDrBiasX2 + gi_UpDnBiasX), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx);
-                    DXF_Pipe(gi_OutDrBiasX + gi_OutdrWidth, pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, (int)(gi_BiasX - double_Times * gi_OutDrBiasX2 + gi_UpDnBiasX), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, false, "5");
+                    _g.DrawLine(p_pen, gi_OutDrBiasX + gi_OutdrWidth, pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2 + gi_UpDnBiasX), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx);
+                    DXF_Pipe(gi_OutDrBiasX + gi_OutdrWidth, pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2 + gi_UpDnBiasX), pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx, false, "5");
 
                     // SPANS 1,2,3
                     li_Ystr = pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx;
@@ -332,7 +332,7 @@ namespace NewVRF.Modure
                     // Code 8 is one of the unit 3 positions (8 to 10) in Draw_Outdoor_Reducer.
                     pt_Mark.X = gi_SndSpPt.X - 50;
                     pt_Mark.Y = li_Ystr - 20;
-                    int_Mark[0] = 8;
+                    li_MarkPos[0] = 8;
 
                     _g.DrawImage(g_SPImage, gi_SndSpPt.X - (g_SPImage.Width / 2), gi_SndSpPt.Y - (g_SPImage.Height / 2) - 2, gi_SPwidth, gi_SPwidth);
                     DXF_SP(gi_SndSpPt.X - (g_SPImage.Width / 2), gi_SndSpPt.Y - (g_SPImage.Height / 2), gi_SPwidth, gi_SPwidth);
@@ -373,7 +373,7 @@ namespace NewVRF.Modure
                         ls_BigPP = get_OutdrPipeDia(0, pi_Outeridx, pdtTbl, "");
 
 
-                        li_Xstr = (int)(gi_BiasX - double_Times * gi_OutDrBiasX2);
+                        li_Xstr = (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2);
                         li_Ystr = pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx;
                         szf = _g.MeasureString(ls_BigPP, g_fntX);
 
@@ -397,9 +397,9 @@ namespace NewVRF.Modure
 
                         // Shifted left by the width of a typical reducer text so the mark ends
                         // near the riser instead of overlapping it.
-                        pt_Mark3.X = gi_SndSpPt.X - (int)stf.Width;
+                        pt_Mark3.X = gi_SndSpPt.X - (int)lo_RdcrSize.Width;
                         pt_Mark3.Y = li_Ystr - 25;
-                        int_Mark[2] = 10;
+                        li_MarkPos[2] = 10;
 
                         // Slots 4 and 5 hold the shared-run label positions used for the length
                         // display. They follow the per-unit slots 0 to 3.
@@ -416,9 +416,9 @@ namespace NewVRF.Modure
                         _g.DrawString(ls_BigPP, g_fntPP, g_Brush, li_Xstr - 2, li_Ystr);
                         DXF_MLTEXT(ls_BigPP, g_fntX, g_Brush, li_Xstr - 2, li_Ystr, 7);
 
-                        pt_Mark2.X = gi_SndSpPt.X - (int)stf.Width;
+                        pt_Mark2.X = gi_SndSpPt.X - (int)lo_RdcrSize.Width;
                         pt_Mark2.Y = li_Ystr - 25;
-                        int_Mark[1] = 9;
+                        li_MarkPos[1] = 9;
 
                         g_OutrPPos[4] = new Point(li_Xstr + (int)szf.Width, li_Ystr);
                         disp_OudrPPLength(4);
@@ -430,23 +430,23 @@ namespace NewVRF.Modure
             // which the switch fills in.
             string ls_ODU = Utils._dtRowOutdoor["Outdr_Model"].ToString();
             // Draw Reducer mark !!
-            Draw_Outdoor_Reducer(pi_Outeridx, Utils._dtRowOutdoor, pt_Mark, int_Mark[0]);
+            Draw_Outdoor_Reducer(pi_Outeridx, Utils._dtRowOutdoor, pt_Mark, li_MarkPos[0]);
             // Point defaults to (0,0), so the second and third marks are drawn only when a case
             // has assigned them.
             if (pt_Mark2.X > 0 && pt_Mark2.Y > 0)
             {
-                Draw_Outdoor_Reducer(pi_Outeridx, Utils._dtRowOutdoor, pt_Mark2, int_Mark[1]);
+                Draw_Outdoor_Reducer(pi_Outeridx, Utils._dtRowOutdoor, pt_Mark2, li_MarkPos[1]);
             }
             if (pt_Mark3.X > 0 && pt_Mark3.Y > 0)
             {
-                Draw_Outdoor_Reducer(pi_Outeridx, Utils._dtRowOutdoor, pt_Mark3, int_Mark[2]);
+                Draw_Outdoor_Reducer(pi_Outeridx, Utils._dtRowOutdoor, pt_Mark3, li_MarkPos[2]);
             }
 
             // The rise mark is drawn only once, with unit 1, and is centred between the unit 0 and
             // unit 1 lines.
             if (pi_Outeridx == 1)
             {
-                Draw_Rise_Mark(ls_ODU, pi_Outeridx, double_Times, pi_odrLn1Y);
+                Draw_Rise_Mark(ls_ODU, pi_Outeridx, ld_Times, pi_odrLn1Y);
             }
 
             if (g_DrawMode == 0)
@@ -510,14 +510,14 @@ namespace NewVRF.Modure
         /// The '@' mark appears only when the model has at least one rising pipe. It sits 15 left
         /// of the joint column and halfway between the first two unit lines.
         /// </summary>
-        private void Draw_Rise_Mark(string ps_Outdr_Model, int pi_Outeridx, double pb_times, int pi_odrLn1Y)
+        private void Draw_Rise_Mark(string ps_Outdr_Model, int pi_Outeridx, double pd_Times, int pi_odrLn1Y)
         {
-            int tmp_RN = DA.NumberOfRisingPipe(ps_Outdr_Model);
-            if (tmp_RN > 0)
+            int li_RisingNos = DA.NumberOfRisingPipe(ps_Outdr_Model);
+            if (li_RisingNos > 0)
             {
                 string ls_BigPP = "@";
 
-                int li_Xstr = (int)(gi_BiasX - pb_times * gi_OutDrBiasX2) - 15;
+                int li_Xstr = (int)(gi_BiasX - pd_Times * gi_OutDrBiasX2) - 15;
                 int li_Ystr = pi_odrLn1Y + gi_OutrBitwn * (pi_Outeridx - 1) + (int)(gi_OutrBitwn / 2);
 
                 _g.DrawString(ls_BigPP, g_fntX1, g_RedBrush, li_Xstr, li_Ystr);
