@@ -552,10 +552,10 @@ namespace NewVRF.Modure
 
             if (whatOutdoorSPCondition == 0)
             {
-                DataTable dt = mgo_Dba_If.get_M_Outdr_ReducerData(ls_out_model, 0);
-                for (int i = 0; i < dt.Rows.Count; i++)
+                DataTable ldt_Reducer = mgo_Dba_If.get_M_Outdr_ReducerData(ls_out_model, 0);
+                for (int i = 0; i < ldt_Reducer.Rows.Count; i++)
                 {
-                    int li_pos = ClsSTC_GLB.STC_GLB.Cnvrt_int(0, dt.Rows[i]["position"].ToString());
+                    int li_pos = ClsSTC_GLB.STC_GLB.Cnvrt_int(0, ldt_Reducer.Rows[i]["position"].ToString());
                     // The size-text positions for each unit are: 1 for unit 0, 2 for unit 1, 0 or
                     // 7 for unit 2, and 8 to 10 for unit 3.
                     if (li_pos >= 0 && li_pos <= 2 ||
@@ -563,8 +563,8 @@ namespace NewVRF.Modure
                     {
                         if (li_pos == pi_argPos)
                         {
-                            string liq_size = Set_ReducerData(dt.Rows[i]["xIndex_Liq"].ToString());
-                            string gas_size = Set_ReducerData(dt.Rows[i]["xIndex_Gas"].ToString());
+                            string liq_size = Set_ReducerData(ldt_Reducer.Rows[i]["xIndex_Liq"].ToString());
+                            string gas_size = Set_ReducerData(ldt_Reducer.Rows[i]["xIndex_Gas"].ToString());
 
                             bool bl_passed = false;
 
@@ -615,27 +615,27 @@ namespace NewVRF.Modure
                                 // part dropped when it is empty. For example, "9.52" and "15.88"
                                 // give "(9.52,15.88)" and "9.52" alone gives "(9.52)". When both
                                 // are empty the text is "()".
-                                string sstr = "(";
+                                string ls_RdcrText = "(";
                                 if (liq_size != "")
                                 {
-                                    sstr = sstr + liq_size;
+                                    ls_RdcrText = ls_RdcrText + liq_size;
                                 }
                                 if (gas_size != "")
                                 {
-                                    if (sstr == "(")
+                                    if (ls_RdcrText == "(")
                                     {
-                                        sstr = sstr + gas_size;
+                                        ls_RdcrText = ls_RdcrText + gas_size;
                                     }
                                     else
                                     {
-                                        sstr = sstr + Utils.ConvertLocalGroupSeparator(",") + gas_size;
+                                        ls_RdcrText = ls_RdcrText + Utils.ConvertLocalGroupSeparator(",") + gas_size;
                                     }
                                 }
-                                sstr = sstr + ")";
+                                ls_RdcrText = ls_RdcrText + ")";
 
-                                Brush br = Change_Reducer_Brush(sstr);
-                                _g.DrawString(sstr, g_fntPP, br, p_OutrRedPos.X, p_OutrRedPos.Y);
-                                DXF_MLTEXT(sstr, g_fntPP, br, p_OutrRedPos.X, p_OutrRedPos.Y, 1);
+                                Brush lo_Brush = Change_Reducer_Brush(ls_RdcrText);
+                                _g.DrawString(ls_RdcrText, g_fntPP, lo_Brush, p_OutrRedPos.X, p_OutrRedPos.Y);
+                                DXF_MLTEXT(ls_RdcrText, g_fntPP, lo_Brush, p_OutrRedPos.X, p_OutrRedPos.Y, 1);
 
                             }
                         }
@@ -675,15 +675,15 @@ namespace NewVRF.Modure
                         if (bl_passed == true)
                         {
                             string str = Set_ReducerData("-1");
-                            string sstr = "#";
-                            int pnX = (gi_OutDrBiasX + gi_OutdrWidth);
+                            string ls_RdcrText = "#";
+                            int li_MarkX = (gi_OutDrBiasX + gi_OutdrWidth);
                             // Uses the label position the caller stored for this unit, 2 units
                             // higher. An unset slot places the mark near the top of the drawing.
-                            int pnY = g_OutrPPos[pi_Outeridx].Y - 2;
+                            int li_MarkY = g_OutrPPos[pi_Outeridx].Y - 2;
 
-                            Brush br = Change_Reducer_Brush(sstr);
-                            _g.DrawString(sstr, g_fntX1, br, pnX, pnY);
-                            DXF_MLTEXT(sstr, g_fntX1, br, pnX + 3, pnY, 1);
+                            Brush lo_Brush = Change_Reducer_Brush(ls_RdcrText);
+                            _g.DrawString(ls_RdcrText, g_fntX1, lo_Brush, li_MarkX, li_MarkY);
+                            DXF_MLTEXT(ls_RdcrText, g_fntX1, lo_Brush, li_MarkX + 3, li_MarkY, 1);
                         }
                     }
                 }
@@ -692,17 +692,17 @@ namespace NewVRF.Modure
             {
                 // In a special condition, size texts come from that condition's table, while the
                 // '#' marks below always come from the base table 0.
-                DataTable dt = mgo_Dba_If.get_M_Outdr_ReducerData(ls_out_model, whatOutdoorSPCondition);
-                for (int i = 0; i < dt.Rows.Count; i++)
+                DataTable ldt_Reducer = mgo_Dba_If.get_M_Outdr_ReducerData(ls_out_model, whatOutdoorSPCondition);
+                for (int i = 0; i < ldt_Reducer.Rows.Count; i++)
                 {
-                    int li_pos = ClsSTC_GLB.STC_GLB.Cnvrt_int(0, dt.Rows[i]["position"].ToString());
+                    int li_pos = ClsSTC_GLB.STC_GLB.Cnvrt_int(0, ldt_Reducer.Rows[i]["position"].ToString());
                     if (li_pos >= 0 && li_pos <= 2 ||
                         li_pos >= 7 && li_pos <= 10)
                     {
                         if (li_pos == pi_argPos)
                         {
-                            string liq_size = Set_ReducerData(dt.Rows[i]["xIndex_Liq"].ToString());
-                            string gas_size = Set_ReducerData(dt.Rows[i]["xIndex_Gas"].ToString());
+                            string liq_size = Set_ReducerData(ldt_Reducer.Rows[i]["xIndex_Liq"].ToString());
+                            string gas_size = Set_ReducerData(ldt_Reducer.Rows[i]["xIndex_Gas"].ToString());
 
                             bool bl_passed = false;
 
@@ -749,37 +749,37 @@ namespace NewVRF.Modure
 
                             if (bl_passed == true)
                             {
-                                string sstr = "(";
+                                string ls_RdcrText = "(";
                                 if (liq_size != "")
                                 {
-                                    sstr = sstr + liq_size;
+                                    ls_RdcrText = ls_RdcrText + liq_size;
                                 }
                                 if (gas_size != "")
                                 {
-                                    if (sstr == "(")
+                                    if (ls_RdcrText == "(")
                                     {
-                                        sstr = sstr + gas_size;
+                                        ls_RdcrText = ls_RdcrText + gas_size;
                                     }
                                     else
                                     {
-                                        sstr = sstr + Utils.ConvertLocalGroupSeparator(",") + gas_size;
+                                        ls_RdcrText = ls_RdcrText + Utils.ConvertLocalGroupSeparator(",") + gas_size;
                                     }
                                 }
-                                sstr = sstr + ")";
+                                ls_RdcrText = ls_RdcrText + ")";
 
-                                Brush br = Change_Reducer_Brush(sstr);
-                                _g.DrawString(sstr, g_fntPP, br, p_OutrRedPos.X, p_OutrRedPos.Y);
-                                DXF_MLTEXT(sstr, g_fntPP, br, p_OutrRedPos.X, p_OutrRedPos.Y, 1);
+                                Brush lo_Brush = Change_Reducer_Brush(ls_RdcrText);
+                                _g.DrawString(ls_RdcrText, g_fntPP, lo_Brush, p_OutrRedPos.X, p_OutrRedPos.Y);
+                                DXF_MLTEXT(ls_RdcrText, g_fntPP, lo_Brush, p_OutrRedPos.X, p_OutrRedPos.Y, 1);
 
                             }
                         }
                     }
                 }
 
-                dt = mgo_Dba_If.get_M_Outdr_ReducerData(ls_out_model, 0);
-                for (int i = 0; i < dt.Rows.Count; i++)
+                ldt_Reducer = mgo_Dba_If.get_M_Outdr_ReducerData(ls_out_model, 0);
+                for (int i = 0; i < ldt_Reducer.Rows.Count; i++)
                 {
-                    int li_pos = ClsSTC_GLB.STC_GLB.Cnvrt_int(0, dt.Rows[i]["position"].ToString());
+                    int li_pos = ClsSTC_GLB.STC_GLB.Cnvrt_int(0, ldt_Reducer.Rows[i]["position"].ToString());
                     if (li_pos >= 3 && li_pos <= 6)
                     {
                         bool bl_passed = false;
@@ -815,13 +815,13 @@ namespace NewVRF.Modure
                         if (bl_passed == true)
                         {
                             string str = Set_ReducerData("-1");
-                            string sstr = "#";
-                            int pnX = (gi_OutDrBiasX + gi_OutdrWidth);
-                            int pnY = g_OutrPPos[pi_Outeridx].Y - 2;
+                            string ls_RdcrText = "#";
+                            int li_MarkX = (gi_OutDrBiasX + gi_OutdrWidth);
+                            int li_MarkY = g_OutrPPos[pi_Outeridx].Y - 2;
 
-                            Brush br = Change_Reducer_Brush(sstr);
-                            _g.DrawString(sstr, g_fntX1, br, pnX, pnY);
-                            DXF_MLTEXT(sstr, g_fntX1, br, pnX + 3, pnY, 1);
+                            Brush lo_Brush = Change_Reducer_Brush(ls_RdcrText);
+                            _g.DrawString(ls_RdcrText, g_fntX1, lo_Brush, li_MarkX, li_MarkY);
+                            DXF_MLTEXT(ls_RdcrText, g_fntX1, lo_Brush, li_MarkX + 3, li_MarkY, 1);
                         }
                     }
                 }
