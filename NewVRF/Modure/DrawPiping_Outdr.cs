@@ -300,7 +300,7 @@ namespace NewVRF.Modure
                             li_Xstr -= (int)((szf.Width * 1));
                             // This label is centred vertically between the first and second unit
                             // lines, 10 above the midpoint.
-                            li_Ystr = pi_odrLn1Y + (int)(gi_OutrBitwn / 2) - 10;
+                            li_Ystr = pi_odrLn1Y + gi_OutrBitwn / 2 - 10;
                             _g.DrawString(ls_BigPP, g_fntPP, g_Brush, li_Xstr - 2, li_Ystr);
                             DXF_MLTEXT(ls_BigPP, g_fntPP, g_Brush, li_Xstr - 2, li_Ystr, 7);
 
@@ -518,7 +518,7 @@ namespace NewVRF.Modure
                 string ls_BigPP = "@";
 
                 int li_Xstr = (int)(gi_BiasX - pd_Times * gi_OutDrBiasX2) - 15;
-                int li_Ystr = pi_odrLn1Y + gi_OutrBitwn * (pi_Outeridx - 1) + (int)(gi_OutrBitwn / 2);
+                int li_Ystr = pi_odrLn1Y + gi_OutrBitwn * (pi_Outeridx - 1) + gi_OutrBitwn / 2;
 
                 _g.DrawString(ls_BigPP, g_fntX1, g_RedBrush, li_Xstr, li_Ystr);
                 DXF_MLTEXT(ls_BigPP, g_fntX1, g_RedBrush, li_Xstr, li_Ystr, 1);
