@@ -19,7 +19,7 @@ namespace NewVRF.Modure
     /// multi-port box, all units of a single box); the units' own branches follow. The boxes are
     /// stored in D_ConnectRBInfo in the numbering the wiring reads (-1 a row on the box above, 0 a
     /// single box, 1 a row without a box, 2-4 the first row of a multi-port box). The helpers of
-    /// the branch-box engines (DrawPiping.cs, .2, .3), the screen's dispatch to them and the
+    /// the branch-box engines (DrawPiping.cs, .Checks, .ReducerNotes), the screen's dispatch to them and the
     /// drawing of the boxes are here.
     /// </summary>
     public partial class DrawPiping
