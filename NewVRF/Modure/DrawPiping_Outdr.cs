@@ -113,7 +113,7 @@ namespace NewVRF.Modure
                             // The text is right-aligned to the joint column and placed just above
                             // the pipe line. For example, a label 40 wide and 12 high at column
                             // x=380 on line y=200 starts at x=380-40=340 and y=200-12=188.
-                            li_Xstr -= (int)((szf.Width * 1));
+                            li_Xstr -= (int)szf.Width;
                             li_Ystr -= (int)szf.Height;
 
                             _g.DrawString(ls_BigPP, g_fntPP, g_Brush, li_Xstr - 2, li_Ystr);
@@ -181,7 +181,7 @@ namespace NewVRF.Modure
 
                         li_Xstr = (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2);
                         szf = _g.MeasureString(ls_BigPP, g_fntX);
-                        li_Xstr -= (int)((szf.Width * 1));
+                        li_Xstr -= (int)szf.Width;
 
                         li_Ystr = pi_odrLn1Y + gi_OutrBitwn * (pi_Outeridx - 1) + 5;
                         _g.DrawString(ls_BigPP, g_fntX, g_Brush, li_Xstr, li_Ystr);
@@ -197,7 +197,7 @@ namespace NewVRF.Modure
                         li_Ystr = pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx;
                         szf = _g.MeasureString(ls_BigPP, g_fntX);
 
-                        li_Xstr -= (int)((szf.Width * 1));
+                        li_Xstr -= (int)szf.Width;
                         li_Ystr -= (int)szf.Height;
 
                         _g.DrawString(ls_BigPP, g_fntPP, g_Brush, li_Xstr - 2, li_Ystr);
@@ -253,7 +253,7 @@ namespace NewVRF.Modure
 
                             li_Xstr = (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2);
                             szf = _g.MeasureString(ls_BigPP, g_fntX);
-                            li_Xstr -= (int)((szf.Width * 1));
+                            li_Xstr -= (int)szf.Width;
 
                             li_Ystr = pi_odrLn1Y + gi_OutrBitwn * (pi_Outeridx - 1) + 5;
                             _g.DrawString(ls_BigPP, g_fntX, g_Brush, li_Xstr, li_Ystr);
@@ -269,7 +269,7 @@ namespace NewVRF.Modure
                         li_Ystr = pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx;
                         szf = _g.MeasureString(ls_BigPP, g_fntX);
 
-                        li_Xstr -= (int)((szf.Width * 1));
+                        li_Xstr -= (int)szf.Width;
                         li_Ystr -= (int)szf.Height;
 
                         _g.DrawString(ls_BigPP, g_fntPP, g_Brush, li_Xstr - 2, li_Ystr);
@@ -297,7 +297,7 @@ namespace NewVRF.Modure
 
                             li_Xstr = (int)(gi_BiasX - ld_Times * gi_OutDrBiasX2);
                             pt_Mark.X = li_Xstr + 5;
-                            li_Xstr -= (int)((szf.Width * 1));
+                            li_Xstr -= (int)szf.Width;
                             // This label is centred vertically between the first and second unit
                             // lines, 10 above the midpoint.
                             li_Ystr = pi_odrLn1Y + gi_OutrBitwn / 2 - 10;
@@ -377,7 +377,7 @@ namespace NewVRF.Modure
                         li_Ystr = pi_odrLn1Y + gi_OutrBitwn * pi_Outeridx;
                         szf = _g.MeasureString(ls_BigPP, g_fntX);
 
-                        li_Xstr -= (int)((szf.Width * 1));
+                        li_Xstr -= (int)szf.Width;
                         li_Ystr -= (int)szf.Height;
 
                         _g.DrawString(ls_BigPP, g_fntPP, g_Brush, li_Xstr - 2, li_Ystr);
