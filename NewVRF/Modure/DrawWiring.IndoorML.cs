@@ -268,38 +268,37 @@ namespace NewVRF.Modure
 		/// </summary>
 		private void Draw_SimulML_BranchBox_Tanshi_Right(int pi_idx, int pi_posX, int pi_posY)
 		{
-			string text = "9";
-			SizeF sizeF = this._g.MeasureString(text, this.g_fntX);
-			int num = 4;
+			string ls_Label = "9";
+			SizeF lsz_TextSize = this._g.MeasureString(ls_Label, this.g_fntX);
+			int li_Pad = 4;
 			// Square size is the height of a digit plus 4 px padding.
-			int num2 = (int)sizeF.Height + num;
-			int width = num2;
-			int num3 = 0;
-			int num4 = pi_posX - width - num * 2;
-			int num5 = 0;
-			int[] array = new int[4];
-			int[] array2 = new int[4];
+			int li_Side = (int)lsz_TextSize.Height + li_Pad;
+			int li_Count = 0;
+			int li_SquareX = pi_posX - li_Side - li_Pad * 2;
+			int li_TopY = 0;
+			int[] li_TextDxfInfo = new int[4];
+			int[] li_BoxDxfInfo = new int[4];
 			if (pi_idx == 0)
 			{
-				num3 = 3;
-				num5 = pi_posY - (num2 / 2 + num2);
+				li_Count = 3;
+				li_TopY = pi_posY - (li_Side / 2 + li_Side);
 			}
 			else
 			{
-				num3 = 2;
-				num4 = pi_posX - width - num * 2;
-				num5 = pi_posY - num2;
+				li_Count = 2;
+				li_SquareX = pi_posX - li_Side - li_Pad * 2;
+				li_TopY = pi_posY - li_Side;
 			}
-			for (int i = 0; i < num3; i++)
+			for (int i = 0; i < li_Count; i++)
 			{
-				int num6 = num5 + num2 * i;
-				this._g.DrawRectangle(this.BlackPen1, num4, num6, width, num2);
-				this.DXF_Rectangle(num4, num6, width, num2, false, array2);
-				text = (i + 1).ToString();
-				int num7 = num4 + 1;
-				int num8 = num6 + 3;
-				this._g.DrawString(text, this.g_fntX, this.g_Brush, (float)num7, (float)num8);
-				this.DXF_MLTEXT(text, this.g_fntX, this.g_Brush, num7, num8, array);
+				int li_SquareY = li_TopY + li_Side * i;
+				this._g.DrawRectangle(this.BlackPen1, li_SquareX, li_SquareY, li_Side, li_Side);
+				this.DXF_Rectangle(li_SquareX, li_SquareY, li_Side, li_Side, false, li_BoxDxfInfo);
+				ls_Label = (i + 1).ToString();
+				int li_LabelX = li_SquareX + 1;
+				int li_LabelY = li_SquareY + 3;
+				this._g.DrawString(ls_Label, this.g_fntX, this.g_Brush, li_LabelX, li_LabelY);
+				this.DXF_MLTEXT(ls_Label, this.g_fntX, this.g_Brush, li_LabelX, li_LabelY, li_TextDxfInfo);
 			}
 		}
 
@@ -309,26 +308,25 @@ namespace NewVRF.Modure
 		/// </summary>
 		private void Draw_SimulML_BranchBox_Tanshi_Left(int pi_posX, int pi_posY)
 		{
-			string text = "9";
-			SizeF sizeF = this._g.MeasureString(text, this.g_fntX);
-			int num = 4;
-			int num2 = (int)sizeF.Height + num;
-			int width = num2;
-			int num3 = 3;
-			int num4 = pi_posX + num * 2;
-			int num5 = pi_posY - (num2 / 2 + num2);
-			int[] array = new int[4];
-			int[] array2 = new int[4];
-			for (int i = 0; i < num3; i++)
+			string ls_Label = "9";
+			SizeF lsz_TextSize = this._g.MeasureString(ls_Label, this.g_fntX);
+			int li_Pad = 4;
+			int li_Side = (int)lsz_TextSize.Height + li_Pad;
+			int li_Count = 3;
+			int li_SquareX = pi_posX + li_Pad * 2;
+			int li_TopY = pi_posY - (li_Side / 2 + li_Side);
+			int[] li_TextDxfInfo = new int[4];
+			int[] li_BoxDxfInfo = new int[4];
+			for (int i = 0; i < li_Count; i++)
 			{
-				int num6 = num5 + num2 * i;
-				this._g.DrawRectangle(this.BlackPen1, num4, num6, width, num2);
-				this.DXF_Rectangle(num4, num6, width, num2, false, array2);
-				text = (i + 1).ToString();
-				int num7 = num4 + 1;
-				int num8 = num6 + 3;
-				this._g.DrawString(text, this.g_fntX, this.g_Brush, (float)num7, (float)num8);
-				this.DXF_MLTEXT(text, this.g_fntX, this.g_Brush, num7, num8, array);
+				int li_SquareY = li_TopY + li_Side * i;
+				this._g.DrawRectangle(this.BlackPen1, li_SquareX, li_SquareY, li_Side, li_Side);
+				this.DXF_Rectangle(li_SquareX, li_SquareY, li_Side, li_Side, false, li_BoxDxfInfo);
+				ls_Label = (i + 1).ToString();
+				int li_LabelX = li_SquareX + 1;
+				int li_LabelY = li_SquareY + 3;
+				this._g.DrawString(ls_Label, this.g_fntX, this.g_Brush, li_LabelX, li_LabelY);
+				this.DXF_MLTEXT(ls_Label, this.g_fntX, this.g_Brush, li_LabelX, li_LabelY, li_TextDxfInfo);
 			}
 		}
 
@@ -339,64 +337,63 @@ namespace NewVRF.Modure
 		/// </summary>
 		private void Draw_SimulML_BranchBox(int pi_posXf, int pi_posYf, int pi_posXe, int pi_posYe)
 		{
-			int[] array = new int[4];
-			int[] array2 = new int[4];
-			int[] array3 = new int[4];
-			int num = 30;
-			int num2 = 80;
-			int num3 = pi_posYe - pi_posYf + num * 2;
-			int num4 = pi_posXf - num2;
-			int num5 = pi_posYf - num;
-			this._g.DrawRectangle(this.dashGreenPen, num4, num5, num2, num3);
-			array2[0] = 11;
-			this.DXF_Rectangle(num4, num5, num2, num3, false, array2);
-			string text = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(1314);
-			SizeF sizeF = this._g.MeasureString(text, this.g_fntX);
-			int this_IndrBoxWidth = num4 - 20;
-			int num6 = num5 + num3 + 20;
-			this._g.DrawString(text, this.g_fntX, this.g_Brush, (float)this_IndrBoxWidth, (float)num6);
-			array[0] = 11;
-			this.DXF_MLTEXT(text, this.g_fntX, this.g_Brush, this_IndrBoxWidth, num6, array);
-			text = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(1315);
-			sizeF = this._g.MeasureString(text, this.g_fntX);
-			this_IndrBoxWidth = num4 - 20;
+			int[] li_TextDxfInfo = new int[4];
+			int[] li_BoxDxfInfo = new int[4];
+			int[] li_LineDxfInfo = new int[4];
+			int li_Margin = 30;
+			int li_BoxWidth = 80;
+			int li_BoxHeight = pi_posYe - pi_posYf + li_Margin * 2;
+			int li_BoxLeft = pi_posXf - li_BoxWidth;
+			int li_BoxTop = pi_posYf - li_Margin;
+			this._g.DrawRectangle(this.dashGreenPen, li_BoxLeft, li_BoxTop, li_BoxWidth, li_BoxHeight);
+			li_BoxDxfInfo[0] = 11;
+			this.DXF_Rectangle(li_BoxLeft, li_BoxTop, li_BoxWidth, li_BoxHeight, false, li_BoxDxfInfo);
+			string ls_Label = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(1314);
+			SizeF lsz_TextSize = this._g.MeasureString(ls_Label, this.g_fntX);
+			int li_LabelX = li_BoxLeft - 20;
+			int li_LabelY = li_BoxTop + li_BoxHeight + 20;
+			this._g.DrawString(ls_Label, this.g_fntX, this.g_Brush, li_LabelX, li_LabelY);
+			li_TextDxfInfo[0] = 11;
+			this.DXF_MLTEXT(ls_Label, this.g_fntX, this.g_Brush, li_LabelX, li_LabelY, li_TextDxfInfo);
+			ls_Label = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(1315);
+			lsz_TextSize = this._g.MeasureString(ls_Label, this.g_fntX);
+			li_LabelX = li_BoxLeft - 20;
 			// The second caption goes one text height below the first.
-			num6 += (int)sizeF.Height;
-			this._g.DrawString(text, this.g_fntX, this.g_Brush, (float)this_IndrBoxWidth, (float)num6);
-			array[0] = 11;
-			this.DXF_MLTEXT(text, this.g_fntX, this.g_Brush, this_IndrBoxWidth, num6, array);
-			array[0] = 0;
-			int num7 = num4;
-			int num8 = num5 + num3 / 2;
+			li_LabelY += (int)lsz_TextSize.Height;
+			this._g.DrawString(ls_Label, this.g_fntX, this.g_Brush, li_LabelX, li_LabelY);
+			li_TextDxfInfo[0] = 11;
+			this.DXF_MLTEXT(ls_Label, this.g_fntX, this.g_Brush, li_LabelX, li_LabelY, li_TextDxfInfo);
+			li_TextDxfInfo[0] = 0;
+			int li_FeedY = li_BoxTop + li_BoxHeight / 2;
 			// Feed line starts at the same X as the outdoor side, taken from the full nozzle span
 			// of gi_MxIndooNos units.
-			int num9 = this.gi_BiasX - (this.gi_HNzlX * (this.gi_MxIndooNos - 1) + this.gi_BiasIndrX) - this.gi_OutDrBiasX;
-			int num10 = this.gi_OutDrBiasX + num9;
-			this._g.DrawLine(this.CyanPen, num7, num8, num10, num8);
-			array3[0] = 20;
-			array3[2] = 0;
-			this.DXF_DashColorLine(num10, num8, num7, num8, array3, "4");
-			this.Draw_SimulML_BranchBox_Tanshi_Left(num7, num8);
-			text = this.gs_LN;
-			sizeF = this._g.MeasureString(text, this.g_fntX);
-			this_IndrBoxWidth = num10 + 2;
-			num6 = num8 - (int)sizeF.Height - 2;
-			this._g.DrawString(text, this.g_fntX, this.g_Brush, (float)this_IndrBoxWidth, (float)num6);
-			this.DXF_MLTEXT(text, this.g_fntX, this.g_Brush, this_IndrBoxWidth, num6, array);
+			int li_FeedOffsetX = this.gi_BiasX - (this.gi_HNzlX * (this.gi_MxIndooNos - 1) + this.gi_BiasIndrX) - this.gi_OutDrBiasX;
+			int li_FeedX = this.gi_OutDrBiasX + li_FeedOffsetX;
+			this._g.DrawLine(this.CyanPen, li_BoxLeft, li_FeedY, li_FeedX, li_FeedY);
+			li_LineDxfInfo[0] = 20;
+			li_LineDxfInfo[2] = 0;
+			this.DXF_DashColorLine(li_FeedX, li_FeedY, li_BoxLeft, li_FeedY, li_LineDxfInfo, "4");
+			this.Draw_SimulML_BranchBox_Tanshi_Left(li_BoxLeft, li_FeedY);
+			ls_Label = this.gs_LN;
+			lsz_TextSize = this._g.MeasureString(ls_Label, this.g_fntX);
+			li_LabelX = li_FeedX + 2;
+			li_LabelY = li_FeedY - (int)lsz_TextSize.Height - 2;
+			this._g.DrawString(ls_Label, this.g_fntX, this.g_Brush, li_LabelX, li_LabelY);
+			this.DXF_MLTEXT(ls_Label, this.g_fntX, this.g_Brush, li_LabelX, li_LabelY, li_TextDxfInfo);
 			if (Utils._dtProject.Rows[0]["dsp_Cable"].ToString() == "0")
 			{
 				// The feed line is labelled with the first unit's cable size.
-				text = this.g_IndrUnit[0].CableSize;
+				ls_Label = this.g_IndrUnit[0].CableSize;
 			}
 			else
 			{
-				text = "";
+				ls_Label = "";
 			}
-			sizeF = this._g.MeasureString(text, this.g_fntX);
-			this_IndrBoxWidth = num10 + 4;
-			num6 = num8 + 2;
-			this._g.DrawString(text, this.g_fntX, this.g_Brush, (float)this_IndrBoxWidth, (float)num6);
-			this.DXF_MLTEXT(text, this.g_fntX, this.g_Brush, this_IndrBoxWidth, num6, array);
+			lsz_TextSize = this._g.MeasureString(ls_Label, this.g_fntX);
+			li_LabelX = li_FeedX + 4;
+			li_LabelY = li_FeedY + 2;
+			this._g.DrawString(ls_Label, this.g_fntX, this.g_Brush, li_LabelX, li_LabelY);
+			this.DXF_MLTEXT(ls_Label, this.g_fntX, this.g_Brush, li_LabelX, li_LabelY, li_TextDxfInfo);
 		}
 	}
 }
