@@ -599,13 +599,12 @@ namespace NewVRF.Modure
             {
                 int[] _ipDXF = new int[] { 4, 0, pi_idx, 0 };
                 int[] _ipDXF2 = new int[] { 4, 400, pi_idx, 0 };
-                // Despite their names, y0 and y1 are x coordinates (y0 is the indoor column), and
-                // x2 is a y value. The link is a horizontal line at base_y from the box's right
-                // edge to the indoor column.
+                // The link is a horizontal line at base_y from the box's right edge to the indoor
+                // column indr_x.
                 int x0 = gi_BiasX - gi_Rbwidth - 10;//x
-                int y0 = gi_BiasX + gi_BiasIndrX;//x1
+                int indr_x = gi_BiasX + gi_BiasIndrX;//x1
                 int x1 = x0 + gi_Rbwidth;
-                int y1 = y0;
+                int end_x = indr_x;
                 int base_y = g_IndrUnit[pi_idx].Location.Y + g_IndrUnit[pi_idx].Height - gi_LnBiasX;
                 // The first unit anchors at outdoor mid-height, the same y as the trunk, so that
                 // the two lines join.
@@ -613,16 +612,15 @@ namespace NewVRF.Modure
                 {
                     base_y = gi_OutDrBiasY + (gi_Outdrheight / 2);
                 }
-                int x2 = base_y;
                 if (g_IndrUnit[pi_idx].FutureFlag == 1)
                 {
                     // A future unit stops one bias step short of the indoor column and is tagged
                     // 300 instead of 400.
                     _ipDXF2[1] = 300;
-                    y1 = y0 - gi_LnBiasX;
+                    end_x = indr_x - gi_LnBiasX;
                 }
-                _g.DrawLine(this.Greenpen[1], x1, base_y, y1, x2);
-                this.DXF_SignalLine(x1, base_y, y1, x2, _ipDXF2);
+                _g.DrawLine(this.Greenpen[1], x1, base_y, end_x, base_y);
+                this.DXF_SignalLine(x1, base_y, end_x, base_y, _ipDXF2);
                 // "X1,X2" is drawn twice: right-aligned at the box's output side (tag 2) and
                 // left-aligned at its input side (tag 1).
                 string _s = "X1,X2";
@@ -651,7 +649,7 @@ namespace NewVRF.Modure
             string _s = "X1,X2";
             SizeF sz;
             int x0 = gi_BiasX - 10;//x
-            int y0 = gi_BiasX + gi_BiasIndrX;//x1
+            int indr_x = gi_BiasX + gi_BiasIndrX;//x1
             int[] base_y = new int[4]; 
             // The spare height of a 4-port box is split evenly into port rows. For example, a
             // height of 200 with gi_Rbheight 40 gives rows 40 apart.
@@ -716,7 +714,7 @@ namespace NewVRF.Modure
                             this.DXF_SignalLine(x1, y1, x2, y2, _ipDXF);
                             x1 = x2;
                             y1 = y2;
-                            x2 = y0;
+                            x2 = indr_x;
                             y2 = y1;
                             _g.DrawLine(this.Greenpen[1], x1, y1, x2, y2);
                             _ipDXF[1] = 400;
@@ -742,7 +740,7 @@ namespace NewVRF.Modure
                             this.DXF_SignalLine(x1, y1, x2, y2, _ipDXF);
                             x1 = x2;
                             y1 = y2;
-                            x2 = y0 - gi_LnBiasX;
+                            x2 = indr_x - gi_LnBiasX;
                             y2 = y1;
                             _g.DrawLine(this.Greenpen[1], x1, y1, x2, y2);
                             _ipDXF[1] = 300;
@@ -759,14 +757,14 @@ namespace NewVRF.Modure
                             {
                                 if (g_IndrUnit[x].FutureFlag == 0)
                                 {
-                                    x1 = y0;
+                                    x1 = indr_x;
                                     y1 = g_IndrUnit[x].Location.Y + g_IndrUnit[x].Height - gi_LnBiasX;
                                     x2 = x1 - gi_LnBiasX ;
                                     y2 = y1 + gi_LnBiasX;
                                 }
                                 else
                                 {
-                                    x1 = y0 - gi_LnBiasX;
+                                    x1 = indr_x - gi_LnBiasX;
                                     y1 = g_IndrUnit[x].Location.Y + g_IndrUnit[x].Height - gi_LnBiasX;
                                     x2 = x1;
                                     y2 = y1 + gi_LnBiasX;
@@ -785,7 +783,7 @@ namespace NewVRF.Modure
                                 y1 = y2;
                                 if (g_IndrUnit[x + 1].FutureFlag == 0)
                                 {
-                                    x2 = y0;
+                                    x2 = indr_x;
                                     y2 = y1 + gi_LnBiasX;
                                 }
                                 else
@@ -820,7 +818,7 @@ namespace NewVRF.Modure
             string _s = "X1,X2";
             SizeF sz;
             int x0 = gi_BiasX - 10;//x
-            int y0 = gi_BiasX + gi_BiasIndrX;//x1
+            int indr_x = gi_BiasX + gi_BiasIndrX;//x1
             int[] base_y = new int[xdImg];
             int yy = (get_RbHeight(pi_idx, g_RbUnit[pi_idx].RBinfo) - gi_Rbheight) / xdImg;
             base_y[0] = g_IndrUnit[pi_idx].Location.Y + g_IndrUnit[pi_idx].Height - gi_LnBiasX;
@@ -899,7 +897,7 @@ namespace NewVRF.Modure
                             this.DXF_SignalLine(x1, y1, x2, y2, _ipDXF2);
                             x1 = x2;
                             y1 = y2;
-                            x2 = y0;
+                            x2 = indr_x;
                             y2 = y1;
                             _g.DrawLine(this.Greenpen[1], x1, y1, x2, y2);
                             _ipDXF2[1] = 400;
@@ -925,7 +923,7 @@ namespace NewVRF.Modure
                             this.DXF_SignalLine(x1, y1, x2, y2, _ipDXF2);
                             x1 = x2;
                             y1 = y2;
-                            x2 = y0 - gi_LnBiasX;
+                            x2 = indr_x - gi_LnBiasX;
                             y2 = y1;
                             _g.DrawLine(this.Greenpen[1], x1, y1, x2, y2);
                             _ipDXF2[1] = 300;
@@ -939,14 +937,14 @@ namespace NewVRF.Modure
                             {
                                 if (g_IndrUnit[x].FutureFlag == 0)
                                 {
-                                    x1 = y0;
+                                    x1 = indr_x;
                                     y1 = g_IndrUnit[x].Location.Y + g_IndrUnit[x].Height - gi_LnBiasX;
                                     x2 = x1 - gi_LnBiasX;
                                     y2 = y1 + gi_LnBiasX;
                                 }
                                 else
                                 {
-                                    x1 = y0 - gi_LnBiasX;
+                                    x1 = indr_x - gi_LnBiasX;
                                     y1 = g_IndrUnit[x].Location.Y + g_IndrUnit[x].Height - gi_LnBiasX;
                                     x2 = x1;
                                     y2 = y1 + gi_LnBiasX;
@@ -965,7 +963,7 @@ namespace NewVRF.Modure
                                 y1 = y2;
                                 if (g_IndrUnit[x + 1].FutureFlag == 0)
                                 {
-                                    x2 = y0;
+                                    x2 = indr_x;
                                     y2 = y1 + gi_LnBiasX;
                                 }
                                 else
