@@ -580,7 +580,7 @@ namespace NewVRF.Modure
             DXF_SignalLine(li_PtX, li_PtY, li_PtEndX, li_PtY, li_MyClrBlk);
             // The height measured here is not used. The spacing that follows uses the heights
             // measured inside the loops.
-            SizeF size = (SizeF)_g.MeasureString(ls_Text, g_fntX);
+            SizeF size = _g.MeasureString(ls_Text, g_fntX);
             li_PtY += 2;
             li_PtX += 2;
             _g.DrawString(ls_Text, g_fntX, g_Brush, li_PtX, li_PtY);
@@ -590,7 +590,7 @@ namespace NewVRF.Modure
             for (int i = 0; i < 3; i++)
             {
                 ls_Text = "  " + ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(1458 + i); // 실외기간 결선 총배관 길이 , 실내기배관 길이 , 냉매 배관 길이
-                size = (SizeF)_g.MeasureString(ls_Text, g_fntX);
+                size = _g.MeasureString(ls_Text, g_fntX);
                 li_PtY += ((int)size.Height + 2);
                 _g.DrawString(ls_Text, g_fntX, g_Brush, li_PtX, li_PtY);
                 DXF_MLTEXT(ls_Text, g_fntX, g_Brush, li_PtX, li_PtY, macro_info);
@@ -604,7 +604,7 @@ namespace NewVRF.Modure
             li_PtEndX = li_PtX + 30;
             _g.DrawLine(Bluepen[1], li_PtX, li_PtY, li_PtEndX, li_PtY);
             DXF_Wiring(li_PtX, li_PtY, li_PtEndX, li_PtY, li_MyClr, "5");
-            size = (SizeF)_g.MeasureString(ls_Text, g_fntX);
+            size = _g.MeasureString(ls_Text, g_fntX);
             li_PtY += 2;
             li_PtX += 2;
             _g.DrawString(ls_Text, g_fntX, g_Brush, li_PtX, li_PtY);
@@ -614,7 +614,7 @@ namespace NewVRF.Modure
             for (int i = 0; i < 2; i++)
             {
                 ls_Text = "  " + ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(1461 + i); // 실내기간 결선 배관 합계(나머지 20% 포함) , 실외기간 결선 배관 합계(나머지 20% 포함)
-                size = (SizeF)_g.MeasureString(ls_Text, g_fntX);
+                size = _g.MeasureString(ls_Text, g_fntX);
                 li_PtY += ((int)size.Height + 2);
                 _g.DrawString(ls_Text, g_fntX, g_Brush, li_PtX, li_PtY);
                 DXF_MLTEXT(ls_Text, g_fntX, g_Brush, li_PtX, li_PtY, macro_info);
@@ -626,7 +626,7 @@ namespace NewVRF.Modure
                 ls_Text = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(2482) + "\r\n" + ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(2483);
                 // Line height is measured on a single character because the text holds two lines.
                 // For DXF each line is written on its own, one row apart.
-                size = (SizeF)_g.MeasureString("W", g_fntX);
+                size = _g.MeasureString("W", g_fntX);
                 li_PtY += ((int)size.Height + 2);
                 _g.DrawString(ls_Text, g_fntX, g_Brush, li_PtX, li_PtY);
                 ls_Text = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(2482);
