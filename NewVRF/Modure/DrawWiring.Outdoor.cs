@@ -323,13 +323,12 @@ namespace NewVRF.Modure
 
 				li_SrtX = gi_OutDrBiasX + gi_OutdrWidth;
 				li_SrtY = gi_OutDrBiasY + (gi_Outdrheight / 2);
-				string ls_LN = gs_LN;
-				lsz_FontSize = _g.MeasureString(ls_LN, g_fntX);
+				lsz_FontSize = _g.MeasureString(gs_LN, g_fntX);
 				li_SrtY = li_SrtY - (int)lsz_FontSize.Height;
-				_g.DrawString(ls_LN, g_fntX, g_Brush, li_SrtX + 2, li_SrtY);
+				_g.DrawString(gs_LN, g_fntX, g_Brush, li_SrtX + 2, li_SrtY);
 
 				int[] li_DxfInfo2 = new int[4];
-                DXF_MLTEXT(ls_LN, g_fntX, g_Brush, li_SrtX + 2, li_SrtY + 4, li_DxfInfo2);   
+                DXF_MLTEXT(gs_LN, g_fntX, g_Brush, li_SrtX + 2, li_SrtY + 4, li_DxfInfo2);   
             }
 
 			li_DxfInfo[0] = 0;
