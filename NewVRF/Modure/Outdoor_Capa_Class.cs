@@ -146,7 +146,7 @@ namespace NewVRF.Modure
 		/// </summary>
 		private double[] get_ConnectRestrict_MinLimit(int pi_Outdr_Type, List<int> pl_Cnect_Restrcts, List<int> pl_Mixed_Restrict)
         {
-			double[] ld_CnectMinPct = {9000.0,9000.0,9000.0,-9000.0,9000.0};
+			double[] ld_Lmt = {9000.0,9000.0,9000.0,-9000.0,9000.0};
 			double ld_Datval = 9000;
 
 			for (int k = 0; k < pl_Cnect_Restrcts.Count; k++)
@@ -158,42 +158,42 @@ namespace NewVRF.Modure
 					{
 						ld_Datval = STC_GLB.Cnvrt_Double(ldt_ConnectRestrict.Rows[0]["Connect"].ToString());
 						// Zero or negative values count as "no limit" and are ignored.
-						if (ld_Datval > 0 && ld_Datval < ld_CnectMinPct[0])
+						if (ld_Datval > 0 && ld_Datval < ld_Lmt[0])
 						{
-							ld_CnectMinPct[0] = ld_Datval;
+							ld_Lmt[0] = ld_Datval;
 						}
 
 						ld_Datval = STC_GLB.Cnvrt_Double(ldt_ConnectRestrict.Rows[0]["Outdr_TmpHiLmt_C"].ToString());
-						if (ld_Datval > 0 && ld_Datval < ld_CnectMinPct[1])
+						if (ld_Datval > 0 && ld_Datval < ld_Lmt[1])
 						{
-							ld_CnectMinPct[1] = ld_Datval;
+							ld_Lmt[1] = ld_Datval;
 						}
 
 						ld_Datval = STC_GLB.Cnvrt_Double(ldt_ConnectRestrict.Rows[0]["RoomTempWBTLmt_C"].ToString());
-						if (ld_Datval > 0 && ld_Datval < ld_CnectMinPct[2])
+						if (ld_Datval > 0 && ld_Datval < ld_Lmt[2])
 						{
-							ld_CnectMinPct[2] = ld_Datval;
+							ld_Lmt[2] = ld_Datval;
 						}
 
 						ld_Datval = STC_GLB.Cnvrt_Double(ldt_ConnectRestrict.Rows[0]["RoomTempDBTLmt_H"].ToString());
 						// This heating limit is a lower bound, so the strictest value is the
 						// largest one.
-						if (ld_Datval > 0 && ld_Datval > ld_CnectMinPct[3])
+						if (ld_Datval > 0 && ld_Datval > ld_Lmt[3])
 						{
-							ld_CnectMinPct[3] = ld_Datval;
+							ld_Lmt[3] = ld_Datval;
 						}
 
 						ld_Datval = STC_GLB.Cnvrt_Double(ldt_ConnectRestrict.Rows[0]["MixedLimit"].ToString());
-						if (ld_Datval > 0 && ld_Datval < ld_CnectMinPct[4])
+						if (ld_Datval > 0 && ld_Datval < ld_Lmt[4])
 						{
-							ld_CnectMinPct[4] = ld_Datval;
+							ld_Lmt[4] = ld_Datval;
 						}
 					}
 				}
 
 			}
 
-			return ld_CnectMinPct;
+			return ld_Lmt;
 		}
 
 		/// <summary>
@@ -333,8 +333,7 @@ namespace NewVRF.Modure
 					ld_Coeff = 1.0105 - pd_Length * 0.0014;
 				}
 			}
-			ld_Coeff = Utils.RoundNumber(ld_Coeff, 3);
-			return ld_Coeff;
+			return Utils.RoundNumber(ld_Coeff, 3);
 		}
 
 		/// <summary>
@@ -353,8 +352,7 @@ namespace NewVRF.Modure
 			{
 				ld_Coeff = -0.0004 * pd_Length + 1.0019;
 			}
-			ld_Coeff = Utils.RoundNumber(ld_Coeff, 3);
-			return ld_Coeff;
+			return Utils.RoundNumber(ld_Coeff, 3);
 		}
 
 		/// <summary>
@@ -460,7 +458,7 @@ namespace NewVRF.Modure
 			DataTable ldt_OutdrSpec = STC_GLB.mgo_Dba.Get_OutdoorSpec(STC_GLB.Cnvrt_int(0, pdr_Outdoor["Outdr_Model"].ToString()));
 			if (ldt_OutdrSpec.Rows.Count > 0)
 			{
-				ld_Capa = 0f;
+				ld_Capa = 0.0;
 				int li_Nos = CM.Real_IndoorUnit(pdt_Indoor,out ld_Capa);
 				// The ratio check runs only when some indoor rows are not real units, that is,
 				// when fewer real units are counted than there are rows.
@@ -566,11 +564,11 @@ namespace NewVRF.Modure
 
 									if (lb_chk == false)
 									{
-										double ld_Capa1 = STC_GLB.Cnvrt_Double(ldt_OutCombSpec.Rows[0]["C_Capa"].ToString()) +
+										double ld_CapaTwoModules = STC_GLB.Cnvrt_Double(ldt_OutCombSpec.Rows[0]["C_Capa"].ToString()) +
 														   STC_GLB.Cnvrt_Double(ldt_OutCombSpec.Rows[1]["C_Capa"].ToString());
 										// This retry compares against the type minimum rather than
 										// RLConnect_Low and is not rounded.
-										ld_RL_CapaPct = ld_Capa / ld_Capa1 * 100.0;
+										ld_RL_CapaPct = ld_Capa / ld_CapaTwoModules * 100.0;
 										if (ld_RL_CapaPct >= ld_Min_CapaPct_OutrType &&
 											ld_RL_CapaPct <= pd_req_Pct)
 										{
@@ -615,25 +613,25 @@ namespace NewVRF.Modure
 												int pi_OutdrNos)
 		{
 			bool lb_Rtn = true;
-			UnitConversion suc = new UnitConversion();
+			UnitConversion luc = new UnitConversion();
 
 			// Works on a copy holding only non-future indoor rows. The redistribution calls below
 			// still receive the original table.
 			DataTable ldt_Indoor = pdt_Indoor.Copy();
 			ldt_Indoor.Clear();
-			DataRow[] ldr_Futures = pdt_Indoor.Select("FutureFlag = 0");
-			for (int i = 0; i < ldr_Futures.Length; i++)
+			DataRow[] ldr_Installed = pdt_Indoor.Select("FutureFlag = 0");
+			for (int i = 0; i < ldr_Installed.Length; i++)
 			{
 				DataRow ldr_NewRw = ldt_Indoor.NewRow();
-				ldr_NewRw.ItemArray = ldr_Futures[i].ItemArray;
+				ldr_NewRw.ItemArray = ldr_Installed[i].ItemArray;
 				ldt_Indoor.Rows.Add(ldr_NewRw);
 			}
 
 			double ld_OutTempC = STC_GLB.Cnvrt_Double(pdr_Outdoor["Temp_C"].ToString());
 			double ld_OutTempH = STC_GLB.Cnvrt_Double(pdr_Outdoor["Temp_H"].ToString());
-			double ld_OutWBT = STC_GLB.Cnvrt_Double(suc.getDafaultDBT2WBT("H", ld_OutTempH));
+			double ld_OutWBT = STC_GLB.Cnvrt_Double(luc.getDafaultDBT2WBT("H", ld_OutTempH));
 			int li_OutType = STC_GLB.Cnvrt_int(0, pdr_Outdoor["OutDR_Type"].ToString());
-			List<double> lstl_inout = CalcTotalCapacity(ldt_Indoor, li_OutType, pdr_Outdoor);
+			List<double> ll_Ttl = CalcTotalCapacity(ldt_Indoor, li_OutType, pdr_Outdoor);
 			double lOutValve_CapaPCT = pd_cntPct;
 			// The valve percentage is floored at 100; the real percentage is passed separately.
 			if (lOutValve_CapaPCT < 100)
@@ -645,7 +643,7 @@ namespace NewVRF.Modure
 				double ld_RL_OutCapC = 0.0;
 				double ld_RL_OutCapH = 0.0;
 				CalcOutdoorActualCapa(STC_GLB.Cnvrt_int(0, pdr_Outdoor["OutDR_Type"].ToString()), ldt_OutdoorSpec.Rows[0],
-										lOutValve_CapaPCT, pd_cntPct, ld_OutTempC, ld_OutWBT, lstl_inout[6], lstl_inout[7],
+										lOutValve_CapaPCT, pd_cntPct, ld_OutTempC, ld_OutWBT, ll_Ttl[6], ll_Ttl[7],
 										out ld_RL_OutCapC, out ld_RL_OutCapH, pi_OutdrNos);
 
 				ld_RL_OutCapC = ld_RL_OutCapC * PC_Coeff;
@@ -653,10 +651,10 @@ namespace NewVRF.Modure
 
 				// Cooling is checked first, and heating is checked only when cooling passes or
 				// needs no redistribution. Any nonzero redistribution result fails.
-				if (ld_RL_OutCapC < lstl_inout[3])
+				if (ld_RL_OutCapC < ll_Ttl[3])
 				{
-					if (IndoorReDistribution(pdt_Indoor, ld_RL_OutCapC, lstl_inout[3], lstl_inout[9],
-												lstl_inout[21], 1.0) != 0)
+					if (IndoorReDistribution(pdt_Indoor, ld_RL_OutCapC, ll_Ttl[3], ll_Ttl[9],
+												ll_Ttl[21], 1.0) != 0)
 					{
 						lb_Rtn = false;
 					}
@@ -666,9 +664,9 @@ namespace NewVRF.Modure
 
 				if (lb_Rtn)
 				{
-					if (ld_RL_OutCapH < lstl_inout[4])
+					if (ld_RL_OutCapH < ll_Ttl[4])
 					{
-						if (IndoorReDistributionHC(pdt_Indoor, ld_RL_OutCapH, lstl_inout[4], lstl_inout[10], lstl_inout[22]) != 0)
+						if (IndoorReDistributionHC(pdt_Indoor, ld_RL_OutCapH, ll_Ttl[4], ll_Ttl[10], ll_Ttl[22]) != 0)
 						{
 							lb_Rtn = false;
 						}
