@@ -96,7 +96,7 @@ namespace NewVRF.Forms
             double ld_limRef = _IEC.RefLimit;
             
             //plot
-            for (int i = 0; i <= 1000d; i++)                                        //[1] for area
+            for (int i = 0; i <= 1000; i++)                                        //[1] for area
             {
                 //area
                 double ld_area = i * cd_interval;
@@ -181,15 +181,15 @@ namespace NewVRF.Forms
         /// <summary>
         /// add line to series - NoSM, StandardMax
         /// </summary>
-        /// <param name="_ser"></param>
+        /// <param name="p_ser"></param>
         /// <param name="pd_lim"></param>
-        private void addLim(Series _ser, double pd_lim)
+        private void addLim(Series p_ser, double pd_lim)
         {
-            if (_ser == null) return;
-            _ser.Points.AddXY(cnvAr(0), cnvWt(pd_lim));
+            if (p_ser == null) return;
+            p_ser.Points.AddXY(cnvAr(0), cnvWt(pd_lim));
             // Example in metric: 0 to 100 m2. In feet the 50 m2 is converted first and then
             // doubled.
-            _ser.Points.AddXY(cnvAr(cd_area) * 2, cnvWt(pd_lim));
+            p_ser.Points.AddXY(cnvAr(cd_area) * 2, cnvWt(pd_lim));
         }
 
         private void setAxis_J(Axis pa_x, Axis pa_y)
@@ -200,15 +200,15 @@ namespace NewVRF.Forms
             pa_x.MajorGrid.LineColor = Color.LightGray;
             pa_x.LabelStyle.Format = FormatAr(true);
             pa_x.Minimum = cnvAr(0);
-            // Example: max 50 m2 gives dc = 10, so interval 10 and max 50. Max 63 m2 gives dc =
-            // 12.6, so interval 15 and max 75.
-            double dc = cnvAr(gd_GraMaxX) / cd_div;
-            foreach (double zz in cd_axisXint)
+            // Example: max 50 m2 gives ld_MinInterval = 10, so interval 10 and max 50. Max 63 m2
+            // gives ld_MinInterval = 12.6, so interval 15 and max 75.
+            double ld_MinInterval = cnvAr(gd_GraMaxX) / cd_div;
+            foreach (double ld_Interval in cd_axisXint)
             {
-                // If dc exceeds every entry, Interval keeps its previous value.
-                if (dc <= zz)
+                // If ld_MinInterval exceeds every entry, Interval keeps its previous value.
+                if (ld_MinInterval <= ld_Interval)
                 {
-                    pa_x.Interval = zz;
+                    pa_x.Interval = ld_Interval;
                     break;
                 }
             }
@@ -220,20 +220,20 @@ namespace NewVRF.Forms
             pa_y.MajorGrid.LineColor = Color.LightGray;
             pa_y.LabelStyle.Format = FormatWt(true);
             pa_y.Minimum = cnvWt(0);
-            // Example: 10 kg gives dc = 2, so interval 2 and max 10. In lbs, 22.05 gives 4.41, so
-            // interval 5 and max 25.
-            dc = cnvWt(gd_GraMaxY) / cd_div;
-            foreach (double zz in cd_axisYint)
+            // Example: 10 kg gives ld_MinInterval = 2, so interval 2 and max 10. In lbs, 22.05
+            // gives 4.41, so interval 5 and max 25.
+            ld_MinInterval = cnvWt(gd_GraMaxY) / cd_div;
+            foreach (double ld_Interval in cd_axisYint)
             {
-                if (dc <= zz)
+                if (ld_MinInterval <= ld_Interval)
                 {
-                    pa_y.Interval = zz;
+                    pa_y.Interval = ld_Interval;
                     break;
                 }
             }
             pa_y.Maximum = pa_y.Interval * cd_div;
             pa_y.Title = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(3112);
-            pa_y.Title = pa_y.Title + "\n" + DispUnit(8, gb_wtlbs);
+            pa_y.Title = pa_y.Title + "\n" + DispUnit((int)UnitSelect.Weight, gb_wtlbs);
         }
 
         //set room parameter
@@ -263,9 +263,9 @@ namespace NewVRF.Forms
         /// <returns></returns>
         private double limit(double pd_val, double pd_max)
         {
-            double ld = pd_val;
-            if (ld > pd_max) ld = pd_max;
-            return ld;
+            double ld_Val = pd_val;
+            if (ld_Val > pd_max) ld_Val = pd_max;
+            return ld_Val;
         }
 
         /// <summary>
@@ -390,11 +390,11 @@ namespace NewVRF.Forms
         //get unit name
         private string get_dspUnitDensity()
         {
-            string ls_wt = Utils.getUnitDescription(8, 0);
-            string ls_ar = Utils.getUnitDescription(12, 0);
-            if (gb_wtlbs) ls_wt = Utils.getUnitDescription(8, 1);
-            if (gb_lnft) ls_ar = Utils.getUnitDescription(12, 1);
-            return ls_wt + "/" + ls_ar;
+            string ls_wt = Utils.getUnitDescription((int)UnitSelect.Weight, 0);
+            string ls_vol = Utils.getUnitDescription(12, 0);
+            if (gb_wtlbs) ls_wt = Utils.getUnitDescription((int)UnitSelect.Weight, 1);
+            if (gb_lnft) ls_vol = Utils.getUnitDescription(12, 1);
+            return ls_wt + "/" + ls_vol;
         }
 
         //get Axis X (Area) string Format
@@ -403,18 +403,18 @@ namespace NewVRF.Forms
             // Without pb_iter the format follows the stored preference. With it, the format
             // follows the current flag, which unit_Click can toggle.
             if (!pb_iter) return Utils.ConvertLocalDecimalSeparator(_uc.formatDegit(enm_Preference.enm_Length, ClsSTC_GLB.STC_GLB.Cnvrt_int(0, Utils._dtPrefernce.Rows[0][5].ToString())));
-            int li = 0;
-            if (gb_lnft) li = 1;
-            return Utils.ConvertLocalDecimalSeparator(_uc.formatDegit(enm_Preference.enm_Length, li));
+            int li_Unit = 0;
+            if (gb_lnft) li_Unit = 1;
+            return Utils.ConvertLocalDecimalSeparator(_uc.formatDegit(enm_Preference.enm_Length, li_Unit));
         }
 
         //get Axis Y (Weight) string Format
         private string FormatWt(bool pb_iter = false)
         {
             if (!pb_iter) return Utils.ConvertLocalDecimalSeparator(_uc.formatDegit(enm_Preference.enm_Weight, ClsSTC_GLB.STC_GLB.Cnvrt_int(0, Utils._dtPrefernce.Rows[0][10].ToString())));
-            int li = 0;
-            if (gb_wtlbs) li = 1;
-            return Utils.ConvertLocalDecimalSeparator(_uc.formatDegit(enm_Preference.enm_Weight, li));
+            int li_Unit = 0;
+            if (gb_wtlbs) li_Unit = 1;
+            return Utils.ConvertLocalDecimalSeparator(_uc.formatDegit(enm_Preference.enm_Weight, li_Unit));
         }
 
         //click close button
@@ -450,7 +450,7 @@ namespace NewVRF.Forms
         {
             // The order must follow enum_IEC values, because the entries are indexed by casting
             // the zone.
-            string[] ls_sm = new string[] { ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(3117), ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(3131), ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(3132), ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(3133), ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(3128)};
+            string[] ls_ZoneNames = new string[] { ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(3117), ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(3131), ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(3132), ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(3133), ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(3128)};
             string ls_zone = "-";
             if (gsr_room == null) return;
 
@@ -479,27 +479,27 @@ namespace NewVRF.Forms
             switch (_IEC.determineZone(pd_area, pd_ref))
             {
                 case enum_IEC.NoSafety:
-                    ls_zone = ls_sm[(int)enum_IEC.NoSafety];
+                    ls_zone = ls_ZoneNames[(int)enum_IEC.NoSafety];
                     gsr_room.Color = Color.Blue;
                     gsr_room.LabelForeColor = Color.Blue;
                     break;
                 case enum_IEC.LFL_Z1:
-                    ls_zone = ls_sm[(int)enum_IEC.LFL_Z1];
+                    ls_zone = ls_ZoneNames[(int)enum_IEC.LFL_Z1];
                     gsr_room.Color = Color.LightGreen;
                     gsr_room.LabelForeColor = Color.LightGreen;
                     break;
                 case enum_IEC.LFL_Z2:
-                    ls_zone = ls_sm[(int)enum_IEC.LFL_Z2];
+                    ls_zone = ls_ZoneNames[(int)enum_IEC.LFL_Z2];
                     gsr_room.Color = Color.Green;
                     gsr_room.LabelForeColor = Color.Green;
                     break;
                 case enum_IEC.LFL_Z3:
-                    ls_zone = ls_sm[(int)enum_IEC.LFL_Z3];
+                    ls_zone = ls_ZoneNames[(int)enum_IEC.LFL_Z3];
                     gsr_room.Color = Color.Orange;
                     gsr_room.LabelForeColor = Color.Orange;
                     break;
                 case enum_IEC.Forbid:
-                    ls_zone = ls_sm[(int)enum_IEC.Forbid];
+                    ls_zone = ls_ZoneNames[(int)enum_IEC.Forbid];
                     gsr_room.Color = Color.Black;
                     gsr_room.LabelForeColor = Color.Black;
                     break;
@@ -525,9 +525,9 @@ namespace NewVRF.Forms
         private string DispUnit(int pi_unitCD, bool pb_unitCH)
         {
             string ls_disp;
-            int li = 0;
-            if (pb_unitCH) li = 1;
-            ls_disp = Utils.getUnitDescription(pi_unitCD, li);
+            int li_Unit = 0;
+            if (pb_unitCH) li_Unit = 1;
+            ls_disp = Utils.getUnitDescription(pi_unitCD, li_Unit);
             return "(" + ls_disp + ")";
         }
 
