@@ -234,15 +234,15 @@ namespace NewVRF
                 pd_ref = gd_RefCharge;
             }
 
-            double d = 0.0;
+            double ld_Density = 0.0;
             // If the area, height or charge is zero, the density is reported as 0 instead of
             // dividing by zero. The ATEL check then reports that it is not exceeded.
             if (pd_area != 0.0 && gd_H != 0 && pd_ref != 0)
             {
-                d = pd_ref / (pd_area * gd_H);
+                ld_Density = pd_ref / (pd_area * gd_H);
             }
 
-            return d;
+            return ld_Density;
         }
 
         /// <summary>
