@@ -40,7 +40,7 @@ namespace NewVRF.Modure
 
         public string dspUnitCapa
         {
-            get { return Utils.getUnitDescription(4, Pref("Capacity")); }
+            get { return Utils.getUnitDescription((int)UnitSelect.Capacity, Pref("Capacity")); }
         }
 
         /// <summary>Air flow (m3/min) in the preference's unit.</summary>
@@ -78,9 +78,9 @@ namespace NewVRF.Modure
         /// <summary>An entered temperature (preference's unit) in °C.</summary>
         public double CnvertStdTemperature(string ps_Temp)
         {
-            double ld = STC_GLB.Cnvrt_Double(ps_Temp);
-            if (Pref("Temperature") == 1) return Math.Round((ld - 32.0) * 5.0 / 9.0, 1);
-            return ld;
+            double ld_Temp = STC_GLB.Cnvrt_Double(ps_Temp);
+            if (Pref("Temperature") == 1) return Math.Round((ld_Temp - 32.0) * 5.0 / 9.0, 1);
+            return ld_Temp;
         }
 
         public double m2ft(double pd_m)
@@ -91,9 +91,9 @@ namespace NewVRF.Modure
         /// <summary>Feet, written as a number or as feet and inches (12'6"), in m.</summary>
         public double ft2m(string ps_ft)
         {
-            string[] ls = ps_ft.Replace("\"", "").Split('\'');
-            double ld_ft = STC_GLB.Cnvrt_Double(ls[0]);
-            if (ls.Length > 1) ld_ft += STC_GLB.Cnvrt_Double(ls[1]) / 12.0;
+            string[] ls_Parts = ps_ft.Replace("\"", "").Split('\'');
+            double ld_ft = STC_GLB.Cnvrt_Double(ls_Parts[0]);
+            if (ls_Parts.Length > 1) ld_ft += STC_GLB.Cnvrt_Double(ls_Parts[1]) / 12.0;
             return ld_ft / cd_ft_m;
         }
 
