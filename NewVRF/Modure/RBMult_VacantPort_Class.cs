@@ -136,21 +136,21 @@ namespace NewVRF.Modure
 
             for (int i = pi_FrmTo[0]; i <= pi_FrmTo[1]; i++)
             {
-                int li_CnetOrd = STC_GLB.Cnvrt_int(0, pdtV_RbInfo[i]["NozzleNo"].ToString());
-                if (li_CnetOrd > 0 && li_CnetOrd <= pi_PortNos)
+                int li_PortNo = STC_GLB.Cnvrt_int(0, pdtV_RbInfo[i]["NozzleNo"].ToString());
+                if (li_PortNo > 0 && li_PortNo <= pi_PortNos)
                 {
                     int li_Kind = STC_GLB.Cnvrt_int(0, pdt_Indoor.Rows[i]["FutureFlag"].ToString());
                     double ld_indcd = STC_GLB.mgo_Dba.Get_IndoorModelCD(pdt_Indoor.Rows[i]["INDR_Model"].ToString());
 
                     // The first zero on a port sticks, so one real unit marks the port as real
                     // even when future units share it.
-                    if (li_Ports[li_CnetOrd - 1] != 0)
+                    if (li_Ports[li_PortNo - 1] != 0)
                     {
-                        li_Ports[li_CnetOrd - 1] = li_Kind;
+                        li_Ports[li_PortNo - 1] = li_Kind;
                     }
 
-                    li_OccPort[li_CnetOrd - 1] += 1;
-                    ld_PortCD[li_CnetOrd - 1] += ld_indcd;
+                    li_OccPort[li_PortNo - 1] += 1;
+                    ld_PortCD[li_PortNo - 1] += ld_indcd;
                 }
             }
 
@@ -345,8 +345,7 @@ namespace NewVRF.Modure
                 pi_VcntPorts[i] = HowMany_VacantPortNos(i, li_Port);
             }
 
-            bool lb_Rtn = Check_MultiPortIndoor_RbMulti(ps_OutDR_Type, pi_PortNos, pi_FrmTo, li_Occpy, pdtV_Indoor, ldt_RbInfo);
-            return lb_Rtn;
+            return Check_MultiPortIndoor_RbMulti(ps_OutDR_Type, pi_PortNos, pi_FrmTo, li_Occpy, pdtV_Indoor, ldt_RbInfo);
         }
 
         /// <summary>
