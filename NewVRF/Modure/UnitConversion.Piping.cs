@@ -9,7 +9,7 @@ namespace NewVRF.Modure
         /// <summary>Weight (kg) in the preference's unit.</summary>
         public string CnvertActWeight(double pd_kg)
         {
-            if (Pref("Weight") == 1) return (pd_kg * cd_lbs_kg).ToString(formatDegit(enm_Preference.enm_Weight, 1));
+            if (Pref("Weight") == (int)enm_PrefUnit.Imperial) return (pd_kg * cd_lbs_kg).ToString(formatDegit(enm_Preference.enm_Weight, 1));
             return pd_kg.ToString(formatDegit(enm_Preference.enm_Weight, 0));
         }
 
@@ -51,7 +51,7 @@ namespace NewVRF.Modure
             ps_Text = (ps_Length ?? "").Trim();
             double ld_Value;
             bool lb_Number = double.TryParse(ps_Text, NumberStyles.AllowDecimalPoint, CultureInfo.CurrentCulture, out ld_Value);
-            if (Pref("Length") == 1)
+            if (Pref("Length") == (int)enm_PrefUnit.Imperial)
             {
                 return lb_Number || System.Text.RegularExpressions.Regex.IsMatch(ps_Text, "^\\d+\\s*'\\s*(\\d+([.,]\\d+)?\\s*\"?)?$");
             }

@@ -34,7 +34,7 @@ namespace NewVRF.Modure
         /// <summary>Capacity (kW) in the preference's unit.</summary>
         public string CnvertActCapacity(double pd_kW)
         {
-            if (Pref("Capacity") == 1) return (pd_kW * cd_Btuh_kW).ToString("#,##0");
+            if (Pref("Capacity") == (int)enm_PrefUnit.Imperial) return (pd_kW * cd_Btuh_kW).ToString("#,##0");
             return pd_kW.ToString("0.0");
         }
 
@@ -46,19 +46,19 @@ namespace NewVRF.Modure
         /// <summary>Air flow (m3/min) in the preference's unit.</summary>
         public string CnvertActFlow(double pd_m3min)
         {
-            if (Pref("AirFlow") == 1) return (pd_m3min * cd_CFM_m3min).ToString("0");
+            if (Pref("AirFlow") == (int)enm_PrefUnit.Imperial) return (pd_m3min * cd_CFM_m3min).ToString("0");
             return pd_m3min.ToString("0.0");
         }
 
         public string dspUnitFlow
         {
-            get { return (Pref("AirFlow") == 1) ? "CFM" : "m³/min"; }
+            get { return (Pref("AirFlow") == (int)enm_PrefUnit.Imperial) ? "CFM" : "m³/min"; }
         }
 
         /// <summary>Length (m) in the preference's unit.</summary>
         public string CnvertActLemgth(double pd_m)
         {
-            if (Pref("Length") == 1) return (pd_m * cd_ft_m).ToString(formatDegit(enm_Preference.enm_Length, 1));
+            if (Pref("Length") == (int)enm_PrefUnit.Imperial) return (pd_m * cd_ft_m).ToString(formatDegit(enm_Preference.enm_Length, 1));
             return pd_m.ToString(formatDegit(enm_Preference.enm_Length, 0));
         }
 
@@ -71,7 +71,7 @@ namespace NewVRF.Modure
         /// <summary>An entered length (preference's unit) in m.</summary>
         public double CnvertStdLemgth(string ps_Length)
         {
-            if (Pref("Length") == 1) return ft2m(ps_Length);
+            if (Pref("Length") == (int)enm_PrefUnit.Imperial) return ft2m(ps_Length);
             return STC_GLB.Cnvrt_Double(ps_Length);
         }
 
@@ -79,7 +79,7 @@ namespace NewVRF.Modure
         public double CnvertStdTemperature(string ps_Temp)
         {
             double ld_Temp = STC_GLB.Cnvrt_Double(ps_Temp);
-            if (Pref("Temperature") == 1) return Math.Round((ld_Temp - 32.0) * 5.0 / 9.0, 1);
+            if (Pref("Temperature") == (int)enm_PrefUnit.Imperial) return Math.Round((ld_Temp - 32.0) * 5.0 / 9.0, 1);
             return ld_Temp;
         }
 
@@ -106,7 +106,7 @@ namespace NewVRF.Modure
         /// <summary>Temperature (°C) in the preference's unit.</summary>
         public string CnvertActTemperature(double pd_DegC)
         {
-            if (Pref("Temperature") == 1) return (pd_DegC * 9.0 / 5.0 + 32.0).ToString("0");
+            if (Pref("Temperature") == (int)enm_PrefUnit.Imperial) return (pd_DegC * 9.0 / 5.0 + 32.0).ToString("0");
             return pd_DegC.ToString("0.0");
         }
 
@@ -116,7 +116,7 @@ namespace NewVRF.Modure
             switch (pe_Kind)
             {
                 case enm_Preference.enm_Length:
-                    return (pi_Unit == 1) ? "0" : "0.0";
+                    return (pi_Unit == (int)enm_PrefUnit.Imperial) ? "0" : "0.0";
                 case enm_Preference.enm_Weight:
                     return "0.0";
                 default:
