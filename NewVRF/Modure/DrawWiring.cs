@@ -822,11 +822,11 @@ namespace NewVRF.Modure
                     gb_NoRc_Permit = value;
                     if (gb_NoRc_Permit)
                     {
-                        Utils._dtRowOutdoor["DelFlag"] = (int)1;
+                        Utils._dtRowOutdoor["DelFlag"] = 1;
                     }
                     else
                     {
-                        Utils._dtRowOutdoor["DelFlag"] = (int)0;
+                        Utils._dtRowOutdoor["DelFlag"] = 0;
                     }
                     if (!gb_DXFMode)
                     {
@@ -971,18 +971,18 @@ namespace NewVRF.Modure
             // values, or, if neither row exists, the values from an earlier call. Only the breaker
             // from this row gets the amp suffix, e.g. "20" becomes "20A". The M_Series Breaker
             // value is used as stored.
-            DataRow dtRCLine = CFW.get_Wiring_Project_TtlPower(gs_Series, ps_Outdr_Type);
+            DataRow ldr_TtlPower = CFW.get_Wiring_Project_TtlPower(gs_Series, ps_Outdr_Type);
 
-            if (dtRCLine != null)
+            if (ldr_TtlPower != null)
             {
-                gd_MaxMCA = ClsSTC_GLB.STC_GLB.Cnvrt_Double(dtRCLine["tp_MaxMCA"].ToString());
+                gd_MaxMCA = ClsSTC_GLB.STC_GLB.Cnvrt_Double(ldr_TtlPower["tp_MaxMCA"].ToString());
                 //2004/08/03 MOD 003 start
 
-                gs_Braker = dtRCLine["tp_Breaker"].ToString() + eum_Amp.A.ToString();
+                gs_Braker = ldr_TtlPower["tp_Breaker"].ToString() + eum_Amp.A.ToString();
 
-                gs_Ps1 = dtRCLine["Cable_Size1"].ToString();
-                gs_Ps2 = dtRCLine["tp_Voltage"].ToString();
-                int li_Current_Leakage = ClsSTC_GLB.STC_GLB.Cnvrt_int(0, dtRCLine["tp_Current_Leakage"].ToString());	//2004/08/03 MOD 003 end
+                gs_Ps1 = ldr_TtlPower["Cable_Size1"].ToString();
+                gs_Ps2 = ldr_TtlPower["tp_Voltage"].ToString();
+                int li_Current_Leakage = ClsSTC_GLB.STC_GLB.Cnvrt_int(0, ldr_TtlPower["tp_Current_Leakage"].ToString());	//2004/08/03 MOD 003 end
                 // Requires g_dtViwIndr to be set, since the count is taken over its rows.
                 gi_LeakPWNos = Calc_Leakage_Indoor_Nos(li_Current_Leakage);
             }
@@ -1000,10 +1000,10 @@ namespace NewVRF.Modure
                 DataTable dtType = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Current_Leakage(gs_Series, pi_Current_Leakage, g_dtViwIndr[ii]["INDR_Type"].ToString());
                 if (dtType.Rows.Count > 0)
                 {
-                    int WhkWiredMax_no = ClsSTC_GLB.STC_GLB.Cnvrt_int(0, dtType.Rows[0]["CnnctIndr_MaxNos"].ToString());
-                    if (WhkWiredMax_no < li_rtn)
+                    int li_MaxNos = ClsSTC_GLB.STC_GLB.Cnvrt_int(0, dtType.Rows[0]["CnnctIndr_MaxNos"].ToString());
+                    if (li_MaxNos < li_rtn)
                     {
-                        li_rtn = WhkWiredMax_no;
+                        li_rtn = li_MaxNos;
                     }
                 }
             }
