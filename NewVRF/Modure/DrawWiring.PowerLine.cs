@@ -48,7 +48,7 @@ namespace NewVRF.Modure
             int li_bfrFlg = 0;
             int li_posY = 0;
             SizeF lFloat = default(SizeF);
-            int INDRcnt = 0;
+            int li_NextStartIdx = 0;
             int li_NextFlag = 0;
             gb_IncludeDXK = false;
 
@@ -64,7 +64,7 @@ namespace NewVRF.Modure
 
                 // Sets gb_IncludeDXK when any indoor row has INDR_Type 30001 or 30002. The flag
                 // was cleared just before the loop, so it reflects only this drawing.
-                if (ClsSTC_GLB.STC_GLB.Cnvrt_int(0, dtViwIndoor[i]["INDR_Type"].ToString()) == 30001 || ClsSTC_GLB.STC_GLB.Cnvrt_int(0, dtViwIndoor[i]["INDR_Type"].ToString()) == 30002)
+                if (ClsSTC_GLB.STC_GLB.Cnvrt_int(0, dtViwIndoor[i]["INDR_Type"].ToString()) == (int)IndoorType.DXSubUnit || ClsSTC_GLB.STC_GLB.Cnvrt_int(0, dtViwIndoor[i]["INDR_Type"].ToString()) == (int)IndoorType.DXSubUnit_M)
                 {
                     gb_IncludeDXK = true;
                 }
@@ -207,7 +207,7 @@ namespace NewVRF.Modure
                 }
 
                 #region HR그림
-                int iEndfor = 0;
+                int li_GrpStart = 0;
                 // The shared-run (Hr) drawing happens only with WiringPline 0. bl_Draw is true
                 // when a new run group starts at this row; otherwise the row only extends the
                 // vertical run drawn so far.
@@ -215,21 +215,21 @@ namespace NewVRF.Modure
                 {
                     if (bl_Draw)
                     {
-                        iEndfor = i;
+                        li_GrpStart = i;
                         int li_HrFlg = 0;
 
                         // calc_IndoorMCA_Hr gives the last row index of the group starting at i,
                         // the group's total MCA text, and li_rmItem and li_HrFlg, which steer the
                         // drawing below. gi_rmFstidx and gi_rmLstidx keep the group span for the
                         // closing section after the loops.
-                        li_MCA_Hr_Idx = calc_IndoorMCA_Hr(iEndfor, pdc_RbMCA, li_rmFlag, out ls_MCA, out li_rmItem, out li_HrFlg);
-                        gi_rmFstidx = iEndfor;
+                        li_MCA_Hr_Idx = calc_IndoorMCA_Hr(li_GrpStart, pdc_RbMCA, li_rmFlag, out ls_MCA, out li_rmItem, out li_HrFlg);
+                        gi_rmFstidx = li_GrpStart;
                         gi_rmLstidx = li_MCA_Hr_Idx;
 
                         // A group whose end lies before its start is skipped. The continue also
                         // skips the group-advance logic at the bottom of this iteration, so
                         // bl_Draw stays true and the next row starts a group.
-                        if (iEndfor > li_MCA_Hr_Idx)
+                        if (li_GrpStart > li_MCA_Hr_Idx)
                             continue;
 
                         gi_rmLstItem = li_rmItem;
@@ -297,10 +297,10 @@ namespace NewVRF.Modure
                             bl_Draw = true;
                             if (li_rmItem == 1 && pdc_RbMCA[i] > 0)
                             {
-                                if (iEndfor == i)
+                                if (li_GrpStart == i)
                                 {
-                                    li_MCA_Hr_Idx = calc_IndoorMCA_Hr(iEndfor, pdc_RbMCA, li_rmFlag, out ls_MCA, out li_rmItem, out li_HrFlg);
-                                    gi_rmFstidx = iEndfor;
+                                    li_MCA_Hr_Idx = calc_IndoorMCA_Hr(li_GrpStart, pdc_RbMCA, li_rmFlag, out ls_MCA, out li_rmItem, out li_HrFlg);
+                                    gi_rmFstidx = li_GrpStart;
                                     gi_rmLstidx = li_MCA_Hr_Idx;
                                     gi_rmLstItem = li_rmItem;
 
@@ -351,7 +351,7 @@ namespace NewVRF.Modure
                         // Gives the row index where the next group starts, and that group's
                         // previous-item flag in li_NextFlag. The block at the bottom of this
                         // iteration compares it with i.
-                        INDRcnt = Search_StartAbrable_Indoor_RB(gi_rmLstidx, gi_rmLstItem, pdc_RbMCA, out li_NextFlag);
+                        li_NextStartIdx = Search_StartAbrable_Indoor_RB(gi_rmLstidx, gi_rmLstItem, pdc_RbMCA, out li_NextFlag);
                     }
                     else
                     {
@@ -378,7 +378,7 @@ namespace NewVRF.Modure
                     {
                         // When the next group starts on the following row, bl_Draw is set so that
                         // the next iteration opens it.
-                        if (INDRcnt == i + 1)
+                        if (li_NextStartIdx == i + 1)
                         {
                             li_rmFlag = li_NextFlag;
                             bl_Draw = true;
@@ -388,7 +388,7 @@ namespace NewVRF.Modure
                     {
                         if (pdc_RbMCA[li_MCA_Hr_Idx] == 0)
                         {
-                            if (INDRcnt == i + 1)
+                            if (li_NextStartIdx == i + 1)
                             {
                                 li_rmFlag = li_NextFlag;
                                 bl_Draw = true;
@@ -398,9 +398,9 @@ namespace NewVRF.Modure
                         {
                             // When a branch box ends the group and the next group starts on this
                             // same row, i is stepped back so that this row is handled again as the
-                            // head of the new group. If INDRcnt never moves past i, the loop
+                            // head of the new group. If li_NextStartIdx never moves past i, the loop
                             // cannot finish.
-                            if (INDRcnt == i)
+                            if (li_NextStartIdx == i)
                             {
                                 i--;
                                 li_rmFlag = li_NextFlag;
@@ -764,7 +764,6 @@ namespace NewVRF.Modure
             {
                 li_PosY = gi_BiasY + gi_PHeight * pi_idx + gi_RCBiasY * 4;
             }
-            int tmpY = li_PosY;
             if (ClsSTC_GLB.STC_GLB.Cnvrt_int(0, Utils._dtProject.Rows[0]["dsp_Breaker"].ToString()) == 0)
             {
                 _g.DrawString(ls_disp, g_fntX, g_Brush, li_PosX + 20, li_PosY);
@@ -796,7 +795,7 @@ namespace NewVRF.Modure
                 DXF_MLTEXT(ls_disp, g_fntX, g_Brush, li_PosX + 20, li_PosY + li_hi * 2, li_prama1);
             }
 
-            return tmpY;
+            return li_PosY;
         }
 
         /// <summary>
@@ -812,7 +811,6 @@ namespace NewVRF.Modure
             SizeF lFloat = _g.MeasureString(ls_disp, g_fntX);
             int li_PosX = pi_posX2 - (int)(lFloat.Width / 2.0);
             int li_PosY = pi_PosY1-10;
-            int tmpY = li_PosY;
             if (ClsSTC_GLB.STC_GLB.Cnvrt_int(0, Utils._dtProject.Rows[0]["dsp_Breaker"].ToString()) == 0)
             {
                 _g.DrawString(ls_disp, g_fntX, g_Brush, li_PosX + 20, li_PosY);
@@ -840,7 +838,7 @@ namespace NewVRF.Modure
                 li_prama1[1] = eum_drwng.Pwrtotl_Ps;
                 DXF_MLTEXT(ls_disp, g_fntX, g_Brush, li_PosX + 20, li_PosY + li_hi * 2, li_prama1);
             }
-            return tmpY;
+            return li_PosY;
         }
 
         /// <summary>
@@ -855,26 +853,26 @@ namespace NewVRF.Modure
             int li_PosY = 0;
 
             //------------------배선 표지도------------------
-            int iH = 60;
+            int li_BlockH = 60;
             int li_PosX = gi_OutDrBiasX;    // 기밸아래
 
             int li_PosY1 = 0;
             DataTable lDt = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_OutdoorCombineName(gs_OutDR_Model);
 
-            int li_Outhiegt = lDt.Rows.Count;
+            int li_OutdrRows = lDt.Rows.Count;
             // Outdoor blocks start below the outdoor-unit pictures, which are gi_OutrBitwn apart,
             // plus 75. For example, with 2 units, a bitwn of 100 and a bias of 50, they start at
             // 325.
-            li_PosY1 = gi_OutDrBiasY + gi_OutrBitwn * li_Outhiegt + 75;   // 외기부시작높이
+            li_PosY1 = gi_OutDrBiasY + gi_OutrBitwn * li_OutdrRows + 75;   // 외기부시작높이
 
             DataView xdtViw = new DataView(lDt);
             xdtViw.Sort = "Conpo_No";
             
-            for (int i = 0; i < li_Outhiegt; i++)
+            for (int i = 0; i < li_OutdrRows; i++)
             {
                 li_paramtx[2] = i;
                 li_param[2] = i;
-                int li_Py = li_PosY1 + (i * iH);
+                int li_Py = li_PosY1 + (i * li_BlockH);
                 string ls_MCA = xdtViw[i]["MCA"].ToString() + eum_Amp.A.ToString();
                 SizeF lFloat = _g.MeasureString(ls_MCA, g_fntX);
                 string ls_disp = "";
@@ -912,40 +910,40 @@ namespace NewVRF.Modure
                 {
                     lFloat = _g.MeasureString(ls_disp, g_fntX);
                 }
-                int iFtsize = (int)lFloat.Height;
-                string WCable = "";
+                int li_TextH = (int)lFloat.Height;
+                string ls_Cable = "";
                 if (ClsSTC_GLB.STC_GLB.Cnvrt_int(0, Utils._dtProject.Rows[0]["dsp_Cable"].ToString()) == 0)
                 {
-                    WCable = gLst_WrngOutrs[i]["Cable_Size"].ToString();
+                    ls_Cable = gLst_WrngOutrs[i]["Cable_Size"].ToString();
                 }
-                int li_CblY = li_PosY + iFtsize;
+                int li_CblY = li_PosY + li_TextH;
 
                 //표시금지기능의 대한 조건
-                int Px = 20;
+                int li_CblX = 20;
                 // Cable text longer than 7 characters is split into two lines, the first 7
                 // characters and the rest, each one text height apart, with its own DXF kind.
-                if (WCable.Length < 7)
+                if (ls_Cable.Length < 7)
                 {
-                    ls_disp = WCable;
-                    _g.DrawString(ls_disp, g_fntX, g_Brush, Px, li_CblY);
+                    ls_disp = ls_Cable;
+                    _g.DrawString(ls_disp, g_fntX, g_Brush, li_CblX, li_CblY);
                     li_paramtx[0] = 40;
                     li_paramtx[1] = eum_drwng.Pwrtxt_Cable1;
-                    DXF_MLTEXT(ls_disp, g_fntX, g_Brush, Px, li_CblY, li_paramtx);
+                    DXF_MLTEXT(ls_disp, g_fntX, g_Brush, li_CblX, li_CblY, li_paramtx);
                 }
                 else
                 {
-                    ls_disp = WCable.Substring(0, 7);
-                    _g.DrawString(ls_disp, g_fntX, g_Brush, Px, li_CblY);
+                    ls_disp = ls_Cable.Substring(0, 7);
+                    _g.DrawString(ls_disp, g_fntX, g_Brush, li_CblX, li_CblY);
                     li_paramtx[0] = 40;
                     li_paramtx[1] = eum_drwng.Pwrtxt_Cable1;
-                    DXF_MLTEXT(ls_disp, g_fntX, g_Brush, Px, li_CblY, li_paramtx);
+                    DXF_MLTEXT(ls_disp, g_fntX, g_Brush, li_CblX, li_CblY, li_paramtx);
 
-                    ls_disp = WCable.Substring(7);
-                    li_CblY = li_CblY + iFtsize;
-                    _g.DrawString(ls_disp, g_fntX, g_Brush, Px, li_CblY);
+                    ls_disp = ls_Cable.Substring(7);
+                    li_CblY = li_CblY + li_TextH;
+                    _g.DrawString(ls_disp, g_fntX, g_Brush, li_CblX, li_CblY);
                     li_paramtx[0] = 40;
                     li_paramtx[1] = eum_drwng.Pwrtxt_Cable2;
-                    DXF_MLTEXT(ls_disp, g_fntX, g_Brush, Px, li_CblY, li_paramtx);
+                    DXF_MLTEXT(ls_disp, g_fntX, g_Brush, li_CblX, li_CblY, li_paramtx);
                 }
                 li_PosX = 5;
                 li_PosY = li_PosY + (int)lFloat.Height - 1;
@@ -981,10 +979,10 @@ namespace NewVRF.Modure
             }// for
 
 
-            li_PosY1 = gi_OutDrBiasY + (gi_OutrBitwn * li_Outhiegt) + 75;
+            li_PosY1 = gi_OutDrBiasY + (gi_OutrBitwn * li_OutdrRows) + 75;
             // The end Y uses gi_OutdrNos, not the number of rows drawn, so the two must agree for
             // the legend to clear the last block.
-            li_PosY1 = li_PosY1 + (iH * (gi_OutdrNos)) + 20;
+            li_PosY1 = li_PosY1 + (li_BlockH * (gi_OutdrNos)) + 20;
             return li_PosY1;
         }// method
 
