@@ -34,16 +34,16 @@ namespace NewVRF.Modure
             // RcType[0] is the first controller slot; 0 means no controller fitted.
             if (g_IndrUnit[pi_idx].RcType[0] != 0)
             {
-                bool flg = true;
+                bool lb_DrawRC = true;
                 if (Utils._Series == enm_Series.SN.ToString())
                 {
                     if (g_RCUnit[0, pi_idx].RCType == 0)
                     {
-                        flg = false;
+                        lb_DrawRC = false;
                     }
                 }
 
-                if (flg == true)
+                if (lb_DrawRC == true)
                 {
                     if (Utils._Series == enm_Series.SN.ToString())
                     {
@@ -104,17 +104,17 @@ namespace NewVRF.Modure
             if (g_IndrUnit[pi_idx].RcType[1] != 0)
             {
                 pi_ex = gi_BiasX + gi_Pwidth + gi_xRCBtween + i_xBtween;
-                bool flg = true;
+                bool lb_DrawRC = true;
 
                 if (Utils._Series == enm_Series.SN.ToString())
                 {
                     if (g_RCUnit[1, pi_idx].RCType == 0)
                     {
-                        flg = false;
+                        lb_DrawRC = false;
                     }
                 }
 
-                if (flg == true)
+                if (lb_DrawRC == true)
                 {
                     if (g_RCUnit[1, pi_idx].LineNos > 0)
                     {
@@ -308,21 +308,21 @@ namespace NewVRF.Modure
         public void draw_eachRCWire_ML(int pi_idx, Pen p_pen)
         {
             // Units on a network draw no controller lines in this layout, only options.
-            bool flg = g_IndrUnit[pi_idx].NetW_Index > 0;
+            bool lb_OnNetwork = g_IndrUnit[pi_idx].NetW_Index > 0;
 
             int[] line_Param = new int[4] { 2, 0, pi_idx, 0 };
             int i_xBtween = 20;
             int pi_bx = gi_SmlBiasX + gi_BiasX + gi_Pwidth + gi_IndrBoxWidth; /* 배관 출발점 X 위치 */
             int pi_ex = pi_bx + gi_RCBiasX; /* 가로선 X */
             // Calc_LowerRCLocation shifts the horizontal end to the lower controller's column.
-            pi_ex = pi_ex + Calc_LowerRCLocation() + 0;
+            pi_ex = pi_ex + Calc_LowerRCLocation();
             int pi_exx = pi_ex + i_xBtween;
             int pi_by = gi_BiasY + gi_PHeight * pi_idx + g_RCUnit[0, pi_idx].Height / 2 - 2;
             int pi_ey = pi_by;
 
             Pen hL_P;
 
-            if (!flg)
+            if (!lb_OnNetwork)
             {
                 if (g_IndrUnit[pi_idx].RcType[0] != 0)
                 {
@@ -545,8 +545,8 @@ namespace NewVRF.Modure
                                 DataTable rcdt = STC_GLB.mgo_Dba.Get_M_RCType(g_IndrUnit[i].RcType[j]);
                                 if (rcdt.Rows.Count > 0)
                                 {
-                                    int ll = STC_GLB.Cnvrt_int(0, rcdt.Rows[0]["LineNos"].ToString());
-                                    if (ll > 0)
+                                    int li_LineNos = STC_GLB.Cnvrt_int(0, rcdt.Rows[0]["LineNos"].ToString());
+                                    if (li_LineNos > 0)
                                     {
                                         pi_WiredRCGrNos = pi_WiredRCGrNos + 1;
                                     }
@@ -556,34 +556,34 @@ namespace NewVRF.Modure
                                         pi_noGrRcNos = pi_noGrRcNos + 1;
                                     }
 
-                                    int ol = STC_GLB.Cnvrt_int(0, rcdt.Rows[0]["Only_One"].ToString());
+                                    int li_OnlyOne = STC_GLB.Cnvrt_int(0, rcdt.Rows[0]["Only_One"].ToString());
                                     // Only_One 1 and 3 both count as single-use; 3 is also counted
                                     // alone, and 2 counted apart.
-                                    if (ol == 1 || ol == 3)
+                                    if (li_OnlyOne == 1 || li_OnlyOne == 3)
                                     {
                                         pi_onlyRcNos = pi_onlyRcNos + 1;
 
-                                        if (ll > 0)
+                                        if (li_LineNos > 0)
                                         {
                                             pi_onlyWdRcNos = pi_onlyWdRcNos + 1;
                                         }
 
-                                        if (ol == 3)
+                                        if (li_OnlyOne == 3)
                                         {
                                             pi_only3RcNos = pi_only3RcNos + 1;
                                         }
                                     }
-                                    else if (ol == 2)
+                                    else if (li_OnlyOne == 2)
                                     {
                                         pi_only2RcNos = pi_only2RcNos + 1;
                                     }
 
-                                    int OrDRc = STC_GLB.Cnvrt_int(0, rcdt.Rows[0]["DesignRC"].ToString());
+                                    int li_DesignRC = STC_GLB.Cnvrt_int(0, rcdt.Rows[0]["DesignRC"].ToString());
                                     // When several controllers carry a DesignRC, the last one read
                                     // sets both the value and the name.
-                                    if (OrDRc > 0)
+                                    if (li_DesignRC > 0)
                                     {
-                                        pi_DesignRC = OrDRc;
+                                        pi_DesignRC = li_DesignRC;
                                         gs_DsgnRCName = rcdt.Rows[0]["RCName_F"].ToString();
 
                                         if (STC_GLB.Cnvrt_int(0, Utils._dtPrefernce.Rows[0]["Brand"].ToString()) == (int)enm_CompanyBrand.Gerneral)
@@ -641,12 +641,12 @@ namespace NewVRF.Modure
                 {
                     i_WiredOptionNos = i_WiredOptionNos + STC_GLB.Cnvrt_int(0, tmpRow[i]["WiredOptionNos"].ToString());
 
-                    int gRLnos = STC_GLB.Cnvrt_int(0, tmpRow[i]["RCGr_LineNos"].ToString());
-                    if (gRLnos > 0)
+                    int li_GrLineNos = STC_GLB.Cnvrt_int(0, tmpRow[i]["RCGr_LineNos"].ToString());
+                    if (li_GrLineNos > 0)
                     {
                         // Keeps the last positive group line count, so two rows with 3 and 0 leave
                         // 3, while 3 then 5 leave 5.
-                        pi_RCGr_LineNos = gRLnos;
+                        pi_RCGr_LineNos = li_GrLineNos;
                     }
                 }
             }
@@ -675,36 +675,36 @@ namespace NewVRF.Modure
                     DataTable rcdt = STC_GLB.mgo_Dba.Get_M_RCType(g_IndrUnit[pi_Idx].RcType[i]);
                     if (rcdt.Rows.Count > 0)
                     {
-                        int ll = STC_GLB.Cnvrt_int(0, rcdt.Rows[0]["LineNos"].ToString());
-                        if (ll > 0)
+                        int li_LineNos = STC_GLB.Cnvrt_int(0, rcdt.Rows[0]["LineNos"].ToString());
+                        if (li_LineNos > 0)
                         {
                             pi_WiredRCGrNos = pi_WiredRCGrNos + 1;
                         }
 
-                        int ol = STC_GLB.Cnvrt_int(0, rcdt.Rows[0]["Only_One"].ToString());
-                        if (ol == 1 || ol == 3)
+                        int li_OnlyOne = STC_GLB.Cnvrt_int(0, rcdt.Rows[0]["Only_One"].ToString());
+                        if (li_OnlyOne == 1 || li_OnlyOne == 3)
                         {
                             pi_onlyRcNos = pi_onlyRcNos + 1;
 
-                            if (ll > 0)
+                            if (li_LineNos > 0)
                             {
                                 pi_onlyWdRcNos = pi_onlyWdRcNos + 1;
                             }
 
-                            if (ol == 3)
+                            if (li_OnlyOne == 3)
                             {
                                 pi_only3RcNos = pi_only3RcNos + 1;
                             }
                         }
-                        else if (ol == 2)
+                        else if (li_OnlyOne == 2)
                         {
                             pi_only2RcNos = pi_only2RcNos + 1;
                         }
 
-                        int OrDRc = STC_GLB.Cnvrt_int(0, rcdt.Rows[0]["DesignRC"].ToString());
-                        if (OrDRc > 0)
+                        int li_DesignRC = STC_GLB.Cnvrt_int(0, rcdt.Rows[0]["DesignRC"].ToString());
+                        if (li_DesignRC > 0)
                         {
-                            pi_DesignRC = OrDRc;
+                            pi_DesignRC = li_DesignRC;
                             gs_DsgnRCName = rcdt.Rows[0]["RCName_F"].ToString();
 
                             if (STC_GLB.Cnvrt_int(0, Utils._dtPrefernce.Rows[0]["Brand"].ToString()) == (int)enm_CompanyBrand.Gerneral)
@@ -731,15 +731,15 @@ namespace NewVRF.Modure
 
                 for (int i = 0; i < tmpRow.Length; i++)
                 {
-                    int ir0 = STC_GLB.Cnvrt_int(0, tmpRow[i]["Optn_Kind"].ToString());
-                    if (ir0 > 0)
+                    int li_OptnKind = STC_GLB.Cnvrt_int(0, tmpRow[i]["Optn_Kind"].ToString());
+                    if (li_OptnKind > 0)
                     {
-                        DataTable opdt = STC_GLB.mgo_Dba.Get_M_OptionKind(ir0.ToString());
+                        DataTable opdt = STC_GLB.mgo_Dba.Get_M_OptionKind(li_OptnKind.ToString());
 
                         if (opdt.Rows.Count > 0)
                         {
-                            int ol = STC_GLB.Cnvrt_int(0, opdt.Rows[0]["Only_One"].ToString());
-                            if (ol == 1)
+                            int li_OnlyOne = STC_GLB.Cnvrt_int(0, opdt.Rows[0]["Only_One"].ToString());
+                            if (li_OnlyOne == 1)
                             {
                                 ir = ir + STC_GLB.Cnvrt_int(0, tmpRow[i]["Nos"].ToString());
                             }
