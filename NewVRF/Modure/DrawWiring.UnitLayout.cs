@@ -13,7 +13,7 @@ namespace NewVRF.Modure
         /// </summary>
         public void Draw_RemoconUnit_W(int pi_OptnposX0)
         {
-            int li_ModeMin = 0;
+            int li_TextOffsetY = 0;
             SizeF size;
             size = new SizeF();
             int li_x = 0;
@@ -66,12 +66,12 @@ namespace NewVRF.Modure
                             // Offset that puts the text on the bottom line of the box. For
                             // example, box height 40 and text height 14 give 26, and the text is
                             // drawn at 26 + 1.
-                            li_ModeMin = (int)(g_RCUnit[j, i].Height - size.Height);
-                            _g.DrawString(g_RCUnit[j, i].Text, g_fntX, g_Brush, li_x + 1, li_pos_y + li_ModeMin + 1);
+                            li_TextOffsetY = (int)(g_RCUnit[j, i].Height - size.Height);
+                            _g.DrawString(g_RCUnit[j, i].Text, g_fntX, g_Brush, li_x + 1, li_pos_y + li_TextOffsetY + 1);
                             // The DXF text is placed 5 units in from the box edge, while the
                             // screen text is placed 1 unit in. The two outputs are not meant to
                             // match pixel for pixel.
-                            DXF_MLTEXT(g_RCUnit[j, i].Text, g_fntX, g_Brush, li_x + 5, li_pos_y + li_ModeMin + 1, int_param);
+                            DXF_MLTEXT(g_RCUnit[j, i].Text, g_fntX, g_Brush, li_x + 5, li_pos_y + li_TextOffsetY + 1, int_param);
                         }
                         if (g_RCUnit[j, i].RCTypeName.Length > 0)
                         {
@@ -101,9 +101,9 @@ namespace NewVRF.Modure
                         if (g_OptionUnits[i][j].Text.Length > 0)
                         {
                             size = _g.MeasureString(g_OptionUnits[i][j].Text, g_fntX);
-                            li_ModeMin = (int)(g_OptionUnits[i][j].Height - size.Height);
-                            _g.DrawString(g_OptionUnits[i][j].Text, g_fntX, g_Brush, li_x + 1, li_pos_y + li_ModeMin + 1);
-                            DXF_MLTEXT(g_OptionUnits[i][j].Text, g_fntX, g_Brush, li_x + 5, li_pos_y + li_ModeMin + 1, int_param);
+                            li_TextOffsetY = (int)(g_OptionUnits[i][j].Height - size.Height);
+                            _g.DrawString(g_OptionUnits[i][j].Text, g_fntX, g_Brush, li_x + 1, li_pos_y + li_TextOffsetY + 1);
+                            DXF_MLTEXT(g_OptionUnits[i][j].Text, g_fntX, g_Brush, li_x + 5, li_pos_y + li_TextOffsetY + 1, int_param);
                         }
                         if (g_OptionUnits[i][j].OptnName.Length > 0)
                         {
@@ -130,9 +130,8 @@ namespace NewVRF.Modure
             int[] int_param_1 = new int[4];
             int li_bias_x = BiasX;
             int li_bias_y = BiasY;
-            // This local holds PHeight despite its name. It is the vertical pitch between indoor
-            // units.
-            int li_pwidth = PHeight;
+            // The vertical pitch between indoor units.
+            int li_pheight = PHeight;
             int li_v_pwidth = Pwidth;
             int li_BiasIndrX = BiasIndrX;
             int li_RCBiasX = RCBiasX;
@@ -291,7 +290,7 @@ namespace NewVRF.Modure
                             continue;
                         // The first unit sits li_H (12) below the top of the box; each further
                         // unit is one PHeight lower.
-                        li_y = g_BranchBox[i].Location.Y + li_H + li_pwidth * li_kaisu;
+                        li_y = g_BranchBox[i].Location.Y + li_H + li_pheight * li_kaisu;
                         _g.DrawRectangle(Bluepen[0], RC_x, li_y, g_IndrUnit[li_index].Width, g_IndrUnit[li_index].Height);
                         int[] int_param_3 = new int[] { 1, ClsSTC_GLB.STC_GLB.Cnvrt_int(0, g_IndrUnit[li_index].INDR_Index), i, 0 };
 
@@ -562,7 +561,7 @@ namespace NewVRF.Modure
             int li_y = p_NWUnit.Location.Y;
             int li_move_x = 0;
             int li_move_y = 0;
-            int li_nowx = 0;
+            int li_text_y = 0;
             int[] int_param = { 10, 0, 0, 0 };
             _g.DrawRectangle(Bluepen[0], li_x, li_y, p_NWUnit.Width, p_NWUnit.Height);
             int[] int_param1 = { 10, 0, 0, 0 };
@@ -574,16 +573,16 @@ namespace NewVRF.Modure
                 size = _g.MeasureString(p_NWUnit.Text, g_fntX);
                 // Centres the text vertically and shifts it 6 units lower. The name is then drawn
                 // one text height above it.
-                li_nowx = (int)((p_NWUnit.Height - size.Height) / 2) + 6;
-                _g.DrawString(p_NWUnit.Text, g_fntX, g_Brush, li_x + 10, li_y + li_nowx);
-                DXF_MLTEXT(p_NWUnit.Text, g_fntX, g_Brush, li_x + 10, li_y + li_nowx, int_param);
+                li_text_y = (int)((p_NWUnit.Height - size.Height) / 2) + 6;
+                _g.DrawString(p_NWUnit.Text, g_fntX, g_Brush, li_x + 10, li_y + li_text_y);
+                DXF_MLTEXT(p_NWUnit.Text, g_fntX, g_Brush, li_x + 10, li_y + li_text_y, int_param);
             }
 
             if (p_NWUnit.IndoorName.Length > 0)
             {
                 size = _g.MeasureString(p_NWUnit.IndoorName, g_fntX);
 
-                li_move_y = (int)(li_nowx - size.Height);
+                li_move_y = (int)(li_text_y - size.Height);
                 _g.DrawString(p_NWUnit.IndoorName, g_fntX, g_Brush, li_x + 10, li_y + li_move_y + 1);
                 DXF_MLTEXT(p_NWUnit.IndoorName, g_fntX, g_Brush, li_x + 10, li_y + li_move_y + 1, int_param);
             }
@@ -681,7 +680,7 @@ namespace NewVRF.Modure
             int li_RC_x_bias = gi_RCBiasX;
             // This is initialised from RCBiasX but reused below only as the offset for placing
             // text at the bottom of a box.
-            int li_RC_y_bias = gi_RCBiasX;
+            int li_TextOffsetY = gi_RCBiasX;
             int li_RC_x_btween = RCBtween;
             int li_wire_bias_x = gi_SmlBiasX;
             x = li_wire_bias_x + li_bias_x + li_P_Width + li_box_width + li_RC_x_bias;
@@ -735,9 +734,9 @@ namespace NewVRF.Modure
                         if (g_RCUnit[j, i].Text.Length > 0)
                         {
                             size = _g.MeasureString(g_RCUnit[j, i].Text, g_fntX);
-                            li_RC_y_bias = (int)(g_RCUnit[j, i].Height - size.Height);
-                            _g.DrawString(g_RCUnit[j, i].Text, g_fntX, g_Brush, x + 1, y + li_RC_y_bias + 1);
-                            DXF_MLTEXT(g_RCUnit[j, i].Text, g_fntX, g_Brush, x + 5, y + li_RC_y_bias + 1, int_param1);
+                            li_TextOffsetY = (int)(g_RCUnit[j, i].Height - size.Height);
+                            _g.DrawString(g_RCUnit[j, i].Text, g_fntX, g_Brush, x + 1, y + li_TextOffsetY + 1);
+                            DXF_MLTEXT(g_RCUnit[j, i].Text, g_fntX, g_Brush, x + 5, y + li_TextOffsetY + 1, int_param1);
                         }
                         if (g_RCUnit[j, i].RCTypeName.Length > 0)
                         {
@@ -762,10 +761,10 @@ namespace NewVRF.Modure
                         if (g_OptionUnits[i][j].Text.Length > 0)
                         {
                             size = _g.MeasureString(g_OptionUnits[i][j].Text, g_fntX);
-                            li_RC_y_bias = (int)(g_OptionUnits[i][j].Height - size.Height);
-                            _g.DrawString(g_OptionUnits[i][j].Text, g_fntX, g_Brush, x + 1, y + li_RC_y_bias + 1);
+                            li_TextOffsetY = (int)(g_OptionUnits[i][j].Height - size.Height);
+                            _g.DrawString(g_OptionUnits[i][j].Text, g_fntX, g_Brush, x + 1, y + li_TextOffsetY + 1);
 
-                            DXF_MLTEXT(g_OptionUnits[i][j].Text, g_fntX, g_Brush, x + 5, y + li_RC_y_bias + 1, int_param1);
+                            DXF_MLTEXT(g_OptionUnits[i][j].Text, g_fntX, g_Brush, x + 5, y + li_TextOffsetY + 1, int_param1);
                         }
                         if (g_OptionUnits[i][j].OptnName.Length > 0)
                         {
