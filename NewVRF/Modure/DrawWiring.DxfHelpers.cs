@@ -473,13 +473,13 @@ namespace NewVRF.Modure
         private bool HasRealIndoor_SameRb4Nozzle(int pi_idx)
         {
             bool bl_HasRlIndr = false;
-            int i_CurrentDan = g_RbUnit[pi_idx].NozzleNo;
+            int i_NozzleNo = g_RbUnit[pi_idx].NozzleNo;
 
             for (int k = pi_idx; k < dtViwIndoor.Count; k++)
             {
                 // Stops at the first unit with a different nozzle, so units of one nozzle must be
                 // contiguous and start at pi_idx.
-                if (g_RbUnit[k].NozzleNo != i_CurrentDan)
+                if (g_RbUnit[k].NozzleNo != i_NozzleNo)
                     break;
 
                 if (g_IndrUnit[k].FutureFlag == (int)FutureFlags.Existed)
@@ -558,8 +558,7 @@ namespace NewVRF.Modure
 
         private int Check_RcOption_Nos()
         {
-            int fi_RtnVal = 0;
-            return fi_RtnVal;
+            return 0;
         }
 
         private void Draw_PressSensorKit(int pi_OutdrNos)
