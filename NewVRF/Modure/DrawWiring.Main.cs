@@ -267,10 +267,9 @@ namespace NewVRF.Modure
             _g.FillRectangle(g_WhiteBrush, li_X + 1, li_Y - 6, 46, 12);
             _g.FillRectangle(g_WhiteBrush, li_X + 8, li_Y + 2, lsz.Width + 50, lsz.Height + 2);
 
-            Pen lp = Greenpen[1];
             if (pi_WiredAuto == 1)
             {
-                _g.DrawLine(lp, li_X, li_Y, li_X, li_Y + 14);
+                _g.DrawLine(Greenpen[1], li_X, li_Y, li_X, li_Y + 14);
                 DXF_SignalLine(li_X, li_Y, li_X, li_Y + 14, li_Param);
                 _g.FillPolygon(Brushes.Green, new Point[] { new Point(li_X - 5, li_Y + 8), new Point(li_X + 5, li_Y + 8), new Point(li_X, li_Y + 15) });
                 _g.DrawString(ls_Text, g_fntX, g_Brush, li_X + 8, li_Y + 2);
@@ -278,7 +277,7 @@ namespace NewVRF.Modure
             }
             else if (pi_WiredAuto == 2)
             {
-                _g.DrawLine(lp, li_X, li_Y, li_X + 44, li_Y);
+                _g.DrawLine(Greenpen[1], li_X, li_Y, li_X + 44, li_Y);
                 DXF_SignalLine(li_X, li_Y, li_X + 44, li_Y, li_Param);
                 _g.FillPolygon(Brushes.Green, new Point[] { new Point(li_X + 38, li_Y - 5), new Point(li_X + 38, li_Y + 5), new Point(li_X + 45, li_Y) });
                 _g.DrawString(ls_Text, g_fntX, g_Brush, li_X + 48, li_Y + 2);
