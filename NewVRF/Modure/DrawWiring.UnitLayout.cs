@@ -356,25 +356,25 @@ namespace NewVRF.Modure
                         }
 
                         // RCUnit
-                        int li_siz2 = 0;
-                        int li_siz3 = 0;
+                        int li_RCX = 0;
+                        int li_RCY = 0;
                         for (int k = 0; k < 2; k++)
                         {
                             // The controller Y follows the indoor unit it belongs to: the unit's Y
                             // plus RCBias_y minus 8.
-                            li_siz3 = g_IndrUnit[li_index].Location.Y + li_RC_BiasY - 8;
+                            li_RCY = g_IndrUnit[li_index].Location.Y + li_RC_BiasY - 8;
 
                             if (g_RCUnit[k, li_index].RCType != 0)
                             {
                                 if (k == 0)
-                                    li_siz2 = Optn_x;
+                                    li_RCX = Optn_x;
                                 else
-                                    li_siz2 = Optn_x + g_RCUnit[0, li_index].Width + li_RCBtween;
+                                    li_RCX = Optn_x + g_RCUnit[0, li_index].Width + li_RCBtween;
 
-                                _g.DrawRectangle(Bluepen[0], li_siz2, li_siz3,
+                                _g.DrawRectangle(Bluepen[0], li_RCX, li_RCY,
            g_RCUnit[0, li_index].Width, g_RCUnit[k, li_index].Height);
-                                DXF_Rectangle(li_siz2, li_siz3, g_RCUnit[0, li_index].Width, g_RCUnit[k, li_index].Height, false, int_param_1);
-                                g_RCUnit[k, li_index].Location = new Point(li_siz2, li_siz3);
+                                DXF_Rectangle(li_RCX, li_RCY, g_RCUnit[0, li_index].Width, g_RCUnit[k, li_index].Height, false, int_param_1);
+                                g_RCUnit[k, li_index].Location = new Point(li_RCX, li_RCY);
                             }
                             // A negative RCType still gets a box from the test above, but no text.
                             // Only positive types are labelled.
@@ -384,9 +384,9 @@ namespace NewVRF.Modure
                                 {
                                     size = _g.MeasureString(g_RCUnit[k, li_index].Text, g_fntX);
                                     li_move_y = (int)(g_RCUnit[k, li_index].Height - size.Height);
-                                    _g.DrawString(g_RCUnit[k, li_index].Text, g_fntX, g_Brush, li_siz2 + 1, li_siz3 + li_move_y + 1);
+                                    _g.DrawString(g_RCUnit[k, li_index].Text, g_fntX, g_Brush, li_RCX + 1, li_RCY + li_move_y + 1);
 
-                                    DXF_MLTEXT(g_RCUnit[k, li_index].Text, g_fntX, g_Brush, li_siz2 + 5, li_siz3 + li_move_y + 1, int_param);
+                                    DXF_MLTEXT(g_RCUnit[k, li_index].Text, g_fntX, g_Brush, li_RCX + 5, li_RCY + li_move_y + 1, int_param);
                                 }
 
 
@@ -394,8 +394,8 @@ namespace NewVRF.Modure
                                 if (g_RCUnit[k, li_index].RCTypeName.Length > 0)
                                 {
                                     size = _g.MeasureString(g_RCUnit[k, li_index].RCTypeName, g_fntX);
-                                    _g.DrawString(g_RCUnit[k, li_index].RCTypeName, g_fntX, g_Brush, li_siz2 + 1, li_siz3);
-                                    DXF_MLTEXT(g_RCUnit[k, li_index].RCTypeName, g_fntX, g_Brush, li_siz2 + 5, li_siz3 + 3, int_param);
+                                    _g.DrawString(g_RCUnit[k, li_index].RCTypeName, g_fntX, g_Brush, li_RCX + 1, li_RCY);
+                                    DXF_MLTEXT(g_RCUnit[k, li_index].RCTypeName, g_fntX, g_Brush, li_RCX + 5, li_RCY + 3, int_param);
                                 }
                             }
                         }
@@ -407,25 +407,25 @@ namespace NewVRF.Modure
                                 // Accessories here start from pi_OptnposX0, not from Optn_x used
                                 // for the controllers.
                                 li_x = pi_OptnposX0 + ((g_RCUnit[0, li_index].Width + li_RCBtween) * k);
-                                g_OptionUnits[li_index][k].Location = new Point(li_x, li_siz3);
+                                g_OptionUnits[li_index][k].Location = new Point(li_x, li_RCY);
 
-                                _g.DrawRectangle(Bluepen[0], li_x, li_siz3,
+                                _g.DrawRectangle(Bluepen[0], li_x, li_RCY,
            g_OptionUnits[li_index][k].Width, g_OptionUnits[li_index][k].Height);
-                                DXF_Rectangle(li_x, li_siz3, g_OptionUnits[li_index][k].Width, g_OptionUnits[li_index][k].Height, false, int_param_1);
+                                DXF_Rectangle(li_x, li_RCY, g_OptionUnits[li_index][k].Width, g_OptionUnits[li_index][k].Height, false, int_param_1);
 
                                 if (g_OptionUnits[li_index][k].Text.Length > 0)
                                 {
                                     size = _g.MeasureString(g_OptionUnits[li_index][k].Text, g_fntX);
                                     li_move_y = (int)(g_OptionUnits[li_index][k].Height - size.Height);
-                                    _g.DrawString(g_OptionUnits[li_index][k].Text, g_fntX, g_Brush, li_x + 1, li_siz3 + li_move_y + 1);
+                                    _g.DrawString(g_OptionUnits[li_index][k].Text, g_fntX, g_Brush, li_x + 1, li_RCY + li_move_y + 1);
 
-                                    DXF_MLTEXT(g_OptionUnits[li_index][k].Text, g_fntX, g_Brush, li_x + 5, li_siz3 + li_move_y + 1, int_param);
+                                    DXF_MLTEXT(g_OptionUnits[li_index][k].Text, g_fntX, g_Brush, li_x + 5, li_RCY + li_move_y + 1, int_param);
                                 }
                                 if (g_OptionUnits[li_index][k].OptnName.Length > 0)
                                 {
                                     size = _g.MeasureString(g_OptionUnits[li_index][k].OptnName, g_fntX);
-                                    _g.DrawString(g_OptionUnits[li_index][k].OptnName, g_fntX, g_Brush, li_x + 1, li_siz3);
-                                    DXF_MLTEXT(g_OptionUnits[li_index][k].OptnName, g_fntX, g_Brush, li_x + 5, li_siz3 + 3, int_param);
+                                    _g.DrawString(g_OptionUnits[li_index][k].OptnName, g_fntX, g_Brush, li_x + 1, li_RCY);
+                                    DXF_MLTEXT(g_OptionUnits[li_index][k].OptnName, g_fntX, g_Brush, li_x + 5, li_RCY + 3, int_param);
                                 }
                             }
                         }
