@@ -85,7 +85,7 @@ namespace NewVRF.Modure
                 if (ClsSTC_GLB.STC_GLB.Cnvrt_int(0, dtViwIndoor[i]["FutureFlag"].ToString()) == 0 && ClsSTC_GLB.STC_GLB.Cnvrt_int(0, dtViwIndoor[i]["INDR_Type"].ToString()) != 30005)
                 {
                     // 실내기 -> 차단기
-                    if (g_IndrUnit[i].IndrKind != 1)//Hr.RBox Index 제외
+                    if (g_IndrUnit[i].IndrKind != (int)eum_IndoorKind.RBox_Unit)//Hr.RBox Index 제외
                     {
                         _g.DrawLine(dashBluPen, li_PosX1, li_PosY1, li_PosX2, li_PosY2);
                         li_prama1[0] = eum_drwng.Pwr_I2P;
@@ -197,7 +197,7 @@ namespace NewVRF.Modure
                         DXF_MLTEXT(ls_disp, g_fntX, g_Brush, li_PosX1, li_PosY1, li_param);
                     }
                 }
-                else if (ClsSTC_GLB.STC_GLB.Cnvrt_int(0, dtViwIndoor[i]["INDR_Type"].ToString()) == 30005 && g_IndrUnit[i].IndrKind != 1)//Hr.RBox Index 제외
+                else if (ClsSTC_GLB.STC_GLB.Cnvrt_int(0, dtViwIndoor[i]["INDR_Type"].ToString()) == 30005 && g_IndrUnit[i].IndrKind != (int)eum_IndoorKind.RBox_Unit)//Hr.RBox Index 제외
                 {
                     // A type-30005 row gets a bare line stopping 50 units short of the breaker
                     // column, with no labels and a DXF kind of its own.
@@ -261,7 +261,7 @@ namespace NewVRF.Modure
                         {
                             xbl_Draw = false;
                             if (ClsSTC_GLB.STC_GLB.Cnvrt_int(0, dtViwIndoor[i]["FutureFlag"].ToString()) == 1) xbl_Draw = true;
-                            else if (g_IndrUnit[i].IndrKind == 1) xbl_Draw = true;
+                            else if (g_IndrUnit[i].IndrKind == (int)eum_IndoorKind.RBox_Unit) xbl_Draw = true;
                         }
 
                         li_prama1[1] = 0;
@@ -425,7 +425,7 @@ namespace NewVRF.Modure
 
                 // R-box rows take the feed that the first loop skipped, ending at gi_Daishi[0].
                 // Their labels always follow the dsp_* settings, whatever WiringPline is.
-                if (g_IndrUnit[i].IndrKind == 1)
+                if (g_IndrUnit[i].IndrKind == (int)eum_IndoorKind.RBox_Unit)
                 {
                     _g.DrawLine(dashBluPen, li_PosX1, li_PosY1, li_PosX2, li_PosY2);
                     li_prama1[0] = eum_drwng.Pwr_Rbox;
@@ -760,7 +760,7 @@ namespace NewVRF.Modure
             int li_PosY = gi_BiasY + gi_PHeight * pi_idx + gi_RCBiasY;
             // When the previous group ended at a branch item, the totals move down to 4×gi_RCBiasY
             // so they clear the branch-box labels. An R-box row keeps the usual offset.
-            if (pi_prvItem == 1 && g_IndrUnit[pi_idx].IndrKind != 1)
+            if (pi_prvItem == 1 && g_IndrUnit[pi_idx].IndrKind != (int)eum_IndoorKind.RBox_Unit)
             {
                 li_PosY = gi_BiasY + gi_PHeight * pi_idx + gi_RCBiasY * 4;
             }
