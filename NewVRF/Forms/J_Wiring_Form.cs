@@ -180,10 +180,10 @@ namespace NewVRF.Forms
         {
             if (this.g_SelectItem != null)
             {
-                ListViewItemEx li_List = (ListViewItemEx)e.Item;
+                ListViewItemEx lo_Item = (ListViewItemEx)e.Item;
                 // Only a check change on the unit currently shown affects the controls; an empty
                 // ItemKey means nothing is selected.
-                if (this.g_SelectItem.ItemKey != "" && (g_SelectItem.ItemKey == li_List.ItemKey))
+                if (this.g_SelectItem.ItemKey != "" && (g_SelectItem.ItemKey == lo_Item.ItemKey))
                 {
                     this.WiringFormObjectEnable();
                 }
@@ -578,9 +578,9 @@ namespace NewVRF.Forms
 
         private void tsBtn_Click(object sender, EventArgs e)
         {
-            ToolStripButton li_btn = (ToolStripButton)sender;
+            ToolStripButton lo_Btn = (ToolStripButton)sender;
 
-            if (li_btn.Name == "tsBtn_Combine")
+            if (lo_Btn.Name == "tsBtn_Combine")
             {
                 // Redraw and mark modified only when the engine call returns true.
                 if (this._drawW.Engine_Groupine())
@@ -589,7 +589,7 @@ namespace NewVRF.Forms
                     this._ModifyFlg = true;
                 }
             }
-            else if (li_btn.Name == "tsBtn_Release")
+            else if (lo_Btn.Name == "tsBtn_Release")
             {
                 if (this._drawW.Engine_GroupingRelease())
                 {
@@ -597,7 +597,7 @@ namespace NewVRF.Forms
                     this._ModifyFlg = true;
                 }
             }
-            else if (li_btn.Name == "tsBtn_Delete")
+            else if (lo_Btn.Name == "tsBtn_Delete")
             {
                 if (this._drawW.Engine_DeleteRC())
                 {
@@ -605,13 +605,13 @@ namespace NewVRF.Forms
                     this._ModifyFlg = true;
                 }
             }
-            else if (li_btn.Name == "tsBtn_Qstn")
+            else if (lo_Btn.Name == "tsBtn_Qstn")
             {
-                Information_Form li_frm;
-                li_frm = new Information_Form(DisplayNo);
-                li_frm.Owner = this;
-                li_frm.ShowDialog(this);
-                li_frm.Dispose();
+                Information_Form lo_Form;
+                lo_Form = new Information_Form(DisplayNo);
+                lo_Form.Owner = this;
+                lo_Form.ShowDialog(this);
+                lo_Form.Dispose();
             }
         }
 
@@ -619,17 +619,17 @@ namespace NewVRF.Forms
         {
             // Any undo, redo or reset marks the unit modified, so leaving or switching saves it.
             this._ModifyFlg = true;
-            ToolStripButton li_btn = (ToolStripButton)sender;
+            ToolStripButton lo_Btn = (ToolStripButton)sender;
 
-            if (li_btn.Name == "tsBtn_Undo")
+            if (lo_Btn.Name == "tsBtn_Undo")
             {
                 this.Do_Undo(-1);
             }
-            else if (li_btn.Name == "tsBtn_Do")
+            else if (lo_Btn.Name == "tsBtn_Do")
             {
                 this.Do_Undo(1);
             }
-            else if (li_btn.Name == "tsBtn_Reset")
+            else if (lo_Btn.Name == "tsBtn_Reset")
             {
                 this.Reset_RCGr();
                 this.DrawWiringForm();
@@ -691,13 +691,13 @@ namespace NewVRF.Forms
 
         private void button_Click(object sender, EventArgs e)
         {
-            System.Windows.Forms.Button li_btn = (System.Windows.Forms.Button)sender;
-            if (li_btn.Name == "button1")
+            System.Windows.Forms.Button lo_Btn = (System.Windows.Forms.Button)sender;
+            if (lo_Btn.Name == "button1")
             {
                 Treat_Mulch_Options(g_SelectItem.ItemKey);
                 this._drawW.Reset_Applicable_Indoor();
             }
-            else if (li_btn.Name == "button2")
+            else if (lo_Btn.Name == "button2")
             {
                 // Current edits are stored before the option input opens.
                 MakeWiringInfo();
