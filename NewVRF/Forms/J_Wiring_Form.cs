@@ -494,12 +494,11 @@ namespace NewVRF.Forms
             int li_width = _drawW.Pwidth;
             int li_BiasI = _drawW.BiasIndrX;
             int li_rcBiasX = _drawW.RCBiasX;
-            int li_rcBiasY = _drawW.RCBiasY;
 
             int li_X = 0;
             int li_Y = 0;
-            int li_gX = 0;
-            int li_gY = 0;
+            int li_RcX = 0;
+            int li_RcY = 0;
 
             //室内機配置
             li_X = li_L + li_BiasI;
@@ -507,11 +506,11 @@ namespace NewVRF.Forms
             {
                 li_Y = li_T + li_Height * i + 2;
                 g_IndrUnit[i].Location = new Point(li_X, li_Y);
-                li_gX = li_L + li_width - li_rcBiasX - g_RCUnit[0, i].Width;  //alignment right
-                li_gY = li_T + li_Height * i + 2;
-                g_RCUnit[0, i].Location = new Point(li_gX, li_gY);
-                li_gY = li_gY + g_RCUnit[0, i].Height + 2;
-                g_RCUnit[1, i].Location = new Point(li_gX, li_gY);
+                li_RcX = li_L + li_width - li_rcBiasX - g_RCUnit[0, i].Width;  //alignment right
+                li_RcY = li_T + li_Height * i + 2;
+                g_RCUnit[0, i].Location = new Point(li_RcX, li_RcY);
+                li_RcY = li_RcY + g_RCUnit[0, i].Height + 2;
+                g_RCUnit[1, i].Location = new Point(li_RcX, li_RcY);
             }
         }
 
