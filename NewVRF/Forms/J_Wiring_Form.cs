@@ -327,7 +327,7 @@ namespace NewVRF.Forms
         private void Wiring_Form_Load(object sender, EventArgs e)
         {
             this.disp_Controls_Caption();
-            this.ChangeMenuBtnBackColor(4);
+            this.ChangeMenuBtnBackColor(this.DisplayNo);
             this.tsBtn_Do.Enabled = false;
             this.tsBtn_Undo.Enabled = false;
             this.button1.Enabled = false;
