@@ -715,10 +715,10 @@ namespace NewVRF.Forms
             oForm.Owner = this;
             oForm.StartPosition = FormStartPosition.CenterParent;
 
-            DialogResult dr = oForm.ShowDialog(this);
+            DialogResult lo_Result = oForm.ShowDialog(this);
             oForm.Dispose();
 
-            if (dr == DialogResult.OK)
+            if (lo_Result == DialogResult.OK)
             {
                 // The flag is cleared first so the reload's MakeWiringInfo does not write the
                 // pre-dialog wiring back over what the dialog saved. The handler then rebuilds the
