@@ -502,7 +502,7 @@ namespace NewVRF.Forms
                 // Position 0, 1 or 2 checks radioButton1, 2 or 3; any other value checks
                 // radioButton1.
                 if (i_Position < 0 || i_Position > 2) { i_Position = 0; }
-                (this.RadioButton(i_Position + 1) as RadioButton).Checked = true;
+                this.RadioButton(i_Position + 1).Checked = true;
                 nmTextBox1.Text = Utils._dtRowOutdoor["xTemp_C"].ToString(); //利用された単位(F)で表示
                 nmTextBox2.Text = Utils._dtRowOutdoor["xTemp_H"].ToString(); //利用された単位(F)で表示
 
@@ -617,11 +617,11 @@ namespace NewVRF.Forms
             Utils._dtRowOutdoor["ActPLength"] = UC.CnvertStdLemgth(nmTextBox3.Text);
             Utils._dtRowOutdoor["HeightDiff"] = UC.CnvertStdLemgth(nmTextBox4.Text);
             Utils._dtRowOutdoor["Position"] = 0; //０基本パターン　０：同一階　１：室内機より上　２：室内機より下
-            if ((this.RadioButton(2) as RadioButton).Checked)
+            if (this.RadioButton(2).Checked)
             {
                 Utils._dtRowOutdoor["Position"] = 1; //１：室内機より上
             }
-            else if ((this.RadioButton(3) as RadioButton).Checked)
+            else if (this.RadioButton(3).Checked)
             {
                 Utils._dtRowOutdoor["Position"] = 2; //２：室内機より下
             }
@@ -889,7 +889,7 @@ namespace NewVRF.Forms
                         this.NumericTextBox(j).AllowMinus = true;
                     }
                 }
-                ((NmTextBox)this.NumericTextBox(j)).CheckedTiming = NmTextBox.InputCheckedTiming.Validating;
+                this.NumericTextBox(j).CheckedTiming = NmTextBox.InputCheckedTiming.Validating;
             }
         }
 
