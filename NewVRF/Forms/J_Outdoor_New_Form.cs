@@ -183,8 +183,7 @@ namespace NewVRF.Forms
                 // can already hold recalculated values. The key order is index, then series.
                 DataRow dr = this.gdt_IndoorCopy.Rows.Find(new object[2] { Idx, Utils._Series });
                 ListViewItemEx lvx = this.gCF_Outdoor_New.make_ListViewItemContents(dr);
-                string s = this.macs_ListView1.droppedItemIndex;
-                this.macs_ListView1.ModifyListviewItem(Convert.ToInt32(s), lvx);
+                this.macs_ListView1.ModifyListviewItem(Convert.ToInt32(this.macs_ListView1.droppedItemIndex), lvx);
                 // In edit mode, saving releases the connection of every index collected here and
                 // deletes the connection info.
                 this.g_DelList.Add(Idx);
@@ -778,8 +777,7 @@ namespace NewVRF.Forms
         /// </summary>
         protected void disp_Controls_Caption()
         {
-            Control[] ctrArr = Utils.GetAllControls(this);
-            foreach (Control ctr in ctrArr)
+            foreach (Control ctr in Utils.GetAllControls(this))
             {
                 // Every control's type name must exist in enm_Control or Enum.Parse throws. Only
                 // values below 50, except 2, get a caption, looked up by the number in the
