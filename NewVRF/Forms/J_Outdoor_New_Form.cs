@@ -777,23 +777,23 @@ namespace NewVRF.Forms
         /// </summary>
         protected void disp_Controls_Caption()
         {
-            foreach (Control ctr in Utils.GetAllControls(this))
+            foreach (Control lo_Ctrl in Utils.GetAllControls(this))
             {
                 // Every control's type name must exist in enm_Control or Enum.Parse throws. Only
                 // values below 50, except 2, get a caption, looked up by the number in the
                 // control's name, e.g. 13 for "label13".
-                int i = (int)((enm_Control)Enum.Parse(typeof(enm_Control), ctr.GetType().Name)) + 1;
-                if (i < 50 && i != 2)
+                int li_Kind = (int)((enm_Control)Enum.Parse(typeof(enm_Control), lo_Ctrl.GetType().Name)) + 1;
+                if (li_Kind < 50 && li_Kind != 2)
                 {
-                    int j = ClsSTC_GLB.STC_GLB.Cnvrt_int(0, Utils.getNumeric(ctr.Name));
-                    string s = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(2, i, 2, j);
-                    if (i == 4) //小数点以下の調整
+                    int li_CtrlNo = ClsSTC_GLB.STC_GLB.Cnvrt_int(0, Utils.getNumeric(lo_Ctrl.Name));
+                    string ls_Text = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(2, li_Kind, 2, li_CtrlNo);
+                    if (li_Kind == 4) //小数点以下の調整
                     {
-                        ctr.Text = s + "     ";
+                        lo_Ctrl.Text = ls_Text + "     ";
                     }
                     else
                     {
-                        ctr.Text = s;
+                        lo_Ctrl.Text = ls_Text;
                     }
                 }
             }
