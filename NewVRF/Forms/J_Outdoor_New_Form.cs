@@ -350,14 +350,14 @@ namespace NewVRF.Forms
                     // recalculated.
                     if (Utils._dtRowOutdoor["PipeInFlg"].ToString() == "1")
                     {
-                        double dent = ClsSTC_GLB.STC_GLB.Cnvrt_Double(Utils._dtRowOutdoor["realActPLength"].ToString());
-                        if (dent != 0)
+                        double ld_RealPLength = ClsSTC_GLB.STC_GLB.Cnvrt_Double(Utils._dtRowOutdoor["realActPLength"].ToString());
+                        if (ld_RealPLength != 0)
                         {
                             UnitConversion uc = new UnitConversion();
-                            if (dent <= uc.CnvertStdLemgth(this.nmTextBox3.MaxValue.ToString()))
+                            if (ld_RealPLength <= uc.CnvertStdLemgth(this.nmTextBox3.MaxValue.ToString()))
                             {
                                 string orgText = this.nmTextBox3.Text; // 編集しているかもしれないので入力値の保存
-                                this.nmTextBox3.Text = uc.CnvertActLemgth(dent);
+                                this.nmTextBox3.Text = uc.CnvertActLemgth(ld_RealPLength);
                                 this.macs_TreeView1.OutdoorSelect = 0;
                                 this.SetOurdoorInfo();
                                 this.OutdoorSystemizedCalc(0);
@@ -687,17 +687,17 @@ namespace NewVRF.Forms
             {
                 TreeNodeEx tnd = new TreeNodeEx();
                 string name = "";
-                int idx = ClsSTC_GLB.STC_GLB.Cnvrt_int((int)enm_Direction.Error, dr["INDR_Model"].ToString());
+                int li_ModelOrType = ClsSTC_GLB.STC_GLB.Cnvrt_int((int)enm_Direction.Error, dr["INDR_Model"].ToString());
                 // Model 0 means only a type was chosen, so the type description is used as the
                 // name.
-                if (idx == 0)
+                if (li_ModelOrType == 0)
                 {
-                    idx = ClsSTC_GLB.STC_GLB.Cnvrt_int((int)enm_Direction.Error, dr["INDR_Type"].ToString());
-                    name = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_IndoorTypeDescription(0, dr["Series"].ToString(), idx);
+                    li_ModelOrType = ClsSTC_GLB.STC_GLB.Cnvrt_int((int)enm_Direction.Error, dr["INDR_Type"].ToString());
+                    name = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_IndoorTypeDescription(0, dr["Series"].ToString(), li_ModelOrType);
                 }
                 else
                 {
-                    name = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_IndoorModelDescription(idx, ClsSTC_GLB.STC_GLB.Cnvrt_int((int)enm_Direction.Error, Utils._dtPrefernce.Rows[0]["Brand"].ToString()));
+                    name = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_IndoorModelDescription(li_ModelOrType, ClsSTC_GLB.STC_GLB.Cnvrt_int((int)enm_Direction.Error, Utils._dtPrefernce.Rows[0]["Brand"].ToString()));
                 }
                 tnd.Text = dr["INDR_UName"].ToString() + "  " + name;
                 int i_Sts = ClsSTC_GLB.STC_GLB.Cnvrt_int((int)enm_Direction.Error, dr["Indr_Status"].ToString());
@@ -982,8 +982,8 @@ namespace NewVRF.Forms
                     }
                     foreach (DataRow dr in this.gdt_Indoor.Rows)
                     {
-                        int i = ClsSTC_GLB.STC_GLB.Cnvrt_int((int)enm_Direction.Error, dr["INDR_Index"].ToString());
-                        DataRow ddr = Utils._dstIndoor.Tables[0].Rows.Find(new object[2] { i, Utils._Series });
+                        int li_IndrIdx = ClsSTC_GLB.STC_GLB.Cnvrt_int((int)enm_Direction.Error, dr["INDR_Index"].ToString());
+                        DataRow ddr = Utils._dstIndoor.Tables[0].Rows.Find(new object[2] { li_IndrIdx, Utils._Series });
                         if (ddr != null)
                         {
                             // The whole row is replaced from the work table, then the outdoor name
@@ -1265,11 +1265,11 @@ namespace NewVRF.Forms
         {
             // 1, 2 or 3 follows radioButton1, 2 or 3 and selects which height difference limits
             // Do_DigitFormat returns.
-            int i = 1; // 初期値を1に
-            if (this.radioButton3.Checked) i = 3;
-            else if (this.radioButton2.Checked) i = 2;
+            int li_HiLowKind = 1; // 初期値を1に
+            if (this.radioButton3.Checked) li_HiLowKind = 3;
+            else if (this.radioButton2.Checked) li_HiLowKind = 2;
             NmTxtDigit NM = new NmTxtDigit(12, 2);
-            NM.Do_DigitFormat(enm_Preference.enm_Length, i, 4); // 高低差入力コントロールの上下限値を取得する
+            NM.Do_DigitFormat(enm_Preference.enm_Length, li_HiLowKind, 4); // 高低差入力コントロールの上下限値を取得する
             this.NumericTextBox(4).MaxValue = NM.maxVal;
             this.NumericTextBox(4).MinValue = NM.minVal;
             // Cleared so a value entered under the previous limits is not kept under the new ones.
