@@ -952,8 +952,8 @@ namespace NewVRF.Forms
                     List<string> IndrList = this.macs_TreeView1.selectedNodes;
                     if (this.gi_Mode == 1)
                     {
-                        DataRow[] dr = Utils._dstIndoor.Tables[0].Select("Outdr_Index = " + OtdrIdx.ToString());
-                        foreach (DataRow dr1 in dr)
+                        DataRow[] ldr_Connected = Utils._dstIndoor.Tables[0].Select("Outdr_Index = " + OtdrIdx.ToString());
+                        foreach (DataRow dr1 in ldr_Connected)
                         {
                             Utils.releaseConnectIndoor(dr1, true);
                         }
