@@ -76,15 +76,15 @@ namespace NewVRF.Forms
         /// </summary>
         bool gb_adddelete = false;
 
-        public J_Outdoor_New_Form(int mode, int ExceptIndoor = 0)
+        public J_Outdoor_New_Form(int pi_Mode, int pi_ExceptIndoor = 0)
         {
             // Set before InitializeComponent so event handlers that fire while controls are
             // created skip recalculation.
             this.g_initFlg = true;
             InitializeComponent();
-            this.gi_Mode = mode;
+            this.gi_Mode = pi_Mode;
             this.gCF_Outdoor_New.Mode = this.gi_Mode;
-            this.g_ExceptIndoor = ExceptIndoor;
+            this.g_ExceptIndoor = pi_ExceptIndoor;
             // Hooks every nmTextBoxN from 1 to the count; a missing number makes NumericTextBox
             // throw.
             for (int i = 1; i <= Utils.GetControlsNos(this, this.nmTextBox1); i++)
