@@ -736,12 +736,12 @@ namespace NewVRF.Forms
             this.DrawWiringForm();
         }
 
-        private void Remocon_visible_Controll(bool pb_flg)
+        private void Remocon_visible_Controll(bool pb_Visible)
         {
             for (int i = 0; i < this.g_IndrUnit.Length; i++)
             {
-                g_RCUnit[0, i].Visible = pb_flg;
-                g_RCUnit[1, i].Visible = pb_flg;
+                g_RCUnit[0, i].Visible = pb_Visible;
+                g_RCUnit[1, i].Visible = pb_Visible;
             }
         }
 
