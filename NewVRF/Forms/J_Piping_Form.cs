@@ -1065,7 +1065,7 @@ namespace NewVRF.Forms
         {
             // Display the each languages
             disp_Controls_Caption();
-            ChangeMenuBtnBackColor(3);
+            ChangeMenuBtnBackColor(DisplayNo);
 
             g_DrawMode = (int)IndrUnitKind.Normal;
             tsBtn_Do.Enabled = false;
