@@ -254,7 +254,7 @@ namespace VRF_ML
 				}
 				// The menu button colour is refreshed in both branches once the entries are
 				// updated.
-				this.ChangeMenuBtnBackColor(2);
+				this.ChangeMenuBtnBackColor(this.DisplayNo);
 				return;
 			}
 			// With no piping system, all four entries are forced back to 0.
@@ -262,7 +262,7 @@ namespace VRF_ML
 			Utils._displayStatus[4] = 0;
 			Utils._displayStatus[5] = 0;
 			Utils._displayStatus[6] = 0;
-			this.ChangeMenuBtnBackColor(2);
+			this.ChangeMenuBtnBackColor(this.DisplayNo);
 		}
 	}
 }
