@@ -9,7 +9,7 @@ using NewVRF.Resources;
 using NewVRF.Modure;
 using NewVRF.CustomTool;
 using ClsSTC_GLB;
-using J_Outdoor_Form = VRF_ML.ML_Outdoor_Form;
+using VRF_ML;
 
 namespace NewVRF.Forms
 {
@@ -247,7 +247,7 @@ namespace NewVRF.Forms
         /// </summary>
         private void txt_AfterInput(object sender, EventArgs e)
         {
-            ((J_Outdoor_Form)this.Owner).set_stsMessage = Utils._errorMessage;
+            ((ML_Outdoor_Form)this.Owner).set_stsMessage = Utils._errorMessage;
             ClsSTC_GLB.STC_GLB.StsStrp_NG(this.stsStrip, Utils._errorMessage);
             // 全角の1エラーの場合変更検知しないかもしれないので、エラーでないことをチェックする
             // CheckIsErrorでエラーメッセージはセットされている
@@ -274,7 +274,7 @@ namespace NewVRF.Forms
                         this.NumericTextBox(4).set_errorProvider = smsg;
                         this.NumericTextBox(4).Focus();
                     }
-                    ((J_Outdoor_Form)this.Owner).set_stsMessage = smsg;
+                    ((ML_Outdoor_Form)this.Owner).set_stsMessage = smsg;
                 }
             }
         }
@@ -368,14 +368,14 @@ namespace NewVRF.Forms
                                 // discontinued type and model checks below are not run.
                                 if (msg2 != "")
                                 {
-                                    ((J_Outdoor_Form)this.Owner).set_stsMessage = msg2;
+                                    ((ML_Outdoor_Form)this.Owner).set_stsMessage = msg2;
                                     ClsSTC_GLB.STC_GLB.StsStrp_NG(this.stsStrip, msg2);
                                     this.NumericTextBox(4).set_errorProvider = msg2;
                                     this.NumericTextBox(4).Focus();
                                     this.g_initFlg = false;
                                     return;
                                 }
-                                ((J_Outdoor_Form)this.Owner).set_stsMessage = "";
+                                ((ML_Outdoor_Form)this.Owner).set_stsMessage = "";
                             }
                         }
                     }
@@ -910,14 +910,14 @@ namespace NewVRF.Forms
                 string HigherPipeL = this.gCF_Outdoor_New.Check_ActualPipe_VerticalInterval();
                 if (HigherPipeL != "")
                 {
-                    ((J_Outdoor_Form)this.Owner).set_stsMessage = HigherPipeL;
+                    ((ML_Outdoor_Form)this.Owner).set_stsMessage = HigherPipeL;
                     ClsSTC_GLB.STC_GLB.StsStrp_NG(this.stsStrip, HigherPipeL);
                     this.NumericTextBox(4).set_errorProvider = HigherPipeL;
                     this.NumericTextBox(4).Focus();
                 }
                 else
                 {
-                    ((J_Outdoor_Form)this.Owner).set_stsMessage = "";
+                    ((ML_Outdoor_Form)this.Owner).set_stsMessage = "";
                     if (!this.gCF_Outdoor_New.check_Type_Model_empty()) return;
 
                     if (!this.checkInputData())
@@ -1066,7 +1066,7 @@ namespace NewVRF.Forms
             if (this.txt_Name.Text.Trim() == "")
             {
                 msg = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(9);
-                ((J_Outdoor_Form)this.Owner).set_stsMessage = Utils.get_ErrorMessage(ErrorMessageType.CompulsoryError, msg);
+                ((ML_Outdoor_Form)this.Owner).set_stsMessage = Utils.get_ErrorMessage(ErrorMessageType.CompulsoryError, msg);
                 return false;
             }
             else
@@ -1075,14 +1075,14 @@ namespace NewVRF.Forms
                 if (!isResult)
                 {
                     msg = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(45);
-                    ((J_Outdoor_Form)this.Owner).set_stsMessage = Utils.get_ErrorMessage(ErrorMessageType.CompulsoryError, msg);
+                    ((ML_Outdoor_Form)this.Owner).set_stsMessage = Utils.get_ErrorMessage(ErrorMessageType.CompulsoryError, msg);
                     return false;
                 }
                 isResult = ClsSTC_GLB.STC_GLB.Isnumeric(nmTextBox2.Text);
                 if (!isResult)
                 {
                     msg = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(45);
-                    ((J_Outdoor_Form)this.Owner).set_stsMessage = Utils.get_ErrorMessage(ErrorMessageType.CompulsoryError, msg);
+                    ((ML_Outdoor_Form)this.Owner).set_stsMessage = Utils.get_ErrorMessage(ErrorMessageType.CompulsoryError, msg);
                     return false;
                 }
                 if (ClsSTC_GLB.STC_GLB.Cnvrt_int((int)enm_Direction.Error, Utils._dtPrefernce.Rows[0]["Length"].ToString()) == 1)
@@ -1094,7 +1094,7 @@ namespace NewVRF.Forms
                     if (d_len <= 0)
                     {
                         msg = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(129);
-                        ((J_Outdoor_Form)this.Owner).set_stsMessage = Utils.get_ErrorMessage(ErrorMessageType.CompulsoryError, msg);
+                        ((ML_Outdoor_Form)this.Owner).set_stsMessage = Utils.get_ErrorMessage(ErrorMessageType.CompulsoryError, msg);
                         return false;
                     }
                     // 0が入力されているときは「0」で保存
@@ -1102,7 +1102,7 @@ namespace NewVRF.Forms
                     if (d_diff < 0)
                     {
                         msg = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(130);
-                        ((J_Outdoor_Form)this.Owner).set_stsMessage = Utils.get_ErrorMessage(ErrorMessageType.CompulsoryError, msg);
+                        ((ML_Outdoor_Form)this.Owner).set_stsMessage = Utils.get_ErrorMessage(ErrorMessageType.CompulsoryError, msg);
                         return false;
                     }
                 }
@@ -1112,14 +1112,14 @@ namespace NewVRF.Forms
                     if (!isResult)
                     {
                         msg = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(129);
-                        ((J_Outdoor_Form)this.Owner).set_stsMessage = Utils.get_ErrorMessage(ErrorMessageType.CompulsoryError, msg);
+                        ((ML_Outdoor_Form)this.Owner).set_stsMessage = Utils.get_ErrorMessage(ErrorMessageType.CompulsoryError, msg);
                         return false;
                     }
                     isResult = ClsSTC_GLB.STC_GLB.Isnumeric(nmTextBox4.Text);
                     if (!isResult)
                     {
                         msg = ClsSTC_GLB.STC_GLB.mgo_Dba.Get_Language(130);
-                        ((J_Outdoor_Form)this.Owner).set_stsMessage = Utils.get_ErrorMessage(ErrorMessageType.CompulsoryError, msg);
+                        ((ML_Outdoor_Form)this.Owner).set_stsMessage = Utils.get_ErrorMessage(ErrorMessageType.CompulsoryError, msg);
                         return false;
                     }
                 }
